@@ -1,0 +1,110 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using LuaInterface;
+using LuaFramework;
+
+namespace LuaFramework {
+    public class PanelManager : Manager {
+        private Transform parent;
+
+        /// <summary>
+        /// Looked up by the "GuiCamera" tag and cached after the first hit. It stays null, and the
+        /// lookup is retried, until such an object exists.
+        /// </summary>
+        Transform Parent {
+            get {
+                if (parent == null) {
+                    GameObject go = GameObject.FindWithTag("GuiCamera");
+                    if (go != null) parent = go.transform;
+                }
+                return parent;
+            }
+        }
+
+        public DragLuaBehaviour AddDragLuaBehaviour(GameObject obj) {
+            return obj.AddComponent<DragLuaBehaviour>();
+        }
+
+        /// <summary>
+        /// 创建面板
+        /// </summary>
+        public void CreatePanel(string name, int nFalg, int typ, LuaFunction func = null) {
+            // For name "Login" the asset is "LoginPanel" and the bundle "ui/LoginPanel.unity3d".
+            string assetName = name + "Panel";
+            string abName = "ui/" + assetName + ".unity3d";
+
+            ResManager.LoadPrefab(abName, assetName, delegate (UnityEngine.Object[] objs) {
+                if (objs.Length == 0) return;
+                GameObject prefab = objs[0] as GameObject;
+                // Returns silently if the bundle gave no objects or the first one is not a
+                // GameObject.
+                if (Parent.FindChild(name) != null || prefab == null) return;
+
+                GameObject go = (GameObject)Instantiate(prefab);
+                go.name = assetName;
+                go.layer = LayerMask.NameToLayer("UI");
+                // 1, 2 and 3 select a layer under the camera. Any other value leaves the panel at
+                // the scene root.
+                switch(typ)
+                {
+                    case 1:
+                        go.transform.SetParent(Parent.FindChild("Panel"));
+                        break;
+                    case 2:
+                        go.transform.SetParent(Parent.FindChild("PopPanel"));
+                        break;
+                    case 3:
+                        go.transform.SetParent(Parent.FindChild("BG"));
+                        break;
+                }
+
+                // SetParent keeps the world transform, so scale and position are reset to fit the
+                // layer.
+                go.transform.localScale = Vector3.one;
+                go.transform.localPosition = Vector3.zero;
+				go.AddComponent<LuaBehaviour>();
+				LuaBehaviour view = go.GetComponent<LuaBehaviour>();
+				view.abName = abName;
+				// The script runs only after LuaBehaviour is attached and holds abName.
+				if (func != null)
+					func.Call(go, nFalg);
+
+                ResourceManager resManager = LuaHelper.GetResManager();
+                if (resManager == null) return;
+                // Passing false frees only the bundle, so the created panel keeps its assets.
+                resManager.UnloadAssetBundle(abName, false);
+            });
+        }
+
+       public void CreateOtherPanel(string name, int nFalg, LuaFunction func = null)
+        {
+            // Unlike CreatePanel, no "Panel" suffix is added and no parent is set.
+            string assetName = name;
+            string abName = "ui/" + name + ".unity3d";
+
+            ResManager.LoadPrefab(abName, assetName, delegate (UnityEngine.Object[] objs)
+            {
+                if (objs.Length == 0) return;
+                GameObject prefab = objs[0] as GameObject;
+                if (Parent.FindChild(name) != null || prefab == null) return;
+
+                GameObject go = (GameObject)Instantiate(prefab);
+                go.name = assetName;
+                go.layer = LayerMask.NameToLayer("UI");
+                go.AddComponent<LuaBehaviour>();
+                DontDestroyOnLoad(go);
+
+                LuaBehaviour view = go.GetComponent<LuaBehaviour>();
+                view.abName = abName;
+                Debug.LogWarning("CreateOtherPanel::>> " + name + " " + prefab);
+                if (func != null)
+                    func.Call(go, nFalg);
+
+                ResourceManager resManager = LuaHelper.GetResManager();
+                if (resManager == null) return;
+                resManager.UnloadAssetBundle(abName, false);
+            });
+        }
+    }
+}
