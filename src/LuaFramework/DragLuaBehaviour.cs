@@ -70,7 +70,7 @@ namespace LuaFramework
             mTargetStartPox = mPageArray[minIndex];
             // Calls OnEndDrag on the Lua module named by mCallBackName with the 0-based page
             // index.
-            LuaFramework.Util.CallFunc(mCallBackName, "OnEndDrag", minIndex);
+            Util.CallFunc(mCallBackName, "OnEndDrag", minIndex);
         }
 
 

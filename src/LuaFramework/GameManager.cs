@@ -683,7 +683,7 @@ namespace LuaFramework
                 yield break;
             }
             string dataPath = Util.DataPath;
-            string url = "http://cdn.example/SLG/ThaiAndroid/";
+            string url = AppConst.WebUrl;
             string random = DateTime.Now.ToString("yyyymmddhhmmss");
             string listUrl = url + "files.txt?v=" + random;
 
@@ -874,7 +874,7 @@ namespace LuaFramework
             int processorCount = SystemInfo.processorCount;
             int maxDownloadThread = processorCount * THREAD_COUNT_PER_PROCESSOR;
             Debug.LogFormat("当前设备CPU核数：{0},开启的下载线程数：{1}", processorCount, maxDownloadThread);
-            int needDownloadCount = serverData.Count;
+            int needDownloadCount = mUpdateFilesUrl.Count;
             while (mDownloadIndex < needDownloadCount)
             {
                 if (_downloadQueue.Count <= 0)
@@ -1065,7 +1065,7 @@ namespace LuaFramework
                 }
                 else
                 {
-                    string fileName = df.url.Replace("http://cdn.example/SLG/ThaiAndroid/", string.Empty);
+                    string fileName = df.url.Replace(AppConst.WebUrl, string.Empty);
                     ResourceData resourceData = serverData[fileName];
                     string localMD5 = Util.MCMD5File(df.file);
                     string serverMD5 = resourceData.mMD5;
@@ -1111,6 +1111,7 @@ namespace LuaFramework
                 foreach (var item in _curDownQueue)
                 {
                     RecycleWebClient(item.Value.client);
+                    _downloadQueue.Enqueue(item.Value);
                 }
                 _curDownQueue.Clear();
                 Debug.LogError("Download error");

@@ -78,7 +78,7 @@ namespace LuaFramework
         /// </summary>
         public const string AssetDir = StreamingAssetsFile;                 //素材目录 
 
-        public const string WebUrl = "http://cdn.gamehost.example/SLG/ThaiAndroid/";               //更新地址
+        public static string WebUrl = "http://cdn.gamehost.example/SLG/ThaiAndroid/";               //更新地址
 
         public const string AuditNumber = "";
 
@@ -93,6 +93,11 @@ namespace LuaFramework
         public const string NameMappingFileName = ObfuscatorRandomSeed + ".data";
 
         public const string YhKey = "com_example_game";
+
+        /// <summary>
+        /// PlayerPrefs key of the audit answer kept from the last start ("true" or "false").
+        /// </summary>
+        public const string PRE_GET_AUDIT_KEY = "PreGetAudit";
 
         public const string VersionFileName = "version.txt";
 

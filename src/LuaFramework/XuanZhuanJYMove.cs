@@ -61,7 +61,7 @@ namespace LuaFramework
                 if (sphereList[i].nextMoveType == MoveType.Selct)
                 {
                     index = int.Parse(sphereList[i].name);
-                    LuaFramework.Util.CallFunc(namePanel, "OnXuanZhuanJingLing",index);
+                    Util.CallFunc(namePanel, "OnXuanZhuanJingLing",index);
                 }
             }
         }
@@ -90,7 +90,7 @@ namespace LuaFramework
                 if (sphereList[i].nextMoveType == MoveType.Selct)
                 {
                     index = int.Parse(sphereList[i].name);
-                    LuaFramework.Util.CallFunc(namePanel, "OnXuanZhuanJingLing", index);
+                    Util.CallFunc(namePanel, "OnXuanZhuanJingLing", index);
                 }
             }
 
