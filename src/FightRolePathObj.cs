@@ -34,9 +34,9 @@ public class FightRolePathObj
     public FightRolePathObj(int id, GameObject obj, int campType, string rolePath, string hitPath, string headPath, string uiPath, string bloodPath, string enemyBloodPath, string hudPath)
     {
         mCampType = campType;
-       // Slots are indexed by FightRolePathType up to MaxCount; a path that is not found leaves
+       // Slots are indexed by FightRolePathType up to Max; a path that is not found leaves
        // its slot null.
-       mObjs = new GameObject[(int)FightRolePathType.MaxCount];
+       mObjs = new GameObject[(int)FightRolePathType.Max];
 
         if (obj == null)
         {
@@ -49,7 +49,7 @@ public class FightRolePathObj
         if (tempTrans != null)
         {
             tempObj = tempTrans.gameObject;
-           mObjs[(int)FightRolePathType.RoleModel] = tempObj;
+           mObjs[(int)FightRolePathType.Role] = tempObj;
             // The role path must carry a RoleBehaviour, because SetObjID is called on it without a
             // null check.
             mBehaviour = tempTrans.GetComponent<RoleBehaviour>();
@@ -59,13 +59,13 @@ public class FightRolePathObj
         if (tempTrans != null)
         {
             tempObj = tempTrans.gameObject;
-           mObjs[(int)FightRolePathType.HitObj] = tempObj;
+           mObjs[(int)FightRolePathType.Hit] = tempObj;
         }
         tempTrans = trans.FindChild(headPath);
         if (tempTrans != null)
         {
             tempObj = tempTrans.gameObject;
-            mObjs[(int)FightRolePathType.HeadObj] = tempObj;
+            mObjs[(int)FightRolePathType.Head] = tempObj;
             // Adds a new AutoSortEffect on every construction, on top of any the head object
             // already has.
             mAutoSortEffect = tempObj.AddComponent<AutoSortEffect>();
@@ -78,7 +78,7 @@ public class FightRolePathObj
             {
                 mHUDTextFactory = hudTrans.GetComponent<HUDTextFactory>();
             }
-            mObjs[(int)FightRolePathType.UIObj] = tempTrans.gameObject;
+            mObjs[(int)FightRolePathType.UI] = tempTrans.gameObject;
             //显示状态
             tempTrans.gameObject.SetActive(true);
             if (mHUDTextFactory != null)
@@ -101,7 +101,7 @@ public class FightRolePathObj
         if (tempTrans != null)
         {
             tempObj = tempTrans.gameObject;
-            mObjs[(int)FightRolePathType.BloodObj] = tempObj;
+            mObjs[(int)FightRolePathType.Blood] = tempObj;
 
             Image image = tempObj.GetComponent<Image>();
             // The bar is forced to a horizontal filled image, so its fill amount can show health;
@@ -121,7 +121,7 @@ public class FightRolePathObj
         if (tempTrans != null)
         {
             tempObj = tempTrans.gameObject;
-            mObjs[(int)FightRolePathType.HUD] = tempObj;
+            mObjs[(int)FightRolePathType.Hud] = tempObj;
         }
 
     }
@@ -151,7 +151,7 @@ public class FightRolePathObj
         if (tempTrans != null)
         {
             tempObj = tempTrans.gameObject;
-            mObjs[(int)FightRolePathType.BloodObj] = tempObj;
+            mObjs[(int)FightRolePathType.Blood] = tempObj;
 
             Image image = tempObj.GetComponent<Image>();
             image.type = Image.Type.Filled;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using skillEditor;
 using System;
 
 /// <summary>
