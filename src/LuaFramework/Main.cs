@@ -51,6 +51,7 @@ namespace LuaFramework {
 
             mUpdateUI.SetProgressActive(false);
             gameObject.AddComponent<SDKManager>();
+            gameObject.AddComponent<WebTool>();
 
             GameManager.InitSystemInfo();
 

@@ -37,9 +37,10 @@ namespace LuaFramework {
             ResManager.LoadPrefab(abName, assetName, delegate (UnityEngine.Object[] objs) {
                 if (objs.Length == 0) return;
                 GameObject prefab = objs[0] as GameObject;
-                // Returns silently if the bundle gave no objects or the first one is not a
-                // GameObject.
-                if (Parent.FindChild(name) != null || prefab == null) return;
+                // Returns silently if the bundle gave no objects, the first one is not a
+                // GameObject, or the panel already sits under one of the layers.
+                if (Parent.FindChild("Panel/" + assetName) != null || Parent.FindChild("PopPanel/" + assetName) != null
+                    || Parent.FindChild("BG/" + assetName) != null || prefab == null) return;
 
                 GameObject go = (GameObject)Instantiate(prefab);
                 go.name = assetName;
@@ -87,7 +88,8 @@ namespace LuaFramework {
             {
                 if (objs.Length == 0) return;
                 GameObject prefab = objs[0] as GameObject;
-                if (Parent.FindChild(name) != null || prefab == null) return;
+                // The panel sits at the scene root.
+                if (GameObject.Find("/" + assetName) != null || prefab == null) return;
 
                 GameObject go = (GameObject)Instantiate(prefab);
                 go.name = assetName;

@@ -171,12 +171,13 @@ namespace LuaFramework
         private void RunFrame()
         {
             List<string> callList = new List<string>();
-            foreach (KeyValuePair<string, TimeInfo> kv in mTimeMapLerp)
+            // A copy, since the Lua callbacks may add or stop timers; a stopped one is skipped.
+            foreach (KeyValuePair<string, TimeInfo> kv in new List<KeyValuePair<string, TimeInfo>>(mTimeMapLerp))
             {
                 TimeInfo info = kv.Value;
                 // Here isCall means the timer is still counting down, the opposite of its meaning
                 // in Run.
-                if (info.isCall)
+                if (info.isCall && mTimeMapLerp.ContainsKey(kv.Key))
                 {
                     // Counts down a fixed 0.02 per tick, whatever the interval or timeScale. With
                     // fTime 1, func gets 0.98, 0.96 and so on, and the first call at 0 or below
@@ -210,10 +211,14 @@ namespace LuaFramework
 
         private void Update()
         {
-            // Runs once per rendered frame, independent of the tick interval.
-            foreach (KeyValuePair<string, LuaFunction> kv in mUpdateFunc)
+            // Runs once per rendered frame, independent of the tick interval. Over a copy, as in
+            // RunFrame.
+            foreach (KeyValuePair<string, LuaFunction> kv in new List<KeyValuePair<string, LuaFunction>>(mUpdateFunc))
             {
-                kv.Value.Call();
+                if (mUpdateFunc.ContainsKey(kv.Key))
+                {
+                    kv.Value.Call();
+                }
             }
         }
 

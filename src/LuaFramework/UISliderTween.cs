@@ -155,16 +155,11 @@ namespace LuaFramework
                 m_currentPercent += Time.fixedDeltaTime * m_speed;
             }
             this.SetSlider();
-            // Done once no loops remain and the target is reached.
+            // Done once no loops remain and the target is reached; OnDisable snaps the fill and
+            // calls the finish callback.
             if (m_loopNum <= 0 && m_currentPercent >= m_targetPercent)
             {
                 enabled = false;
-                m_currentPercent = m_targetPercent;
-                this.SetSlider();
-                if (null != m_onFinishTween)
-                {
-                    m_onFinishTween.Call();
-                }
             }
         }
 
