@@ -183,16 +183,16 @@ function Timers.OnFrame() print('frame') end");
             try
             {
                 State().DoString("Timers.p = { name = 'once' }");
-                timers.AddTimerEvent("once", 0.1f, Fn("Timers.OnTime"), State().GetTable("Timers.p"), true);
+                timers.AddTimerEvent("once", 0.09f, Fn("Timers.OnTime"), State().GetTable("Timers.p"), true);
                 timers.AddLerpTimerEvent("slow", 0.1f, Fn("Timers.OnTick"), Fn("Timers.OnEnd"), true);
                 timers.AddUpdateFunc("each", Fn("Timers.OnFrame"));
                 Frames(run, 6);
                 timers.RemoveUpdateFunc("each");
                 Frames(run, 2);
-                // By frame: "once" at the first check past 0.1 s; "slow" ticks once, adds "fast"
-                // and is stopped by the second frame's callback, which also adds "late".
-                Assert.Equal(new[] { "frame @1", "tick\tslow @1", "frame @2", "tick\tfast @2", "frame @3", "frame @3", "tick\tfast @3",
-                    "end\tfast @3", "frame @4", "frame @4", "time\tonce @4", "frame @5", "frame @5", "frame @6", "frame @6", "frame @7", "frame @8" }, heard);
+                // By frame (1/30 s): "once" at the first check past 0.09 s; "slow" ticks once, adds
+                // "fast" and is stopped by the second frame's callback, which also adds "late".
+                Assert.Equal(new[] { "frame @1", "tick\tslow @1", "frame @2", "tick\tfast @2", "frame @3", "frame @3", "time\tonce @3",
+                    "tick\tfast @3", "end\tfast @3", "frame @4", "frame @4", "frame @5", "frame @5", "frame @6", "frame @6", "frame @7", "frame @8" }, heard);
                 Assert.Empty(StandIn.Exceptions);
             }
             finally { Application.logMessageReceived -= hook; }
