@@ -52,7 +52,8 @@ public class GamePlayer : IDisposable
     }
 
     /// <summary>The roots of scene "main": the UI canvas with the loading panel, the event system,
-    /// the object the managers go on (its AudioSource plays the background music), Main.</summary>
+    /// the object the managers go on (its AudioSource plays the background music), Main with the
+    /// web tool that Lua reaches through WebTool.Instance().</summary>
     static void BuildMainScene(Scene scene)
     {
         var canvas = new GameObject("Canvas");
@@ -76,7 +77,9 @@ public class GamePlayer : IDisposable
         StandIn.MakePlaceholder("Popup", updatePanel.transform).SetActive(false);
         new GameObject("EventSystem").AddComponent<EventSystem>();
         new GameObject("GameManager").AddComponent<AudioSource>();
-        new GameObject("Main").AddComponent<Main>();
+        var main = new GameObject("Main");
+        main.AddComponent<Main>();
+        main.AddComponent<WebTool>();
     }
 
     /// <summary>Steps frames, letting the game's threads and sockets move between them, until the

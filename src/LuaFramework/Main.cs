@@ -51,7 +51,6 @@ namespace LuaFramework {
 
             mUpdateUI.SetProgressActive(false);
             gameObject.AddComponent<SDKManager>();
-            gameObject.AddComponent<WebTool>();
 
             GameManager.InitSystemInfo();
 
