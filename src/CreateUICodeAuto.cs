@@ -5,6 +5,13 @@ using System.IO;
 using System.Text; 
 
 
+//生成代码的类型
+public enum enCreateCodeType
+{
+    CSharpCode,
+    LuaCode,
+}
+
 /// <summary>
 /// Builds a C# or Lua script that looks up every widget under a prefab whose object name starts
 /// with "_". All working state lives in static fields that each call resets, so two runs must not

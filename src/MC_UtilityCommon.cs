@@ -315,7 +315,7 @@ public class XUMU_Cmd_LoadScene : XUMU_CommondLineBase
     }
     public override emXUMU_Cmd_InitResule Init(XUMU_AniEvent eventObject, string[] values)
     {
-        ResManager mResMgr = LuaHelper.GetResManager();
+        ResourceManager mResMgr = LuaHelper.GetResManager();
         mResMgr.LoadLevelAdd(values[1], null);
         return emXUMU_Cmd_InitResule.NoAdd;
     }

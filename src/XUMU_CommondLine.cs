@@ -1,5 +1,13 @@
 using UnityEngine;
 
+//命令初始化结果：Add 加入每帧执行的列表，NoAdd 已执行完，Error 命令无效
+public enum emXUMU_Cmd_InitResule
+{
+	Add,
+	NoAdd,
+	Error,
+}
+
 /*
  * 命令类接口，并发功能放在近文类里面
  */
