@@ -2,7 +2,9 @@
 // loopback only), async operations, asset bundles and Resources.
 // An asset bundle here is a text file: the line "UnityFS", then one name a line: assets, scenes
 // (names ending ".unity") and, for a manifest bundle, "bundle: dependency dependency".
-// An asset loaded from a bundle is a blank placeholder of the asked type and name.
+// An asset loaded from a bundle is a blank placeholder of the asked type and name, unless its line
+// is "name|Type|{json}": then it is made as that type with its serialized fields read from the JSON
+// (a data asset such as a ScriptableObject config).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -144,6 +146,7 @@ namespace UnityEngine
         readonly List<string> assetNames = new List<string>();
         readonly List<string> scenePaths = new List<string>();
         readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
+        readonly Dictionary<string, KeyValuePair<string, string>> typedAssets = new Dictionary<string, KeyValuePair<string, string>>();
         AssetBundleManifest manifest;
 
         internal static IEnumerable<string> LoadedSceneNames()
@@ -164,6 +167,14 @@ namespace UnityEngine
             {
                 string line = raw.Trim();
                 if (line.Length == 0) continue;
+                string[] typed = line.Split(new[] { '|' }, 3);
+                if (typed.Length == 3)
+                {
+                    // "name|Type|{json}": an asset of that type with the serialized fields given.
+                    bundle.assetNames.Add(typed[0]);
+                    bundle.typedAssets[typed[0]] = new KeyValuePair<string, string>(typed[1], typed[2]);
+                    continue;
+                }
                 int colon = line.IndexOf(':');
                 if (colon > 0)
                 {
@@ -218,9 +229,19 @@ namespace UnityEngine
             string key = found + "|" + type.FullName;
             if (!assets.TryGetValue(key, out Object asset))
             {
-                asset = Placeholders.MakeAsset(type, Path.GetFileNameWithoutExtension(found));
+                asset = typedAssets.TryGetValue(found, out KeyValuePair<string, string> typedAsset) ? MakeTyped(typedAsset, type, found)
+                    : Placeholders.MakeAsset(type, Path.GetFileNameWithoutExtension(found));
                 assets[key] = asset;
             }
+            return asset;
+        }
+        static Object MakeTyped(KeyValuePair<string, string> typedAsset, Type asked, string name)
+        {
+            Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(typedAsset.Key)).FirstOrDefault(t => t != null);
+            if (type == null || !asked.IsAssignableFrom(type)) return null;
+            Object asset = typeof(ScriptableObject).IsAssignableFrom(type) ? ScriptableObject.CreateInstance(type) : (Object)Activator.CreateInstance(type, true);
+            JsonUtility.FromJsonOverwrite(typedAsset.Value, asset);
+            asset.name = Path.GetFileNameWithoutExtension(name);
             return asset;
         }
         public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { return LoadAssetAsync(name, typeof(T)); }
