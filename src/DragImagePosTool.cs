@@ -67,6 +67,7 @@ public class DragImagePosTool : MonoBehaviour
         // are used here without null checks.
         if (Input.GetMouseButtonDown(0))              //按下鼠标左键代表点击
         {
+            moveNow = 8;                              //未选中卡牌
             if (RectTransformUtility.ScreenPointToLocalPointInRectangle(rect, Input.mousePosition, canvas.worldCamera, out mousePos))    //判断点击位置是否可转化到panel轴上，意味着是否点击了panel
             {
                 for(int i = 0;i < cds.Length; i++)
@@ -93,8 +94,8 @@ public class DragImagePosTool : MonoBehaviour
 
         if (Input.GetMouseButtonUp(0)) //鼠标抬起时，该图片会被送回back, 并且尝试查找交互的图片，并重置状态
         {
-            // moveNow is set to 8 after a drop, so these range checks skip the card steps until a
-            // new card is picked.
+            // moveNow is 8 from each press until a card is picked, and again after a drop, so these
+            // range checks skip the card steps when no card is held.
             if (moveNow >= 0 && moveNow < cds.Length)
             {
                 cds[moveNow].CardRectTransform.transform.SetParent(back);

@@ -1,6 +1,7 @@
 using System.IO;
 using LuaFramework;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 /// <summary>
@@ -35,5 +36,28 @@ static class ComponentGame
         string path = Util.DataPath + bundle;
         Directory.CreateDirectory(Path.GetDirectoryName(path));
         File.WriteAllText(path, "UnityFS\n" + string.Join("\n", lines) + "\n");
+    }
+
+    public static void Frames(GameRun run, int n) { run.Until(() => false, n); }
+
+    public static PointerEventData Pointer(float x, float y)
+    {
+        return new PointerEventData(EventSystem.current) { position = new Vector2(x, y) };
+    }
+
+    /// <summary>One frame with the left mouse button going down, held or up at (x, y).</summary>
+    public static void Mouse(GameRun run, float x, float y, bool down, bool up)
+    {
+        Input.mousePosition = new Vector3(x, y, 0);
+        Input.mouseButtonsDown[0] = down;
+        Input.mouseButtonsUp[0] = up;
+        Input.mouseButtons[0] = !up;
+        Frames(run, 1);
+        Input.mouseButtonsDown[0] = Input.mouseButtonsUp[0] = Input.mouseButtons[0] = false;
+    }
+
+    public static int Count(GameRun run, string text)
+    {
+        lock (run.Log) return run.Log.FindAll(l => l.Contains(text)).Count;
     }
 }

@@ -4,7 +4,7 @@ using Xunit;
 /// <summary>Job 5 of the components: scene and camera navigation, driven by touches and by Lua.</summary>
 public class NavigationTests
 {
-    static void Frames(GameRun run, int n) { run.Until(() => false, n); }
+    static void Frames(GameRun run, int n) { ComponentGame.Frames(run, n); }
 
     /// <summary>One frame with the first finger in the given phase and moving by (dx, dy).</summary>
     static void Finger(GameRun run, TouchPhase phase, float dx = 0, float dy = 0)
@@ -15,7 +15,7 @@ public class NavigationTests
         Input.touches.Clear();
     }
 
-    static void Tap(GameRun run, float x, float y)
+    internal static void Tap(GameRun run, float x, float y)
     {
         Input.mousePosition = new Vector3(x, y, 0);
         Finger(run, TouchPhase.Began);
@@ -31,7 +31,7 @@ public class NavigationTests
     }
 
     /// <summary>A tappable building on layer 9 with a box collider.</summary>
-    static GameObject Building(string name, Vector3 at)
+    internal static GameObject Building(string name, Vector3 at)
     {
         var go = new GameObject(name);
         go.layer = 9;
@@ -41,7 +41,7 @@ public class NavigationTests
     }
 
     /// <summary>The scene's root with its child "Camera", looking along +z.</summary>
-    static T SceneRoot<T>(string name) where T : Component
+    internal static T SceneRoot<T>(string name) where T : Component
     {
         return StandIn.Build(() =>
         {
@@ -51,7 +51,7 @@ public class NavigationTests
         });
     }
 
-    const string Listeners = @"
+    internal const string Listeners = @"
 Nav = {}
 function Nav.Setup(mover, tower)
     mover:SetSpeed(80)
