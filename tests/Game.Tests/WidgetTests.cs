@@ -201,4 +201,149 @@ end");
             Assert.Equal(new Vector2(-20, -150), ((RectTransform)cloud.transform).anchoredPosition);
         }
     }
+
+    [Fact]
+    public void MCListManager_shows_only_the_rows_in_view_of_a_long_list()
+    {
+        using (var run = Start())
+        {
+            var list = new GameObject("List").AddComponent<MCListManager>();
+            list.ScrollView = Rect("ScrollView", null, 0, 0, 400, 500).gameObject;
+            RectTransform content = Rect("Content", list.ScrollView.transform, 0, 0);
+            list.group = content.gameObject.AddComponent<VerticalLayoutGroup>();
+            list.prefab_item = StandIn.MakeAsset("Item", false);
+            list.prefab_item.AddComponent<LayoutElement>().preferredHeight = 90;
+            for (int i = 0; i < 30; i++) Rect("ItemInfo", Rect("Item" + i, content, 0, 0), 0, 0);
+            content.anchoredPosition = new Vector2(0, 350);
+            Frames(run, 12);
+            System.Func<int, bool> shown = i => content.GetChild(i).Find("ItemInfo").gameObject.activeSelf;
+            Assert.False(shown(2));
+            Assert.True(shown(3));
+            Assert.True(shown(8));
+            Assert.False(shown(9));
+            content.anchoredPosition = new Vector2(0, 0);
+            list.VCValueChanged();
+            Assert.True(shown(0) && shown(6));
+            Assert.False(shown(7));
+        }
+    }
+
+    [Fact]
+    public void MCAutoFill_pins_short_content_to_the_top_and_long_content_to_the_bottom()
+    {
+        using (var run = Start())
+        {
+            var fill = new GameObject("Fill").AddComponent<MCAutoFill>();
+            fill.vertical = true;
+            fill.scrollRect = Rect("Scroll", null, 0, 0, 300, 600).gameObject.AddComponent<ScrollRect>();
+            fill.content = Rect("Content", fill.scrollRect.transform, 0, 0);
+            fill.content.pivot = new Vector2(0.5f, 0.5f);
+            Rect("Row1", fill.content, 0, 0, 300, 250);
+            Rect("Row2", fill.content, 0, 0, 300, 250);
+            Frames(run, 2);
+            Assert.Equal(new Vector2(0.5f, 1), fill.content.pivot);
+            Rect("Row3", fill.content, 0, 0, 300, 250);
+            Frames(run, 1);
+            Assert.Equal(new Vector2(0.5f, 0), fill.content.pivot);
+        }
+    }
+
+    [Fact]
+    public void ADragLuaBehaviour_snaps_a_released_drag_to_the_nearest_page()
+    {
+        using (var run = Start())
+        {
+            RectTransform view = Rect("Pages", null, 0, 0, 200, 100);
+            var scroll = view.gameObject.AddComponent<ScrollRect>();
+            scroll.content = Rect("Content", view, 0, 0, 1000, 100);
+            var pages = view.gameObject.AddComponent<ADragLuaBehaviour>();
+            int page = -1;
+            pages.OnEndDragHandle += i => page = i;
+            pages.AddPagePos(new[] { 0f, 0.5f, 1f });
+            ExecuteEvents.Execute(view.gameObject, Pointer(0, 0), ExecuteEvents.beginDragHandler);
+            pages.SetRectPos(0.65f);
+            Frames(run, 3);
+            Assert.Equal(0.65f, scroll.horizontalNormalizedPosition, 3);
+            ExecuteEvents.Execute(view.gameObject, Pointer(0, 0), ExecuteEvents.endDragHandler);
+            Assert.Equal(1, page);
+            Frames(run, 60);
+            Assert.Equal(0.5f, scroll.horizontalNormalizedPosition, 2);
+        }
+    }
+
+    [Fact]
+    public void ButtonScaleAnim_holds_the_ButtonDown_flag_while_pressed()
+    {
+        using (var run = Start())
+        {
+            var button = new GameObject("Button");
+            var animator = button.AddComponent<Animator>();
+            button.AddComponent<ButtonScaleAnim>();
+            Frames(run, 1);
+            Press(button);
+            Assert.True(animator.GetBool("ButtonDown"));
+            Release(button);
+            Assert.False(animator.GetBool("ButtonDown"));
+        }
+    }
+
+    [Fact]
+    public void ButtonSoundPlay_plays_the_sound_of_its_type_on_a_press()
+    {
+        using (var run = Start())
+        {
+            Bundle("sound.unity3d", "IconPress.mp3", "Swith.mp3");
+            var tab = new GameObject("Tab").AddComponent<ButtonSoundPlay>();
+            tab.audioName = SoundName.Swith;
+            Frames(run, 1);
+            Press(tab.gameObject);
+            Release(tab.gameObject);
+            AudioSource playing = System.Array.Find(Object.FindObjectsOfType<AudioSource>(), a => a.isPlaying && a.clip != null);
+            Assert.NotNull(playing);
+            Assert.Equal("Swith", playing.clip.name);
+        }
+    }
+
+    [Fact]
+    public void MCBroadBarScroll_scrolls_left_wraps_and_tells_Lua()
+    {
+        using (var run = Start())
+        {
+            RectTransform bar = Rect("Broadcast", null, 0, 0, 460, 40);
+            var scroll = bar.gameObject.AddComponent<MCBroadBarScroll>();
+            Lua("Broadcast", "Broadcast = { Handler = function() return function() print('Broadcast.Next') end end }");
+            scroll.AddListener((LuaFunction)Call("Broadcast", "Handler")[0]);
+            Frames(run, 36);
+            Assert.Equal(-360f, bar.anchoredPosition.x);
+            Frames(run, 1);
+            Assert.Equal(-180f, bar.anchoredPosition.x);
+            Assert.True(run.Logged("[Lua] Broadcast.Next"));
+        }
+    }
+
+    [Fact]
+    public void MCAutoMove_loops_its_models_and_reports_the_position_to_Lua()
+    {
+        using (var run = Start())
+        {
+            var root = new GameObject("Parade");
+            for (int i = 1; i <= 7; i++) new GameObject(i.ToString()).transform.SetParent(root.transform, false);
+            var move = root.AddComponent<MCAutoMove>();
+            Assert.False(root.activeSelf);
+            Lua("Parade", "Parade = { ShowName = function(x) print('Parade.ShowName', x) end }");
+            move.nameFuc = "Parade";
+            move.SetSpeed(300);
+            move.SetModel(new[] { new GameObject("Knight"), new GameObject("Mage") }, 2);
+            Assert.Equal(new Vector3(-30, 0, 0), root.transform.Find("2/Knight(Clone)").localPosition);
+            move.Show(2);
+            Assert.True(root.transform.Find("2").gameObject.activeSelf);
+            Frames(run, 2);
+            Assert.Equal(20f, root.transform.localPosition.x, 3);
+            Frames(run, 1);
+            Assert.Equal(0f, root.transform.localPosition.x, 3);
+            Assert.True(run.Logged("[Lua] Parade.ShowName\t20"));
+            move.Close();
+            Assert.False(root.activeSelf);
+        }
+    }
 }
