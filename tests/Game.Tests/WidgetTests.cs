@@ -346,4 +346,239 @@ end");
             Assert.False(root.activeSelf);
         }
     }
+
+    [Fact]
+    public void AutoLoadEffect_places_its_effects_tells_Lua_and_UIDepthManager_orders_them()
+    {
+        using (var run = Start())
+        {
+            Bundle("fx_star.unity3d", "fx_star");
+            Lua("ShopPanel", "ShopPanel = { AutoLoadEffectFinished = function(go) print('ShopPanel.AutoLoadEffectFinished') end }");
+            var fx = StandIn.Build(() =>
+            {
+                var panel = new GameObject("ShopPanel(Clone)");
+                new GameObject("FxRoot").transform.SetParent(Rect("Top", panel.transform, 0, 0), false);
+                panel.AddComponent<UIDepthManager>();
+                var auto = panel.AddComponent<AutoLoadEffect>();
+                auto.effectName = new[] { "fx_star" };
+                auto.parentPaths = new[] { "Top/FxRoot" };
+                auto.poss = new[] { new Vector3(1, 2, 0) };
+                auto.orderDelta = new int[0];
+                return auto;
+            });
+            Assert.True(run.Logged("[Lua] ShopPanel.AutoLoadEffectFinished"));
+            GameObject star = fx.GetObj(0);
+            Assert.Same(fx.transform.Find("Top/FxRoot"), star.transform.parent);
+            Assert.Equal(new Vector3(1, 2, 0), star.transform.localPosition);
+            Assert.Equal(LayerMask.NameToLayer("UI"), star.layer);
+            var renderer = star.AddComponent<ParticleSystemRenderer>();
+            fx.SetPanelOrder(20);
+            Assert.Equal(21, renderer.sortingOrder);
+            UIDepthManager depth = fx.GetComponent<UIDepthManager>();
+            depth.SetUIDepth(20);
+            Assert.Equal(20, depth.GetUIDepth());
+            Assert.True(fx.GetComponent<Canvas>().overrideSorting);
+        }
+    }
+
+    [Fact]
+    public void Raycast4Response_is_an_invisible_blocker_that_takes_the_taps()
+    {
+        using (var run = Start())
+        {
+            var move = NavigationTests.SceneRoot<ChangJingMove>("ChangJing");
+            GameObject tower = NavigationTests.Building("Tower", new Vector3(0, 0, 100));
+            Lua("Nav", NavigationTests.Listeners);
+            Call("Nav", "Setup", move, tower);
+            RectTransform blocker = Rect("Blocker", null, 0, 0, 1280, 720);
+            blocker.position = new Vector3(640, 360, 0);
+            blocker.gameObject.AddComponent<Raycast4Response>();
+            NavigationTests.Tap(run, 640, 360);
+            Assert.False(run.Logged("[Lua] Nav.Tap"));
+            blocker.gameObject.SetActive(false);
+            NavigationTests.Tap(run, 640, 360);
+            Assert.True(run.Logged("[Lua] Nav.Tap\t4"));
+        }
+    }
+
+    [Fact]
+    public void DebugUILine_names_the_event_system_on_a_click_over_UI()
+    {
+        using (var run = Start())
+        {
+            RectTransform image = Rect("Image", null, 0, 0, 100, 100);
+            image.position = new Vector3(50, 50, 0);
+            image.gameObject.AddComponent<Image>();
+            new GameObject("Debug").AddComponent<DebugUILine>().isCheckPointOverGameObject = true;
+            Mouse(run, 500, 500, true, false);
+            Assert.False(run.Logged("Log: EventSystem"));
+            Mouse(run, 50, 50, true, false);
+            Assert.True(run.Logged("Log: EventSystem"));
+        }
+    }
+
+    [Fact]
+    public void MCGuideStep_registers_steps_and_reports_a_click_to_the_Lua_guide()
+    {
+        using (var run = Start())
+        {
+            Lua("Guide", "GuideManager = { NextStep = function(id) print('GuideManager.NextStep', id) end }");
+            var scene = StandIn.Build(() =>
+            {
+                var step = new GameObject("Arena").AddComponent<MCGuideStep>();
+                step.stepID = 12;
+                return step;
+            });
+            Assert.Same(scene.gameObject, MCGuideStep.GetRT(12));
+            var button = new GameObject("Go");
+            MCGuideStep.Register(13, button);
+            button.GetComponent<MCGuideStep>().OnClick();
+            Assert.True(run.Logged("[Lua] GuideManager.NextStep\t13"));
+            MCGuideStep.Remove(13);
+            Assert.Null(MCGuideStep.GetRT(13));
+            Frames(run, 1);
+            Assert.Null(button.GetComponent<MCGuideStep>());
+            Object.Destroy(scene.gameObject);
+            Frames(run, 1);
+            Assert.Null(MCGuideStep.GetRT(12));
+        }
+    }
+
+    [Fact]
+    public void MCLanguageSetting_sets_the_translated_text_size_and_offset_of_its_label()
+    {
+        using (var run = Start())
+        {
+            Lua("Translate", @"
+TranslateTool = {
+    GetText = function(id) return 'text ' .. id end,
+    GetTextFontSize = function(id) return 30 end,
+    GetTextFontOffset = function(id) return 5 end }");
+            RectTransform label = Rect("Title", null, 100, 0);
+            label.gameObject.AddComponent<Text>();
+            label.gameObject.AddComponent<MCLanguageSetting>().TextId = 42;
+            Frames(run, 1);
+            Text text = label.GetComponent<Text>();
+            Assert.Equal("text 42", text.text);
+            Assert.Equal(30, text.fontSize);
+            Assert.Equal(new Vector2(105, 0), label.anchoredPosition);
+            Assert.Equal("text 7", MCLanguageSetting.GetText(7));
+        }
+    }
+
+    [Fact]
+    public void TextFontSwitch_swaps_the_font_and_drops_the_outline_in_language_2()
+    {
+        using (var run = Start())
+        {
+            var font = new Font("Thai");
+            try
+            {
+                MCLanguageSetting.ChangeLanguage(MCLanguageSetting.LanguageType.English);
+                Assert.Equal(2, AppConst.Language);
+                Text text = StandIn.Build(() =>
+                {
+                    var go = new GameObject("Label");
+                    go.AddComponent<Text>();
+                    go.AddComponent<Outline>();
+                    go.AddComponent<TextFontSwitch>().customFont = font;
+                    return go.GetComponent<Text>();
+                });
+                Assert.Same(font, text.font);
+                Assert.False(text.GetComponent<Outline>().enabled);
+            }
+            finally { AppConst.Language = 4; }
+        }
+    }
+
+    [Fact]
+    public void Delay_hides_its_object_and_shows_it_after_the_delay()
+    {
+        using (var run = Start())
+        {
+            var delay = new GameObject("Banner").AddComponent<Delay>();
+            delay.delayTime = 0.5f;
+            Frames(run, 1);
+            Assert.False(delay.gameObject.activeSelf);
+            Assert.True(run.Until(() => delay.gameObject.activeSelf, 30));
+            Assert.True(Time.time >= 0.5f);
+        }
+    }
+
+    [Fact]
+    public void DontDestroyOnLoad_keeps_its_object_through_a_scene_load()
+    {
+        using (var run = Start())
+        {
+            var kept = new GameObject("Music").AddComponent<DontDestroyOnLoad>();
+            var other = new GameObject("Other");
+            Bundle("town.unity3d", "Assets/Scenes/Town.unity");
+            AssetBundle.LoadFromFile(Util.DataPath + "town.unity3d");
+            UnityEngine.SceneManagement.SceneManager.LoadScene("Town");
+            Frames(run, 2);
+            Assert.True(other == null);
+            Assert.True(kept != null);
+        }
+    }
+
+    [Fact]
+    public void SpanLuaBehaviour_turns_its_model_while_dragged()
+    {
+        using (var run = Start())
+        {
+            var model = new GameObject("Hero");
+            model.transform.localEulerAngles = new Vector3(0, 30, 0);
+            var span = new GameObject("Stage").AddComponent<SpanLuaBehaviour>();
+            span.SetOffModel(model);
+            span.SetSpanSpeed(2);
+            ExecuteEvents.Execute(span.gameObject, Pointer(0, 0), ExecuteEvents.beginDragHandler);
+            ExecuteEvents.Execute(span.gameObject, new PointerEventData(EventSystem.current) { delta = new Vector2(5, 0) }, ExecuteEvents.dragHandler);
+            Frames(run, 1);
+            Assert.Equal(20f, model.transform.localEulerAngles.y, 3);
+            ExecuteEvents.Execute(span.gameObject, Pointer(0, 0), ExecuteEvents.endDragHandler);
+            model.transform.localEulerAngles = Vector3.zero;
+            Frames(run, 1);
+            Assert.Equal(0f, model.transform.localEulerAngles.y, 3);
+        }
+    }
+
+    static Transform Popup() { return GameObject.FindWithTag("UpdataPanel").transform.Find("Popup"); }
+    static string PopupText(string path) { return Popup().Find(path).GetComponent<Text>().text; }
+    static void Click(string path) { Popup().Find(path).GetComponent<Button>().onClick.Invoke(); }
+
+    [Fact]
+    public void UpdateUI_two_button_popup_retries_with_the_left_button_and_quits_with_the_right()
+    {
+        using (var run = new GameRun())
+        {
+            run.Player.Servers.Dispose();
+            Assert.True(run.Until(() => GameObject.FindWithTag("UpdataPanel") != null && Popup().gameObject.activeSelf, 900));
+            Assert.True(Popup().Find("AtlasCommon/QuXiaoBtn").gameObject.activeSelf);
+            Assert.False(Popup().Find("AtlasCommon/CenterQueDingBtn").gameObject.activeSelf);
+            Assert.Equal(MCTranslator.GetTranslateContent(6), PopupText("AtlasText/QueDingText"));
+            Click("AtlasCommon/QuXiaoBtn");
+            Assert.False(Popup().gameObject.activeSelf);
+            Assert.True(run.Until(() => Popup().gameObject.activeSelf, 900));
+            Assert.False(StandIn.QuitRequested);
+            Click("AtlasCommon/QueDingBtn");
+            Assert.True(StandIn.QuitRequested);
+        }
+    }
+
+    [Fact]
+    public void UpdateUI_one_button_popup_tells_of_a_failed_sdk_start_and_quits()
+    {
+        using (var run = new GameRun())
+        {
+            Assert.True(run.Until(() => Object.FindObjectOfType<SDKManager>() != null, 60));
+            Object.FindObjectOfType<SDKManager>().gameObject.SendMessage("ReceiveMsgFromSDK", "{\"enSDKOperateType\":\"1\",\"enSDKOperateResult\":\"0\"}");
+            Assert.True(run.Until(() => Popup().gameObject.activeSelf, 60));
+            Assert.Equal(MCTranslator.GetTranslateContent(12), PopupText("AtlasText/TiShiText"));
+            Assert.Equal(MCTranslator.GetTranslateContent(6), PopupText("AtlasText/CenterQueDingText"));
+            Assert.False(Popup().Find("AtlasCommon/QuXiaoBtn").gameObject.activeSelf);
+            Click("AtlasCommon/CenterQueDingBtn");
+            Assert.False(Popup().gameObject.activeSelf);
+            Assert.True(StandIn.QuitRequested);
+        }
+    }
 }
