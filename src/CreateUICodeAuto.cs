@@ -374,11 +374,11 @@ public static class CreateUICodeAuto
             if (uiInfo.stUIObjType == NodeTypeName)
             {
                 strContent.AppendLine(string.Empty);
-                strContent.AppendFormat("\n        {0} {1} = {2}.FindChild(\"{3}\");\n", uiInfo.stUIObjType, uiInfo.stFieldName, uiInfo.stRootUIObjName, uiInfo.stUIObjPath);
+                strContent.AppendFormat("\n        {0} {1} = {2}.transform.FindChild(\"{3}\").gameObject;\n", uiInfo.stUIObjType, uiInfo.stFieldName, uiInfo.stRootUIObjName, uiInfo.stUIObjPath);
             }
             else
             {
-                strContent.AppendFormat("        m{0} = {1}.FindChild(\"{2}\").GetComponent<{3}>();\n", uiInfo.stFieldName, uiInfo.stRootUIObjName, uiInfo.stUIObjPath, uiInfo.stUIObjType);
+                strContent.AppendFormat("        m{0} = {1}.transform.FindChild(\"{2}\").GetComponent<{3}>();\n", uiInfo.stFieldName, uiInfo.stRootUIObjName, uiInfo.stUIObjPath, uiInfo.stUIObjType);
             }
         }
 
@@ -511,14 +511,16 @@ public static class CreateUICodeAuto
         strContent.AppendLine("    mLuaBehaviour  = nil");
         strContent.AppendLine("end");
         strContent.AppendLine(string.Empty);
-        // One empty handler stub is generated per Button, named On plus the field name.
+        // One empty handler stub is generated per Button, named On plus the field name without
+        // digits.
         for (int i = 0; i < listUIObjInfo.Count; ++i)
         {
             UIObjInfo uiInfo = listUIObjInfo[i];
             if (uiInfo.stUIObjType == "Button")
             {
                 strContent.AppendFormat("--{0}事件\n", uiInfo.stFieldName);
-                strContent.AppendFormat("function {0}.On{1}(go)\n", className, uiInfo.stFieldName);
+                // Named as the AddClick line above binds it: the field name without digits.
+                strContent.AppendFormat("function {0}.On{1}(go)\n", className, System.Text.RegularExpressions.Regex.Replace(uiInfo.stFieldName, @"\d", ""));
                 strContent.AppendLine(string.Empty);
                 strContent.AppendLine("end");
                 strContent.AppendLine(string.Empty);

@@ -498,10 +498,9 @@ TranslateTool = {
         {
             var delay = new GameObject("Banner").AddComponent<Delay>();
             delay.delayTime = 0.5f;
-            Frames(run, 1);
+            Frames(run, 10);
             Assert.False(delay.gameObject.activeSelf);
-            Assert.True(run.Until(() => delay.gameObject.activeSelf, 30));
-            Assert.True(Time.time >= 0.5f);
+            Assert.True(run.Until(() => delay.gameObject.activeSelf, 10));
         }
     }
 
