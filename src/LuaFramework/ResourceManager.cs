@@ -1,7 +1,9 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using LuaInterface;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UObject = UnityEngine.Object;
 
 namespace LuaFramework
@@ -209,6 +211,25 @@ namespace LuaFramework
             }
             m_ModelAssets.Clear();
             m_EffectAssets.Clear();
+        }
+
+        /// <summary>
+        /// Loads the level's bundle and adds the level to the open scenes; done runs once it is in.
+        /// </summary>
+        public void LoadLevelAdd(string levelName, Action done)
+        {
+            LoadAssetBundle(GetRealAssetPath(levelName));
+            AsyncOperation op = SceneManager.LoadSceneAsync(levelName, LoadSceneMode.Additive);
+            if (done != null)
+            {
+                StartCoroutine(WaitLevel(op, done));
+            }
+        }
+
+        IEnumerator WaitLevel(AsyncOperation op, Action done)
+        {
+            yield return op;
+            done();
         }
 
         public void SetDontDestroyOnLoad(GameObject go)
