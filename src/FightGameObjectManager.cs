@@ -465,10 +465,11 @@ public class FightGameObjectManager : MonoBehaviour
                     }
                 }
 
-                // A reused instance returns early. It keeps its old id and is not activated or
-                // re-registered here, so the caller has to activate it.
+                // A reused instance returns early, marked in use. It keeps its old id and is not
+                // activated or re-registered here, so the caller has to activate it.
                 if (fightObj != null)
                 {
+                    fightObj.mIsUse = true;
                     effectId = id;
                     return mTotalEffectCache.Get(id).mObj;
                 }

@@ -733,7 +733,7 @@ public class GameObjectTool
                     return true;
             }
         }
-        var rightHandTrans = objTrans.FindChild(obj.name + "root/Bip01/Qua");
+        var rightHandTrans = objTrans.FindChild(obj.name + "/root/Bip01/Qua");
         if (rightHandTrans != null)
         {
             int handCount = rightHandTrans.childCount;

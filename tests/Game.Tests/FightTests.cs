@@ -1,0 +1,159 @@
+using System;
+using System.IO;
+using System.Linq;
+using LuaFramework;
+using LuaInterface;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// The fight presentation jobs: fight objects, combat units, projectiles, the rotating picker and
+/// ShowFPS. FightGameObjectManager and BehaviorFlyItemManager have no wrap, so the test makes the
+/// public calls the Lua game's fight code makes; the bound classes are driven from Lua.
+/// </summary>
+public class FightTests
+{
+    const string UI = "hero/root/Boold/FightRoleUIPanel/UI";
+
+    // The fight scene's object with the managers and the roots for models and effects, after the
+    // game has started Lua; the models and effects come from stand-in bundles, and their prefab
+    // content (bones, the parts of the role UI) is looked up in the loaded placeholders.
+    sealed class FightScene : IDisposable
+    {
+        public readonly GameRun Run = new GameRun();
+        public readonly FightGameObjectManager Mgr;
+        public readonly GameObject Camera = new GameObject("SceneCamera");
+        readonly float fixedStep = Time.fixedDeltaTime;
+
+        public FightScene()
+        {
+            Assert.True(Run.Until(() => Run.Logged("Game.OnInitOK")));
+            // The stand-in runs one FixedUpdate a frame, so the fixed step is the frame time.
+            Time.fixedDeltaTime = StandIn.FrameTime;
+            foreach (string b in new[] { "FightRoleUIPanel", "hero", "fx_hit", "arrow" })
+                File.WriteAllText(Run.DataPath + b.ToLower() + ".unity3d", "UnityFS\n" + b + "\n");
+            var root = new GameObject("Fight");
+            Mgr = root.AddComponent<FightGameObjectManager>();
+            root.AddComponent<BehaviorFlyItemManager>();
+            Mgr.modelRoot = new GameObject("Models").transform;
+            Mgr.effectRoot = new GameObject("Effects").transform;
+            Mgr.Init();
+            Lua("FightLoad", "FightLoad = {} function FightLoad.Done(id) print('loaded ' .. tostring(id)) end function FightLoad.Get() return FightLoad.Done end");
+            var done = (LuaFunction)Util.CallMethod("FightLoad", "Get")[0];
+            Mgr.LoadModel(new[] { "hero" }, done, 7);
+            Mgr.LoadEffect(new[] { "fx_hit", "arrow" }, done, 8);
+            ResourceManager res = LuaHelper.GetResManager();
+            foreach (string p in new[] { "root/Hit", "root/Head", "root/Bip01/Qua" }) res.GetModelAsset("hero").transform.Find(p);
+            res.LoadPrefab("FightRoleUIPanel", "FightRoleUIPanel", (objs) =>
+            {
+                Transform t = ((GameObject)objs[0]).transform;
+                t.Find("UI").gameObject.AddComponent<LookAt>();
+                foreach (string p in new[] { "UI/Blood", "UI/EnemyBlood", "UI/HUD" }) t.Find(p);
+            });
+        }
+
+        public void Lua(string name, string code)
+        {
+            File.WriteAllText(Run.DataPath + "Lua/" + name + ".lua", code);
+            AppFacade.Instance.GetManager<LuaManager>(ManagerName.Lua).DoFile(name);
+        }
+
+        // A unit born at (x, 0, z): camp 2 is the enemy side.
+        public int Unit(int camp, float x, float z)
+        {
+            int id = Mgr.SpawnModel("hero");
+            Mgr.AddFightRoleObj(id, camp, "hero", "hero/root/Hit", "hero/root/Head", UI, UI + "/Blood", UI + "/EnemyBlood", UI + "/HUD");
+            Mgr.SetFightRoleBorn(id, camp, x, 0, z, Camera, "fx_hit", (int)FightRolePathType.Head, 1f, 0.5f);
+            return id;
+        }
+
+        public Transform Part(int id, FightRolePathType part) { return Mgr.GetFightRoleObj(id, part).transform; }
+
+        public void Dispose()
+        {
+            Time.fixedDeltaTime = fixedStep;
+            Run.Dispose();
+        }
+    }
+
+    static void Near(Vector3 expected, Vector3 actual, float within = 1e-3f)
+    {
+        Assert.True(Vector3.Distance(expected, actual) <= within, "expected " + expected + ", got " + actual);
+    }
+
+    [Fact]
+    public void Fight_objects_load_spawn_carry_effects_on_body_parts_born_attack_move_die_and_release_all()
+    {
+        using (var f = new FightScene())
+        {
+            Assert.True(f.Run.Logged("[Lua] loaded 7"));
+            Assert.True(f.Run.Logged("[Lua] loaded 8"));
+            FightGameObjectManager mgr = f.Mgr;
+            int a = f.Unit(1, 0, 0), b = f.Unit(2, 0, 10);
+            Assert.NotEqual(a, b);
+            Transform ra = f.Part(a, FightRolePathType.Role), rb = f.Part(b, FightRolePathType.Role);
+            Assert.Equal(new Vector3(0, 0, 10), f.Part(b, FightRolePathType.Parent).position);
+            Assert.Equal(180f, rb.eulerAngles.y, 3);
+            Assert.Equal(LayerMask.NameToLayer("Role"), f.Part(a, FightRolePathType.Hit).gameObject.layer);
+            // Born: the unit grows from nothing in 0.5 s, its UI faces the camera, each side shows
+            // its own blood bar, the born effect sits on the head for 1 s.
+            Assert.Equal(Vector3.zero, ra.localScale);
+            Transform bornFx = f.Part(a, FightRolePathType.Head).GetChild(0);
+            Assert.True(bornFx.gameObject.activeInHierarchy);
+            Assert.Same(f.Camera, f.Part(a, FightRolePathType.UI).GetComponent<LookAt>().target);
+            Assert.True(f.Run.Until(() => ra.localScale == Vector3.one, 20));
+            Assert.Equal(UI + "/EnemyBlood", "hero/root/Boold/FightRoleUIPanel/UI/" + f.Part(b, FightRolePathType.Blood).name);
+            Assert.False(f.Part(a, FightRolePathType.Parent).Find(UI + "/EnemyBlood").gameObject.activeSelf);
+            mgr.SetFightRoleHP(b, 0.35f);
+            Image bar = f.Part(b, FightRolePathType.Blood).GetComponent<Image>();
+            Assert.Equal(Image.Type.Filled, bar.type);
+            Assert.Equal(0.35f, bar.fillAmount);
+            Assert.True(f.Run.Until(() => !bornFx.gameObject.activeSelf, 30));
+
+            // Effects by EffectRootType: on a part they follow it, the world kinds take its place.
+            int onHit = mgr.SpwanEffectInFightRoleByLua(a, "fx_hit", (int)EffectRootType.Hit, 0, false, 0, 0, 0);
+            Assert.Same(f.Part(a, FightRolePathType.Hit), mgr.GetEffect(onHit).transform.parent);
+            f.Part(a, FightRolePathType.Hit).localPosition = new Vector3(0, 1.5f, 0);
+            Transform atHit = mgr.GetEffect(mgr.SpwanEffectInFightRole(a, "fx_hit", EffectRootType.HitWorld, 0.5f, true, 0, 90, 0)).transform;
+            Near(new Vector3(0, 1.5f, 0), atHit.position);
+            Assert.Equal(90f, atHit.localEulerAngles.y, 3);
+            Assert.Equal(-1, mgr.SpwanEffectInFightRole(99, "fx_hit", EffectRootType.Head, 0, false, 0, 0, 0));
+            // An effect on the hand bone is found there.
+            GameObject hand = mgr.GetEffect(mgr.SpawnEffect("fx_hit"));
+            hand.transform.SetParent(f.Part(a, FightRolePathType.Parent).Find("hero/root/Bip01/Qua"));
+            Assert.True(GameObjectTool.CheckExistEffectInFightRole(f.Part(a, FightRolePathType.Parent).gameObject, hand.name));
+
+            // Attack: turn to the target, play the clip, the effect at the unit's hit point.
+            mgr.SetFightRoleAttackBehavior(a, true, b, "attack", 1, WrapMode.Once, "fx_hit", 0.5f, (int)EffectRootType.HitWorld, null);
+            Assert.True(mgr.IsFightRolePlaying(a, "attack"));
+            // Move one run step (speed 5 for 200 ms) towards the target at speed 5.
+            mgr.SetFightRoleMoveBehaviorRun(a, 5, 200, 5, 0, 0, 10);
+            Assert.True(f.Run.Until(() => f.Part(a, FightRolePathType.Parent).position == new Vector3(0, 0, 1), 20));
+            // Die: the death clip plays, after 1 s the unit leaves the field.
+            Assert.Equal(-1, mgr.SetFightRoleDieBehavior(b, "fx_hit", false, (int)EffectRootType.RootWorld, 0.5f, 1f, "die", null, 1, WrapMode.Once, null));
+            Assert.True(mgr.IsFightRolePlaying(b, "die"));
+            Assert.True(f.Run.Until(() => f.Part(b, FightRolePathType.Parent).position == new Vector3(-200, -200, -200), 40));
+
+            // A reward flies from the unit to a UI slot, then hides.
+            var canvas = StandIn.MakePlaceholder("Canvas");
+            canvas.AddComponent<Canvas>();
+            var uiCamera = new GameObject("UICamera", typeof(Camera));
+            f.Camera.AddComponent<Camera>();
+            f.Camera.transform.position = new Vector3(0, 5, -10);
+            GameObject reward = StandIn.MakePlaceholder("Reward", canvas.transform), slot = StandIn.MakePlaceholder("Slot", canvas.transform);
+            ((RectTransform)slot.transform).anchoredPosition = new Vector2(300, 200);
+            UIMoveTo.AddMoveTo(reward, a, canvas, uiCamera, f.Camera, 0.2f, 0.5f, slot);
+            Assert.NotEqual(new Vector2(300, 200), ((RectTransform)reward.transform).anchoredPosition);
+            Assert.True(f.Run.Until(() => !reward.activeSelf, 30));
+            Assert.Equal(new Vector2(300, 200), ((RectTransform)reward.transform).anchoredPosition);
+
+            // ReleaseAll: every unit leaves the field unused, every effect goes back hidden.
+            mgr.ReleaseAll();
+            Assert.Equal(new Vector3(-200, -200, -200), f.Part(a, FightRolePathType.Parent).position);
+            Assert.False(mgr.GetEffect(onHit).activeSelf);
+            Assert.Same(mgr.effectRoot, mgr.GetEffect(onHit).transform.parent);
+            Assert.Contains(mgr.SpawnModel("hero"), new[] { a, b });
+        }
+    }
+}
