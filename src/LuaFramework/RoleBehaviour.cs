@@ -31,7 +31,7 @@ namespace LuaFramework
 
         public void Oberver2()
         {
-            for (int n = 0; n < Funcs.Length; n++)
+            for (int n = 0; n < Functions.Length; n++)
             {
                 Func func = (Func)Functions[n];
                 func(n);

@@ -156,4 +156,86 @@ public class FightTests
             Assert.Contains(mgr.SpawnModel("hero"), new[] { a, b });
         }
     }
+
+    const string UnitScript = @"
+Unit = {}
+function Unit.Move(role) role:MoveTo(0, 0, 3, 6) print('moving ' .. tostring(role:IsMoveEnd())) end
+function Unit.Repel(role) role:Repel(2, 4, 0.5) end
+function Unit.Teleport(role) role:Teleport(0.2, 5, 0, 5, 'fx_hit', 2, 0.5) end
+function Unit.Rotate(role) role:RotateTo({x = 0, y = 90, z = 0}, 30) end
+function Unit.Play(role)
+  role:PlayAni('attack', 1, 3)
+  print('clip ' .. role:GetAniTime('attack') .. ' ' .. tostring(role:IsPlayAniEnd('attack')))
+end
+function Unit.Observe(role)
+  local seen = {}
+  local function saw(tag) return function(n) seen[#seen + 1] = tag .. n end end
+  role.Funcs = { saw('f'), saw('g'), saw('h') }
+  local three = role.Funcs
+  role.Funcs = { saw('a') }
+  role.Functions = three
+  role:Oberver()
+  role:Oberver2()
+  print('observers ' .. table.concat(seen, ' '))
+end
+function Unit.Die(role)
+  role.FightRoleType = 3
+  print('die ' .. role:Die('fx_hit', false, 2, 0.5, 1, 'die', '', 1, 1, ''))
+end";
+
+    [Fact]
+    public void Lua_drives_a_combat_unit_to_move_be_repelled_teleport_turn_play_tell_its_observers_and_die()
+    {
+        using (var f = new FightScene())
+        {
+            int id = f.Unit(1, 0, 0);
+            RoleBehaviour role = f.Mgr.GetFightRoleBehaviour(id);
+            Transform unit = f.Part(id, FightRolePathType.Parent), shadow = unit.Find("hero/root/shadow");
+            f.Lua("Unit", UnitScript);
+
+            Util.CallMethod("Unit", "Move", role);
+            Assert.True(f.Run.Logged("[Lua] moving true"));
+            StandIn.Step(5);
+            Near(new Vector3(0, 0, 1), unit.position);
+            Assert.True(f.Run.Until(() => !role.IsMoveEnd(), 20));
+            Near(new Vector3(0, 0, 3), unit.position);
+
+            // Knocked back 4 along z over an arc 2 high; the shadow stays on the ground.
+            Util.CallMethod("Unit", "Repel", role);
+            float top = 0;
+            Assert.True(f.Run.Until(() => { top = Mathf.Max(top, unit.position.y); Assert.Equal(0f, shadow.position.y); return unit.position == new Vector3(0, 0, 7); }, 30));
+            Assert.True(top > 1f, "top " + top);
+
+            // Teleport: after 0.2 s the unit is there, with an effect where it left and where it lands.
+            Util.CallMethod("Unit", "Teleport", role);
+            StandIn.Step(3);
+            Near(new Vector3(0, 0, 7), unit.position);
+            StandIn.Step(4);
+            Near(new Vector3(5, 0, 5), unit.position);
+            Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<AutoDestroy>().Count(d => d.gameObject.activeInHierarchy && d.transform.position == unit.position));
+
+            Util.CallMethod("Unit", "Rotate", role);
+            Assert.True(f.Run.Until(() => !role.IsRotateEnd(), 10));
+            Assert.Equal(90f, role.transform.eulerAngles.y, 2);
+
+            // The clip plays at the capped speed 2, so its 1 s ends after 0.5 s.
+            Util.CallMethod("Unit", "Play", role);
+            Assert.True(f.Run.Logged("[Lua] clip 1 true"));
+            StandIn.Step(13);
+            Assert.True(role.IsPlayAniEnd("attack"));
+            StandIn.Step(3);
+            Assert.False(role.IsPlayAniEnd("attack"));
+
+            // Oberver calls each of Funcs, Oberver2 each of Functions, with its index.
+            Util.CallMethod("Unit", "Observe", role);
+            Assert.True(f.Run.Logged("[Lua] observers a0 f0 g1 h2"));
+
+            // A summoner's death: off the field after 1 s, and its model free for the next spawn.
+            Util.CallMethod("Unit", "Die", role);
+            Assert.True(f.Run.Logged("[Lua] die -1"));
+            Assert.True(f.Mgr.IsFightRolePlaying(id, "die"));
+            Assert.True(f.Run.Until(() => unit.position == new Vector3(-200, -200, -200), 40));
+            Assert.Equal(id, f.Mgr.SpawnModel("hero"));
+        }
+    }
 }
