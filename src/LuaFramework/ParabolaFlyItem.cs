@@ -27,7 +27,7 @@ namespace LuaFramework
             m_PointB = targetObj.transform;
             //求初速度
             mSpeed = new Vector3(
-                (transform.position.x - transform.position.x) / mDuration,
+                (m_PointB.position.x - transform.position.x) / mDuration,
                 (m_PointB.position.y - transform.position.y) / mDuration - 0.5f * g * mDuration,
                 (m_PointB.position.z - transform.position.z) / mDuration);
             

@@ -238,4 +238,44 @@ end";
             Assert.Equal(id, f.Mgr.SpawnModel("hero"));
         }
     }
+
+    [Fact]
+    public void Fly_items_of_each_kind_travel_from_the_source_to_the_target_over_frames_and_are_released()
+    {
+        using (var f = new FightScene())
+        {
+            int a = f.Unit(1, 0, 0), b = f.Unit(2, 4, 10);
+            Vector3 start = new Vector3(0, 1, 0), target = new Vector3(4, 0, 10);
+            f.Mgr.CreateFlyItem(a, b, "0|1|0", 1, "arrow", (int)FlyItemType.Line, 500);
+            f.Mgr.CreateFlyItem(a, b, "0|1|0", 2, "arrow", (int)FlyItemType.Parabola, 1000);
+            f.Mgr.CreateFlyItem(a, b, "0|1|0", 3, "arrow", (int)FlyItemType.Chain, 500);
+            f.Mgr.CreateCrossFlyItem(a, 4, "0|1|0", 10, "arrow", 0, 5);
+            f.Mgr.CreateTrailFlyItem(a, b, "0|1|0", "arrow", 600, 0.3f, 0.2f);
+            BaseFlyItem[] items = BehaviorFlyItemManager.GetInstance().m_TotalFlyItem.ToArray();
+            Assert.Equal(5, items.Select(i => i.gameObject).Distinct().Count());
+            Assert.All(items, i => Assert.Equal(start, i.transform.position));
+            // The line covers its distance in its 0.5 s; the parabola starts with the velocity
+            // that lands on the target after 1 s under gravity -10.
+            f.Lua("Fly", "Fly = {} function Fly.Speed(item) print(string.format('line speed %.2f', item.mSpeed)) end");
+            Util.CallMethod("Fly", "Speed", items[0]);
+            Assert.True(f.Run.Logged("[Lua] line speed " + (Vector3.Distance(start, target) / 0.5f).ToString("f2")));
+            Near(new Vector3(4, -1 + 5, 10), ((ParabolaFlyItem)items[1]).mSpeed);
+
+            var released = new int[5];
+            Assert.True(f.Run.Until(() =>
+            {
+                for (int i = 0; i < 5; i++) if (released[i] == 0 && !items[i].gameObject.activeSelf) released[i] = Time.frameCount;
+                return released.All(r => r > 0);
+            }, 60));
+            Assert.True(Vector3.Distance(items[0].transform.position, target) <= 1, "line " + items[0].transform.position);
+            Assert.True(Vector3.Distance(items[2].transform.position, target) <= 1, "chain " + items[2].transform.position);
+            Assert.True(Vector3.Distance(items[4].transform.position, target) <= 1, "trail " + items[4].transform.position);
+            Assert.True(Vector3.Distance(items[1].transform.position, target) <= 1, "parabola " + items[1].transform.position);
+            Near(new Vector3(0, 1, 5), items[3].transform.position, 0.34f);
+            Assert.True(released[1] > released[0] && released[1] > released[4] && released[4] > released[0], string.Join(",", released));
+            BehaviorFlyItemManager.GetInstance().Release();
+            Assert.Empty(BehaviorFlyItemManager.GetInstance().m_TotalFlyItem);
+        }
+    }
+
 }
