@@ -893,13 +893,12 @@ public class FightGameObjectManager : MonoBehaviour
                 AutoDestroy autoD = effect.GetComponent<AutoDestroy>();
                 if (autoD != null)
                 {
-                    autoD.SetDelayTime(name, duration);
+                    autoD.SetDelayTime(effectName, duration);
                 }
                 else
                 {
-                    Debug.LogErrorFormat("特效对象缺少AutoDestroy对象,特效名称:{0}", name);
+                    Debug.LogErrorFormat("特效对象缺少AutoDestroy对象,特效名称:{0}", effectName);
                 }
-                autoD.SetDelayTime(effectName, duration);
             }
         }
 
@@ -955,13 +954,12 @@ public class FightGameObjectManager : MonoBehaviour
             AutoDestroy autoD = effect.GetComponent<AutoDestroy>();
             if (autoD != null)
             {
-                autoD.SetDelayTime(name, duration);
+                autoD.SetDelayTime(modelEffectName, modelEffectDuration);
             }
             else
             {
-                Debug.LogErrorFormat("特效对象缺少AutoDestroy对象,特效名称:{0}", name);
+                Debug.LogErrorFormat("特效对象缺少AutoDestroy对象,特效名称:{0}", modelEffectName);
             }
-            autoD.SetDelayTime(modelEffectName, modelEffectDuration);
             effect.SetActive(true);
         }
 

@@ -71,9 +71,10 @@ public class FightSpawnList
         for (int i = 0; i < mList.Count; i++)
         {
             FightSpawnObj obj = mList[i];
-            // The first idle instance is reused as it is; Spawn does not reactivate it, so the
-            // caller has to.
-            if (!obj.mIsUse)
+            // The first idle instance that still exists is reused as it is; one that was shown is
+            // destroyed by its AutoDestroy on Despawn. Spawn does not reactivate it, so the caller
+            // has to.
+            if (!obj.mIsUse && obj.mObj != null)
             {
                 obj.mIsUse = true;
                 return obj.mObj;

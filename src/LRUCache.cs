@@ -199,7 +199,15 @@ public class LRUCache<K, V> : IDictionary<K, ListNode<K, V>> where V : class
 
     public bool Remove(K key)
     {
-        return false;
+        ListNode<K, V> node;
+        if (!_dic.TryGetValue(key, out node))
+        {
+            return false;
+        }
+        RemoveFromList(node);
+        _dic.Remove(key);
+        _size--;
+        return true;
     }
 
     public bool ContainsKey(K key)

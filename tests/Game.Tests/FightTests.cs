@@ -25,6 +25,7 @@ public class FightTests
         public readonly FightGameObjectManager Mgr;
         public readonly GameObject Camera = new GameObject("SceneCamera");
         readonly float fixedStep = Time.fixedDeltaTime;
+        readonly int effectCount = FightGameObjectManager.mEffectCacheCount;
 
         public FightScene()
         {
@@ -73,6 +74,7 @@ public class FightTests
         public void Dispose()
         {
             Time.fixedDeltaTime = fixedStep;
+            FightGameObjectManager.mEffectCacheCount = effectCount;
             Run.Dispose();
         }
     }
@@ -275,6 +277,64 @@ end";
             Assert.True(released[1] > released[0] && released[1] > released[4] && released[4] > released[0], string.Join(",", released));
             BehaviorFlyItemManager.GetInstance().Release();
             Assert.Empty(BehaviorFlyItemManager.GetInstance().m_TotalFlyItem);
+        }
+    }
+
+
+    const string PoolScript = @"
+Pool = {}
+function Pool.Spawn(prefab)
+  Pool.list = Pool.list or FightSpawnList.New('fx_hit', 2, prefab)
+  return Pool.list:Spawn()
+end
+function Pool.Despawn(go) Pool.list:Despawn(go) end";
+
+    [Fact]
+    public void Caches_hand_an_idle_entry_out_once_forget_removed_entries_and_pools_skip_destroyed_clones()
+    {
+        using (var f = new FightScene())
+        {
+            // The effect cache: a released effect is reused once; past its capacity ReleaseAll
+            // destroys the least recently used.
+            FightGameObjectManager mgr = f.Mgr;
+            GameObject prefab = LuaHelper.GetResManager().GetEffectAsset("fx_hit");
+            int first = mgr.SpawnEffect("fx_hit");
+            GameObject firstObj = mgr.GetEffect(first);
+            mgr.ReleaseEffect(first);
+            int again = mgr.SpawnEffect("fx_hit"), other = mgr.SpawnEffect("fx_hit");
+            Assert.Equal(first, again);
+            Assert.NotEqual(first, other);
+            GameObject otherObj = mgr.GetEffect(other);
+            mgr.SetEffectCacheCount(1);
+            mgr.ReleaseAll();
+            StandIn.Step();
+            Assert.True(firstObj == null);
+            Assert.True(otherObj != null);
+
+            // An entry whose object was destroyed is removed, so it takes no room from live ones.
+            var buff = new ResBuff(2);
+            GameObject x = new GameObject("x"), y = new GameObject("y");
+            buff.AddRes("x", x);
+            buff.AddRes("y", y);
+            UnityEngine.Object.Destroy(x);
+            StandIn.Step();
+            Assert.False(buff.HaveRes("x"));
+            buff.AddRes("z", new GameObject("z"));
+            Assert.Empty(buff.Check());
+            Assert.True(buff.HaveRes("y"));
+
+            // A pooled clone that was shown is destroyed by its AutoDestroy when despawned; the
+            // pool then makes a new one. One never shown comes back as it is.
+            f.Lua("Pool", PoolScript);
+            var shown = (GameObject)Util.CallMethod("Pool", "Spawn", prefab)[0];
+            shown.transform.SetParent(new GameObject("Stage").transform);
+            StandIn.Step();
+            Util.CallMethod("Pool", "Despawn", shown);
+            StandIn.Step();
+            var next = (GameObject)Util.CallMethod("Pool", "Spawn", prefab)[0];
+            Assert.True(next != null);
+            Util.CallMethod("Pool", "Despawn", next);
+            Assert.Same(next, Util.CallMethod("Pool", "Spawn", prefab)[0]);
         }
     }
 
