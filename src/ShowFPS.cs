@@ -232,7 +232,7 @@ public class ShowFPS : MonoBehaviour
             {
                 BigNumber.Enable = false;
             }
-            if (GUI.Button(new Rect(200, 0, 100, 100), "启用大数字"))
+            if (GUI.Button(new Rect(300, 0, 100, 100), "启用大数字"))
             {
                 BigNumber.Enable = true;
             }

@@ -338,4 +338,44 @@ function Pool.Despawn(go) Pool.list:Despawn(go) end";
         }
     }
 
+
+    // A tap that ends this frame at x, y (GUI space: y from the top).
+    static void Tap(float x, float y)
+    {
+        Input.mousePosition = new Vector3(x, Screen.height - y, 0);
+        Input.mouseButtonsUp[0] = true;
+        StandIn.Step();
+        Input.mouseButtonsUp[0] = false;
+    }
+
+    [Fact]
+    public void ShowFPS_shake_turns_on_the_fps_view_and_its_test_buttons_switch_the_big_number_caches()
+    {
+        using (var run = new GameRun())
+        {
+            Assert.True(run.Until(() => run.Logged("Game.OnInitOK")));
+            var tool = new GameObject("Debug").AddComponent<ShowFPS>();
+            StandIn.Step();
+            int vibrations = Handheld.vibrations;
+            Input.acceleration = new Vector3(0, 3, 0);
+            StandIn.Step();
+            Input.acceleration = Vector3.zero;
+            Assert.Equal(vibrations + 1, Handheld.vibrations);
+            Assert.True(tool.OnFPSGUI && tool.OnTestToolGUI && !tool.OnErrorGUI && !tool.Nothing);
+            StandIn.Step(16);
+            Assert.Contains("FPS: 30.00", GUI.shown);
+            try
+            {
+                Tap(250, 50);
+                Assert.False(BigNumber.Enable);
+                Tap(350, 50);
+                Assert.True(BigNumber.Enable);
+            }
+            finally
+            {
+                BigNumber.Enable = true;
+            }
+        }
+    }
+
 }
