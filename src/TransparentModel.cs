@@ -15,7 +15,8 @@ public class TransparentModel : MonoBehaviour
     List<SkinnedMeshRenderer> mSkinnedMeshRenderer;
     List<Material> mMaterial;
 
-	void Start () 
+	// Awake, not Start: SetFightRoleTransparent adds this and calls Transparent at once.
+	void Awake () 
 	{
         if(toonLit == null)
         {

@@ -46,6 +46,7 @@ public class FightTests
             Mgr.LoadEffect(new[] { "fx_hit", "arrow" }, done, 8);
             ResourceManager res = LuaHelper.GetResManager();
             foreach (string p in new[] { "root/Hit", "root/Head", "root/Bip01/Qua" }) res.GetModelAsset("hero").transform.Find(p);
+            res.GetModelAsset("hero").transform.Find("body").gameObject.AddComponent<SkinnedMeshRenderer>().material = new Material(Shader.Find("Toon/Lit"));
             res.LoadPrefab("FightRoleUIPanel", "FightRoleUIPanel", (objs) =>
             {
                 Transform t = ((GameObject)objs[0]).transform;
@@ -125,6 +126,14 @@ public class FightTests
             GameObject hand = mgr.GetEffect(mgr.SpawnEffect("fx_hit"));
             hand.transform.SetParent(f.Part(a, FightRolePathType.Parent).Find("hero/root/Bip01/Qua"));
             Assert.True(GameObjectTool.CheckExistEffectInFightRole(f.Part(a, FightRolePathType.Parent).gameObject, hand.name));
+
+            // See-through and back: the body's toon shader swaps for a transparent one.
+            Material body = f.Part(a, FightRolePathType.Role).Find("body").GetComponent<Renderer>().material;
+            mgr.SetFightRoleTransparent(a, true);
+            Assert.Equal("Legacy Shaders/Transparent/Diffuse", body.shader.name);
+            Assert.Equal(100 / 255f, body.color.a, 4);
+            mgr.SetFightRoleTransparent(a, false);
+            Assert.Equal("Toon/Lit", body.shader.name);
 
             // Attack: turn to the target, play the clip, the effect at the unit's hit point.
             mgr.SetFightRoleAttackBehavior(a, true, b, "attack", 1, WrapMode.Once, "fx_hit", 0.5f, (int)EffectRootType.HitWorld, null);
@@ -375,6 +384,98 @@ function Pool.Despawn(go) Pool.list:Despawn(go) end";
             {
                 BigNumber.Enable = true;
             }
+        }
+    }
+
+
+    const string PickerScript = @"
+XuanZhuanJYPanel = {}
+function XuanZhuanJYPanel.OnXuanZhuanJingLing(index) print('selected ' .. index) end
+function XuanZhuanJYPanel.Click(slot) slot:OnClick() end
+function XuanZhuanJYPanel.Show(control, a, b, c)
+  print('picker ' .. tostring(control.isMove) .. ' ' .. tostring(a.moveType) .. ' ' .. tostring(b.moveType) .. ' ' .. tostring(c.moveType))
+end";
+
+    [Fact]
+    public void Lua_turns_the_rotating_picker_and_hears_which_slot_is_selected()
+    {
+        using (var run = new GameRun())
+        {
+            Assert.True(run.Until(() => run.Logged("Game.OnInitOK")));
+            File.WriteAllText(run.DataPath + "Lua/Picker.lua", PickerScript);
+            AppFacade.Instance.GetManager<LuaManager>(ManagerName.Lua).DoFile("Picker");
+            var control = new GameObject("Picker").AddComponent<ControlXZMove>();
+            var slots = new XuanZhuanJYMove[3];
+            for (int i = 0; i < 3; i++)
+            {
+                var go = new GameObject((i + 1).ToString());
+                go.transform.SetParent(control.transform);
+                go.transform.position = new Vector3(-20 + 20 * i, 0, 0);
+                slots[i] = go.AddComponent<XuanZhuanJYMove>();
+                slots[i].moveType = (MoveType)i;
+                control.sphereList.Add(slots[i]);
+            }
+            // The selected slot does not turn the picker; the right one turns it left to right.
+            Util.CallMethod("XuanZhuanJYPanel", "Click", slots[1]);
+            Assert.False(control.isMove);
+            Util.CallMethod("XuanZhuanJYPanel", "Click", slots[2]);
+            Assert.True(run.Logged("[Lua] selected 3"));
+            Assert.False(run.Logged("[Lua] selected 1") || run.Logged("[Lua] selected 2"));
+            StandIn.Step(30);
+            Near(new Vector3(0, 0, 0), slots[2].transform.position);
+            Assert.True(slots[0].transform.position.x < 20);
+            Assert.True(run.Until(() => slots[0].transform.position == new Vector3(20, 0, 0), 40));
+            Near(new Vector3(-20, 0, 0), slots[1].transform.position);
+            Util.CallMethod("XuanZhuanJYPanel", "Show", control, slots[0], slots[1], slots[2]);
+            Assert.True(run.Logged("[Lua] picker true Right Left Selct"));
+        }
+    }
+
+
+    [Fact]
+    public void GameObjectTool_sets_transforms_plays_clips_changes_layers_parses_strings_and_moves_the_guide_finger()
+    {
+        using (var run = new GameRun())
+        {
+            Assert.True(run.Until(() => run.Logged("Game.OnInitOK")));
+            GameObject model = StandIn.MakePlaceholder("Model"), bone = new GameObject("Bone");
+            bone.transform.SetParent(model.transform);
+            float x, y, z, w;
+            GameObjectTool.SetVector(model, TransformOperateType.RTSizeDelta, 40, 30, 9, 0);
+            GameObjectTool.GetVector(model, TransformOperateType.RTSizeDelta, out x, out y, out z, out w);
+            Assert.Equal(new[] { 40f, 30f, 0f, 0f }, new[] { x, y, z, w });
+            GameObjectTool.ChangeTotalLayer(model, "Role");
+            Assert.Equal(LayerMask.NameToLayer("Role"), bone.layer);
+            // Clips play at most at speed 2; a missing clip has no length.
+            GameObjectTool.PlayAni(model, "walk", 3, WrapMode.Once);
+            Assert.Equal(2f, model.GetComponent<Animation>()["walk"].speed);
+            StandIn.Step(14);
+            Assert.True(GameObjectTool.IsPlayingAni(model, "walk"));
+            StandIn.Step(2);
+            Assert.False(GameObjectTool.IsPlayingAni(model, "walk"));
+            Assert.Equal(0f, GameObjectTool.GetAniTime(bone, "walk"));
+            Assert.True(run.Logged("BoneGetAniTime不存在动画：walk"));
+
+            GameObjectTool.SplitStringToVector("1|2.5|0", out x, out y, out z);
+            Assert.Equal(new[] { 1f, 2.5f, 0f }, new[] { x, y, z });
+            GameObjectTool.SplitStringToVector("1|2", out x, out y, out z);
+            Assert.Equal(new[] { 0f, 0f, 0f }, new[] { x, y, z });
+            float[] times;
+            int count;
+            GameObjectTool.SplitTime("1||3", out times, out count);
+            Assert.Equal(new[] { 1f, 0f, 3f }, times);
+            GameObjectTool.SplitTime("", out times, out count);
+            Assert.Equal(1, count);
+            GameObjectTool.CalMovePos(5, 200, 0, 0, 0, 10, out x, out z);
+            Assert.Equal(new[] { 0f, 1f }, new[] { x, z });
+
+            // The guide finger jumps to the origin and moves at 5 a second until it is on the target.
+            var finger = new GameObject("Finger").AddComponent<GuideFingerMove>();
+            GameObjectTool.GuideStartMove(finger.gameObject, 0, 0, 0, 10, 0, 0);
+            StandIn.Step(30);
+            Near(new Vector3(5, 0, 0), finger.transform.position, 0.2f);
+            Assert.True(run.Until(() => !finger.mUpdate, 40));
+            Assert.Equal(new Vector3(10, 0, 0), finger.transform.position);
         }
     }
 
