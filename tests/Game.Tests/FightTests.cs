@@ -106,7 +106,7 @@ public class FightTests
             Assert.True(bornFx.gameObject.activeInHierarchy);
             Assert.Same(f.Camera, f.Part(a, FightRolePathType.UI).GetComponent<LookAt>().target);
             Assert.True(f.Run.Until(() => ra.localScale == Vector3.one, 20));
-            Assert.Equal(UI + "/EnemyBlood", "hero/root/Boold/FightRoleUIPanel/UI/" + f.Part(b, FightRolePathType.Blood).name);
+            Assert.Equal("EnemyBlood", f.Part(b, FightRolePathType.Blood).name);
             Assert.False(f.Part(a, FightRolePathType.Parent).Find(UI + "/EnemyBlood").gameObject.activeSelf);
             mgr.SetFightRoleHP(b, 0.35f);
             Image bar = f.Part(b, FightRolePathType.Blood).GetComponent<Image>();
