@@ -465,10 +465,11 @@ public class FightGameObjectManager : MonoBehaviour
                     }
                 }
 
-                // A reused instance returns early. It keeps its old id and is not activated or
-                // re-registered here, so the caller has to activate it.
+                // A reused instance returns early, marked in use. It keeps its old id and is not
+                // activated or re-registered here, so the caller has to activate it.
                 if (fightObj != null)
                 {
+                    fightObj.mIsUse = true;
                     effectId = id;
                     return mTotalEffectCache.Get(id).mObj;
                 }
@@ -892,13 +893,12 @@ public class FightGameObjectManager : MonoBehaviour
                 AutoDestroy autoD = effect.GetComponent<AutoDestroy>();
                 if (autoD != null)
                 {
-                    autoD.SetDelayTime(name, duration);
+                    autoD.SetDelayTime(effectName, duration);
                 }
                 else
                 {
-                    Debug.LogErrorFormat("特效对象缺少AutoDestroy对象,特效名称:{0}", name);
+                    Debug.LogErrorFormat("特效对象缺少AutoDestroy对象,特效名称:{0}", effectName);
                 }
-                autoD.SetDelayTime(effectName, duration);
             }
         }
 
@@ -954,13 +954,12 @@ public class FightGameObjectManager : MonoBehaviour
             AutoDestroy autoD = effect.GetComponent<AutoDestroy>();
             if (autoD != null)
             {
-                autoD.SetDelayTime(name, duration);
+                autoD.SetDelayTime(modelEffectName, modelEffectDuration);
             }
             else
             {
-                Debug.LogErrorFormat("特效对象缺少AutoDestroy对象,特效名称:{0}", name);
+                Debug.LogErrorFormat("特效对象缺少AutoDestroy对象,特效名称:{0}", modelEffectName);
             }
-            autoD.SetDelayTime(modelEffectName, modelEffectDuration);
             effect.SetActive(true);
         }
 
