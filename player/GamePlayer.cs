@@ -47,6 +47,7 @@ public class GamePlayer : IDisposable
 
         StandIn.SceneBuilders[BootScene] = scene => new GameObject("GameLoader").AddComponent<GameLoader>();
         StandIn.SceneBuilders[AppConst.MainSceneName] = BuildMainScene;
+        StandIn.SceneBuilders[AppConst.SmallGameSceneName] = GameScene.Build;
         SceneManager.sceneLoaded += (scene, mode) => Console.WriteLine("[player] scene " + scene.name + " loaded");
         StandIn.StartScene(BootScene);
     }
@@ -99,6 +100,7 @@ public class GamePlayer : IDisposable
 
     void Watch()
     {
+        GameScene.Watch();
         GameObject panel = GameObject.FindWithTag("UpdataPanel");
         if (panel == null) return;
         string now = Text(panel, "TipsText");

@@ -251,15 +251,15 @@ public class MCLoopDrag : MonoBehaviour
             {
                 if (arrangeType == ArrangeType.Horizontal)  //初始化坐标
                 {
-                    Vector3 pos = mChild[i].localPosition;
-                    pos.x = i * child_x + cell_x / 2;
-                    mChild[i].localPosition = pos;
+                    Vector3 childPos = mChild[i].localPosition;
+                    childPos.x = i * child_x + cell_x / 2;
+                    mChild[i].localPosition = childPos;
                 }
                 else
                 {
-                    Vector3 pos = mChild[i].localPosition;
-                    pos.y = i * -child_y - cell_y / 2;
-                    mChild[i].localPosition = pos;
+                    Vector3 childPos = mChild[i].localPosition;
+                    childPos.y = i * -child_y - cell_y / 2;
+                    mChild[i].localPosition = childPos;
                 }
             }
             // With at least ChildCount items every pooled cell is filled with items 1..ChildCount.

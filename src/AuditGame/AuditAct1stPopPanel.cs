@@ -1,4 +1,3 @@
-using Config;
 using LuaFramework;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Config;
 using System.Collections.Generic;
 
 namespace AuditGame
@@ -151,9 +150,7 @@ namespace AuditGame
                 var id = curEquipList[i].zbId;
                 int index = id - 1;
                 imageGameObjects[i].SetActive(true);
-                // The icon comes from EquipConfList indexed directly by zbId; the index computed
-                // above is not used.
-                AuditPanelManager.SetImage(imageTextGameObjects[i], TextureTag.ZhuangBei, AuditFightManager.Instance.EquipConfList[id].iconName);
+                AuditPanelManager.SetImage(imageTextGameObjects[i], TextureTag.ZhuangBei, AuditFightManager.Instance.EquipConfList[index].iconName);
                 var count = curEquipList[i].zbCount;
                 textObjs[i].GetComponent<Text>().text = "x" + count.ToString();
             }

@@ -95,7 +95,7 @@ namespace AuditGame
             foreach (var item in sceneList)
                 item.SetActive(false);
             //随机一个战斗场景
-            int index = UnityEngine.Random.Range(0, sceneList.Count - 1);
+            int index = UnityEngine.Random.Range(0, sceneList.Count);
 
             var result = sceneList[index];
             result.SetActive(true);

@@ -66,7 +66,12 @@ namespace AuditGame
 
 		#region Guide Step
 		public void StartGuild()
-		{   
+		{
+			// Starts at the first step while the guide is open and no step is under way.
+			if (gameObject.activeInHierarchy && !isUnderway)
+			{
+				Step1(0);
+			}
 		}
 
         void Next(GameObject go)

@@ -106,7 +106,7 @@ namespace AuditGame
                 //获得的类型
                 conf.getType = ResourceTypeEnum.Equip;
                 //装备卡牌id
-                conf.getId = equipConf.zbId-1;
+                conf.getId = equipConf.zbId;
                 //获得数量 1个
                 conf.getCount = 1;
                 //花费数额

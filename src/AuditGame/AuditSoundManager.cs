@@ -97,7 +97,7 @@ namespace AuditGame
 		public void PlayHurtEffect(AuditDamageType type, float fVolume)
 		{
 			AudioClip clip;
-			if (type == AuditDamageType.PhysicsDamage)
+			if (type == AuditDamageType.physics)
 			{
 				clip = physicsDamageAudio;
 			}

@@ -57,14 +57,12 @@ namespace AuditGame
                     break;
 
                 case ResourceTypeEnum.Card:
-                    // The same pet instance is added count times, so the entries share their
-                    // fields.
-                    AuditPet pet = new AuditPet();
-                    pet.cardid = id;
-                    pet.level = level;
-                    pet.isGoFight = isFirstRole;
                     for (int i = 0; i < count; i++)
                     {
+                        AuditPet pet = new AuditPet();
+                        pet.cardid = id;
+                        pet.level = level;
+                        pet.isGoFight = isFirstRole;
                         player.petList.Add(pet);
                     }
 
@@ -88,10 +86,7 @@ namespace AuditGame
                             if (player.EquipList[i].zbId == id)
                             {
                                 player.EquipList[i].zbCount += count;
-                                // This result is overwritten on the next line, so zbLV ends up
-                                // equal to gofightCount.
                                 player.EquipList[i].zbLV = player.EquipList[i].zbLV == 0 ? 1 : player.EquipList[i].zbLV;
-                                player.EquipList[i].zbLV = player.EquipList[i].gofightCount == 0 ? 0 : player.EquipList[i].gofightCount;
                                 break;
                             }
                             else

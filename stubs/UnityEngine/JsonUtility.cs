@@ -47,7 +47,10 @@ namespace UnityEngine
                     info.Properties.Add(p);
                 }
             if (info.CreateObject == null && !info.Type.IsAbstract && !info.Type.IsValueType)
-                info.CreateObject = () => Activator.CreateInstance(info.Type, true);
+                info.CreateObject = info.Type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                    ? () => Activator.CreateInstance(info.Type, true)
+                    // Like Unity's serializer, a class without a parameterless constructor is made without one.
+                    : (Func<object>)(() => System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(info.Type));
         }
 
         public static string ToJson(object obj) { return ToJson(obj, false); }
