@@ -496,6 +496,11 @@ namespace AuditGame
 
         public void SendRoleHPChanged()
         {
+            // Only the turn-based fight keeps the HP totals it reports.
+            if (fightType != AuditGameFightType.TBGame)
+            {
+                return;
+            }
             AuditTBFight.Instance.SendRoleHPChanged(teamId == AuditFightManager.Instance.playerTeam);
         }
     }

@@ -184,6 +184,11 @@ namespace AuditGame
         //当一方被击败后
         public void BeTeamDefeated(int team)
         {
+            // Every fight on this object hears a boss fall; only one of this fight's ends it.
+            if (!allTeam.ContainsKey(team))
+            {
+                return;
+            }
             //敌方被击败
             bool isPlayerWin = team == enemyTeam;
             // EndFight must run first so that lastEnemyId is advanced before StartGameFight picks
