@@ -53,9 +53,10 @@ namespace AuditGame
             return currentPlayer;
         }
 
+        /// <summary>Keeps the current player; nothing is kept before a role is created.</summary>
         public void SavePlayer()
         {
-            if (currentPlayer == null)
+            if (currentPlayer == null || currentPlayer.isNewPlayer)
             {
                 return;
             }
