@@ -49,7 +49,8 @@ namespace UnityEngine
             if (info.CreateObject == null && !info.Type.IsAbstract && !info.Type.IsValueType)
                 info.CreateObject = info.Type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
                     ? () => Activator.CreateInstance(info.Type, true)
-                    : () => System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(info.Type);
+                    // Like Unity's serializer, a class without a parameterless constructor is made without one.
+                    : (Func<object>)(() => System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(info.Type));
         }
 
         public static string ToJson(object obj) { return ToJson(obj, false); }

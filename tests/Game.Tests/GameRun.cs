@@ -11,7 +11,7 @@ using Xunit;
 /// <summary>
 /// One start of the game through the player, in its own working folder, with the log kept.
 /// The game runs once per process; AppFacade forgets its start-up command after the first start,
-/// so a new run drops the AppFacade singleton.
+/// and SMFontColor keeps the first font config it read, so a new run drops both.
 /// </summary>
 public sealed class GameRun : IDisposable
 {
@@ -23,6 +23,7 @@ public sealed class GameRun : IDisposable
     public GameRun(bool audit = false, string workDir = null, string cdnFolder = null)
     {
         typeof(AppFacade).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(SMFontColor).GetField("m_FontConfig", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         ownDir = workDir == null;
         WorkDir = workDir ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         StandIn.Output = null;
