@@ -145,14 +145,17 @@ namespace UnityEngine
 
     public static class Time
     {
+        static float frameDelta;
+        internal static bool inFixedStep;
         public static float time { get; private set; }
-        public static float deltaTime { get; private set; }
+        /// <summary>In FixedUpdate, the fixed step, as in Unity.</summary>
+        public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameDelta; } }
         public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime { get { return time; } }
+        public static float fixedTime { get; internal set; }
         public static float smoothDeltaTime { get { return deltaTime; } }
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
@@ -163,15 +166,15 @@ namespace UnityEngine
         {
             frameCount++;
             unscaledDeltaTime = dt;
-            deltaTime = dt * timeScale;
-            time += deltaTime;
+            frameDelta = dt * timeScale;
+            time += frameDelta;
             unscaledTime += dt;
             realtimeSinceStartup += dt;
         }
         internal static void LevelLoaded() { levelLoadTime = time; }
         internal static void Reset()
         {
-            time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = 0;
+            time = frameDelta = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = fixedTime = 0;
             frameCount = 0; timeScale = 1f; levelLoadTime = 0;
         }
     }

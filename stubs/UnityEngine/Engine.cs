@@ -311,7 +311,14 @@ namespace UnityEngine
                     if (Call(mb, "Start") is IEnumerator routine && !mb.destroyed && mb.gameObject.activeInHierarchy)
                         StartCoroutine(mb, routine, "Start");
                 }
-            foreach (MonoBehaviour mb in Live()) if (mb.started) Call(mb, "FixedUpdate");
+            // As many fixed steps as fit into the time that passed, each with deltaTime = fixedDeltaTime.
+            while (Time.fixedDeltaTime > 0 && Time.fixedTime + Time.fixedDeltaTime <= Time.time + 1e-5f)
+            {
+                Time.fixedTime += Time.fixedDeltaTime;
+                Time.inFixedStep = true;
+                try { foreach (MonoBehaviour mb in Live()) if (mb.started) Call(mb, "FixedUpdate"); }
+                finally { Time.inFixedStep = false; }
+            }
             foreach (MonoBehaviour mb in Live()) if (mb.started) Call(mb, "Update");
             foreach (InvokeEntry i in invokes.ToArray())
             {

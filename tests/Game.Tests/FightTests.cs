@@ -30,7 +30,7 @@ public class FightTests
         public FightScene()
         {
             Assert.True(Run.Until(() => Run.Logged("Game.OnInitOK")));
-            // The stand-in runs one FixedUpdate a frame, so the fixed step is the frame time.
+            // One fixed step a frame (the fixed step set to the frame time) keeps the checked counts exact.
             Time.fixedDeltaTime = StandIn.FrameTime;
             foreach (string b in new[] { "FightRoleUIPanel", "hero", "fx_hit", "arrow" })
                 File.WriteAllText(Run.DataPath + b.ToLower() + ".unity3d", "UnityFS\n" + b + "\n");
