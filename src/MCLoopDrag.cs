@@ -706,7 +706,7 @@ public class MCLoopDrag : MonoBehaviour
                     for (int minus = maxIndex; minus > realIndex - ChildCount; minus--)
                     {
                         float pos = t.GetComponent<RectTransform>().anchoredPosition.y;
-                        float posy = (minus - 1) * -(cell_y + spacing);
+                        float posy = (minus - 1) * -(cell_y + spacing) - cell_y / 2;
                         // Float positions are compared with a tolerance of 0.001 because the
                         // layout positions are built from float products.
                         if (Dequals(pos, posy))
@@ -725,9 +725,7 @@ public class MCLoopDrag : MonoBehaviour
                     for (int minus = maxIndex; minus > 0; minus--)
                     {
                         float pos = t.GetComponent<RectTransform>().anchoredPosition.y;
-                        // This branch leaves out the -cell_y/2 centre offset that the cells were
-                        // placed with, so it matches slots on the stride grid.
-                        float posy = (minus - 1) * -(cell_y + spacing);
+                        float posy = (minus - 1) * -(cell_y + spacing) - cell_y / 2;
                         if (Dequals(pos, posy))
                         {
                             if (!t.gameObject.activeInHierarchy)
@@ -795,8 +793,7 @@ public class MCLoopDrag : MonoBehaviour
                     for (int minus = maxIndex; minus > 0; minus--)
                     {
                         float pos = t.GetComponent<RectTransform>().anchoredPosition.x;
-                        // Unlike the other horizontal branches, the stride here is negated.
-                        float posy = (minus - 1) * -(cell_x + spacing) + cell_x / 2;
+                        float posy = (minus - 1) * (cell_x + spacing) + cell_x / 2;
                         if (Dequals(pos, posy))
                         {
                             if (!t.gameObject.activeInHierarchy)

@@ -580,4 +580,59 @@ TranslateTool = {
             Assert.True(StandIn.QuitRequested);
         }
     }
+
+    [Theory]
+    [InlineData(MCLoopDrag.ArrangeType.Vertical)]
+    [InlineData(MCLoopDrag.ArrangeType.Horizontal)]
+    public void MCLoopDrag_recycles_five_cells_over_twelve_items_and_refreshes_them_for_Lua(MCLoopDrag.ArrangeType type)
+    {
+        using (var run = Start())
+        {
+            bool hor = type == MCLoopDrag.ArrangeType.Horizontal;
+            RectTransform view = Rect("ScrollView", null, 0, 0, 300, 300), mask = Rect("viewport", view, 0, 0, 300, 300);
+            RectTransform content = Rect("container", mask, 0, 0);
+            var scroll = view.gameObject.AddComponent<MCScrollRect>();
+            scroll.content = content;
+            scroll.vertical = !(scroll.horizontal = hor);
+            var loop = view.gameObject.AddComponent<MCLoopDrag>();
+            loop.arrangeType = type; loop.mask = mask.gameObject; loop.container = content.gameObject; loop.spacing = 20;
+            loop.LoadPrefab(Rect("Cell", null, 0, 0).gameObject);
+            loop.SetStartPosition();
+            Lua("Loop", @"Loop = { shown = {} } function Loop.Item(go, i) Loop.shown[go] = i print('Loop.Item', i) end
+function Loop.Get() return Loop.Item end
+function Loop.Shown(go) return Loop.shown[go] end");
+            loop.AddUpdateItemInfo((LuaFunction)Call("Loop", "Get")[0]);
+            int seen = 0;
+            System.Func<string> calls = () =>
+            {
+                var items = run.Log.FindAll(l => l.Contains("[Lua] Loop.Item")).ConvertAll(l => l.Split('\t')[1]);
+                string got = string.Join(",", items.GetRange(seen, items.Count - seen));
+                seen = items.Count;
+                return got;
+            };
+            // Each cell shows the item of the slot it sits in: item k is centred at (k-1)*120 + 50 along the list.
+            System.Action eachCellShowsItsSlot = () =>
+            {
+                foreach (Transform t in content)
+                    Assert.Equal((long)Mathf.Round(((hor ? t.localPosition.x : -t.localPosition.y) - 50) / 120) + 1, Call("Loop", "Shown", t.gameObject)[0]);
+            };
+            loop.SetmaxIndex(12);
+            Assert.Equal(5, content.childCount);
+            Assert.Equal("1,2,3,4,5", calls());
+            for (int d = 0; d < 8; d++)
+                ExecuteEvents.Execute(view.gameObject, new PointerEventData(EventSystem.current) { delta = new Vector2(hor ? -120 : 0, hor ? 0 : 120) }, ExecuteEvents.dragHandler);
+            Assert.Equal("6,7,8,9,10,11", calls());
+            eachCellShowsItsSlot();
+            ExecuteEvents.Execute(view.gameObject, Pointer(0, 0), ExecuteEvents.endDragHandler);
+            Frames(run, 10);
+            Assert.Equal("11,7,8,9,10", calls());
+            loop.UpdateCurrentPanel(10);
+            Assert.Equal("7,8,9,10", calls());
+            loop.SetmaxIndex(12);
+            Assert.Equal("1,2,3,4,5", calls());
+            eachCellShowsItsSlot();
+            loop.UpdateCurrentPanel(3);
+            Assert.Equal("1,2,3", calls());
+        }
+    }
 }
