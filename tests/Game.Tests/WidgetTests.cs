@@ -605,7 +605,8 @@ function Loop.Shown(go) return Loop.shown[go] end");
             int seen = 0;
             System.Func<string> calls = () =>
             {
-                var items = run.Log.FindAll(l => l.Contains("[Lua] Loop.Item")).ConvertAll(l => l.Split('\t')[1]);
+                System.Collections.Generic.List<string> items;
+                lock (run.Log) items = run.Log.FindAll(l => l.Contains("[Lua] Loop.Item")).ConvertAll(l => l.Split('\t')[1]);
                 string got = string.Join(",", items.GetRange(seen, items.Count - seen));
                 seen = items.Count;
                 return got;
