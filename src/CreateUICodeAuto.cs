@@ -512,14 +512,13 @@ public static class CreateUICodeAuto
         strContent.AppendLine("end");
         strContent.AppendLine(string.Empty);
         // One empty handler stub is generated per Button, named On plus the field name without
-        // digits.
+        // digits, as the AddClick line above binds it.
         for (int i = 0; i < listUIObjInfo.Count; ++i)
         {
             UIObjInfo uiInfo = listUIObjInfo[i];
             if (uiInfo.stUIObjType == "Button")
             {
                 strContent.AppendFormat("--{0}事件\n", uiInfo.stFieldName);
-                // Named as the AddClick line above binds it: the field name without digits.
                 strContent.AppendFormat("function {0}.On{1}(go)\n", className, System.Text.RegularExpressions.Regex.Replace(uiInfo.stFieldName, @"\d", ""));
                 strContent.AppendLine(string.Empty);
                 strContent.AppendLine("end");
