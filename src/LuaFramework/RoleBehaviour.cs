@@ -263,13 +263,16 @@ namespace LuaFramework
             {
                 return;
             }
-            // Each axis moves a fixed fraction from the start angles toward the target, scaled by
+            // Each axis moves a fixed fraction from the current angles toward the target, scaled by
             // game speed.
-            float x = Mathf.Lerp(mRotatingStart.x, mRotatingTarget.x, Time.fixedDeltaTime * mRotatingSpeed * mGameSpeed);
-            float y = Mathf.Lerp(mRotatingStart.y, mRotatingTarget.y, Time.fixedDeltaTime * mRotatingSpeed * mGameSpeed);
-            float z = Mathf.Lerp(mRotatingStart.z, mRotatingTarget.z, Time.fixedDeltaTime * mRotatingSpeed * mGameSpeed);
+            Vector3 now = this.transform.eulerAngles;
+            float x = Mathf.Lerp(now.x, mRotatingTarget.x, Time.fixedDeltaTime * mRotatingSpeed * mGameSpeed);
+            float y = Mathf.Lerp(now.y, mRotatingTarget.y, Time.fixedDeltaTime * mRotatingSpeed * mGameSpeed);
+            float z = Mathf.Lerp(now.z, mRotatingTarget.z, Time.fixedDeltaTime * mRotatingSpeed * mGameSpeed);
             this.transform.eulerAngles = new Vector3(x, y, z);
-            if (this.transform.eulerAngles == mRotatingTarget)
+            // A step that no longer turns also ends the turn: float angles stop a few millionths of
+            // a degree short of the target.
+            if (this.transform.eulerAngles == mRotatingTarget || this.transform.eulerAngles == now)
             {
                 mIsRotating = false;
             }

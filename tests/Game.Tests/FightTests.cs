@@ -173,7 +173,7 @@ Unit = {}
 function Unit.Move(role) role:MoveTo(0, 0, 3, 6) print('moving ' .. tostring(role:IsMoveEnd())) end
 function Unit.Repel(role) role:Repel(2, 4, 0.5) end
 function Unit.Teleport(role) role:Teleport(0.2, 5, 0, 5, 'fx_hit', 2, 0.5) end
-function Unit.Rotate(role) role:RotateTo({x = 0, y = 90, z = 0}, 30) end
+function Unit.Rotate(role) role:RotateTo({x = 0, y = 90, z = 0}, 15) end
 function Unit.Play(role)
   role:PlayAni('attack', 1, 3)
   print('clip ' .. role:GetAniTime('attack') .. ' ' .. tostring(role:IsPlayAniEnd('attack')))
@@ -225,8 +225,11 @@ end";
             Near(new Vector3(5, 0, 5), unit.position);
             Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<AutoDestroy>().Count(d => d.gameObject.activeInHierarchy && d.transform.position == unit.position));
 
+            // Each step turns half the way left, so the turn ends at the target.
             Util.CallMethod("Unit", "Rotate", role);
-            Assert.True(f.Run.Until(() => !role.IsRotateEnd(), 10));
+            StandIn.Step(2);
+            Assert.Equal(67.5f, role.transform.eulerAngles.y, 2);
+            Assert.True(f.Run.Until(() => !role.IsRotateEnd(), 40));
             Assert.Equal(90f, role.transform.eulerAngles.y, 2);
 
             // The clip plays at the capped speed 2, so its 1 s ends after 0.5 s.
