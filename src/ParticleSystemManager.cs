@@ -45,6 +45,8 @@ public class ParticleSystemManager : Manager
 
 	public void SetSpeed(float speed)
 	{
+		// Helpers multiply their particles' velocity, so the ratio to the current speed is sent.
+		float ratio = speed / this.mCurSpeed;
 		this.mCurSpeed = speed;
 		for (int n = 0; n < this.mTotalParticleSystemHelpers.Count; n++) 
 		{
@@ -57,7 +59,7 @@ public class ParticleSystemManager : Manager
 				n--;
 				continue;
 			}
-			psh.SetSpeed(speed);
+			psh.SetSpeed(ratio);
 		}
 	}
 

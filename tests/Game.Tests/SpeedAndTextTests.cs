@@ -36,9 +36,13 @@ public class SpeedAndTextTests
             Assert.Equal(new Vector3(2, 0, 0), read[0].velocity);
             anims.SetSpeed(1);
             Assert.Equal(1f, anim["spin"].speed);
+            // Back to speed 1 the particles move as before; a step up is capped at double.
+            particles.SetSpeed(1);
+            ps.GetParticles(read);
+            Assert.Equal(new Vector3(1, 0, 0), read[0].velocity);
             particles.SetSpeed(5);
             ps.GetParticles(read);
-            Assert.Equal(new Vector3(4, 0, 0), read[0].velocity);
+            Assert.Equal(new Vector3(2, 0, 0), read[0].velocity);
             run.Until(() => false, 1);
             Assert.True(still == null);
         }
