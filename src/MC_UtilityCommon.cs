@@ -269,7 +269,7 @@ public class XUMU_Cmd_Move : XUMU_CommondLineBase
         if (index >= eventObject.AllObject.Length)
         {
             Debug.LogError("XUMU_Cmd_Move 下标错误>>>>>>>>" + values[1]);
-            return emXUMU_Cmd_InitResule.Add;
+            return emXUMU_Cmd_InitResule.Error;
         }
         m_obj = eventObject.AllObject[index].transform;
         string[] str = values[2].Split('|');

@@ -107,6 +107,8 @@ AnimJuQingManager = { OnSceneEnd = function() print('AnimJuQingManager.OnSceneEn
             Assert.True(run.Logged("Fly,0命令无效"));
             ev.Commond("stopAni,7,idle");
             Assert.True(run.Logged("stopAni,7,idle命令无效"));
+            ev.Commond("Move,7,1|0|6,2,0|0|0");
+            Assert.True(run.Logged("Move,7,1|0|6,2,0|0|0命令无效"));
         }
     }
 }
