@@ -33,7 +33,11 @@ public class MCLanguageSetting : MonoBehaviour {
     /// 改变当前所有文本
     /// </summary>
     static void ChangeAlltext()
-    {  
+    {
+        foreach (MCLanguageSetting setting in FindObjectsOfType<MCLanguageSetting>())
+        {
+            if (setting.mText != null) setting.SetText();
+        }
     }
     /// <summary>
     /// 单个设置文本

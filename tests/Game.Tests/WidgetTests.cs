@@ -463,6 +463,14 @@ TranslateTool = {
             Assert.Equal(30, text.fontSize);
             Assert.Equal(new Vector2(105, 0), label.anchoredPosition);
             Assert.Equal("text 7", MCLanguageSetting.GetText(7));
+            // A language switch sets the label's text again.
+            Lua("Translate2", "TranslateTool.GetText = function(id) return 'lang ' .. id end");
+            try
+            {
+                MCLanguageSetting.ChangeLanguage(MCLanguageSetting.LanguageType.English);
+                Assert.Equal("lang 42", text.text);
+            }
+            finally { AppConst.Language = 4; }
         }
     }
 
