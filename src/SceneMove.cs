@@ -101,19 +101,19 @@ public class SceneMove : MonoBehaviour
                 changePox = moveToVec3.z;
             }
 
-            // Past a limit the position snaps to mMinVec or mMaxVec, which stay at zero until
-            // SetMin or SetMax has been called.
+            // Past a limit the position stops at the limit on the mode's own axis; in Y mode it
+            // snaps to mMinVec or mMaxVec, which stay at zero until SetMin or SetMax has been called.
             if (changePox >= min && changePox <= max)
             {
                 transform.position = moveToVec3;
             }
             else if (changePox < min)
             {
-                transform.position = mMinVec;
+                transform.position = LimitPos(mMinVec, min);
             }
             else if (changePox > max)
             {
-                transform.position = mMaxVec;
+                transform.position = LimitPos(mMaxVec, max);
             }
         }
 
@@ -261,9 +261,22 @@ public class SceneMove : MonoBehaviour
     public void SetMax(float newMax)
     {
         max = newMax;
-        // The clamp position keeps the current x and z, so it should be set after the camera is
-        // placed on those axes.
+        // Y mode's clamp position keeps the current x and z, so it should be set after the camera
+        // is placed on those axes.
         mMaxVec = new Vector3(this.transform.position.x, max,this.transform.position.z);
+    }
+
+    /// <summary>
+    /// Where a drag past a limit stops: in X and Z modes the current position with the limit on
+    /// the mode's own axis, otherwise the position SetMin or SetMax built.
+    /// </summary>
+    Vector3 LimitPos(Vector3 built, float limit)
+    {
+        Vector3 pos = transform.position;
+        if (isChangeXMove) pos.x = limit;
+        else if (isChangeZMove && !isChangeYMove) pos.z = limit;
+        else return built;
+        return pos;
     }
 
     /// <summary>

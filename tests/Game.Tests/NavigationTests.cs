@@ -91,7 +91,7 @@ GuideManager = { OnClick = function(step) print('GuideManager.OnClick', step) en
     }
 
     [Fact]
-    public void SceneMove_pans_along_y_within_its_clamps_and_sends_taps_to_Lua()
+    public void SceneMove_pans_along_its_mode_axis_within_its_clamps_and_sends_taps_to_Lua()
     {
         using (var run = ComponentGame.Start())
         {
@@ -108,6 +108,18 @@ GuideManager = { OnClick = function(step) print('GuideManager.OnClick', step) en
             Drag(run, 5, -6, 2);
             Assert.Equal(new Vector3(0, 55, 0), move.transform.position);
             Assert.False(run.Logged("[Lua] Nav.Tap\t3"));
+
+            // In X and Z modes a drag past a limit stops at it on the mode's own axis.
+            move.ChangeToXMove(true);
+            move.SetMin(-12);
+            Drag(run, 5, -6, 2);
+            Assert.Equal(new Vector3(-12, 55, 0), move.transform.position);
+            move.ChangeToXMove(false);
+            move.ChangeToYMove(false);
+            move.ChangeToZMove(true);
+            move.SetMax(30);
+            Drag(run, 5, -6, 2);
+            Assert.Equal(new Vector3(-12, 55, 30), move.transform.position);
         }
     }
 
