@@ -67,8 +67,9 @@ namespace AuditGame
 		#region Guide Step
 		public void StartGuild()
 		{
-			// Starts at the first step while the guide is open and no step is under way.
-			if (gameObject.activeInHierarchy && !isUnderway)
+			// Starts at the first step while the guide is open, the player is below guildLevel (as
+			// Start and Step2 check) and no step is under way.
+			if (gameObject.activeInHierarchy && !isUnderway && AuditPlayerManager.Instance.currentPlayer.level < guildLevel)
 			{
 				Step1(0);
 			}
