@@ -413,14 +413,14 @@ namespace AuditGame
                     maxHP += petrole.MaxHp;
                 }
                 // maxHP is 0 when no pet fought, which gives NaN and falls through to 1 star.
-                // Stars rise as remaining HP falls: below 0.5 gives 3, strictly between 0.5 and
-                // 0.8 gives 2, and exactly 0.5 or 0.8 and up gives 1.
+                // Stars rise with remaining HP: 0.8 and up gives 3, above 0.5 gives 2, and 0.5 or
+                // less gives 1.
                 float yusHPProcent = hp / (float)maxHP;
-                if (yusHPProcent < 0.5f)
+                if (yusHPProcent >= 0.8f)
                 {
                     data.Stars = 3;
                 }
-                else if (yusHPProcent > 0.5f && yusHPProcent < 0.8f)
+                else if (yusHPProcent > 0.5f)
                 {
                     data.Stars = 2;
                 }

@@ -508,6 +508,11 @@ public class AuditTests
             Assert.Equal(1, Player.workList[0].level);
             Assert.Equal(300, Player.gold);
             Assert.False(Child(guide, "NormalPanel").activeSelf);
+            // At guildLevel a gold change no longer starts the guide, nor closes the open panel.
+            Player.level = guide.guildLevel;
+            ResourceTool.Instance.AddResource(Player, ResourceTypeEnum.Currency, 0, 40);
+            Assert.False(Child(guide, "NormalPanel").activeSelf);
+            Assert.True(Shown(Panels.taskPopPanel));
 
             Panels.tipPopPanel.Show(162);
             Assert.Equal("Please enter a name.", Text(Panels.tipPopPanel, "NormalPanel/AtlasText/Text"));
@@ -559,7 +564,10 @@ public class AuditTests
             Assert.Equal("Chapter 1 - Round 1", Text(Panels.FightResultPopPanel, "Win/AtlasText/DungeonName"));
             FightTowerRoundData round = Player.GetFightTowerData(0, 0);
             Assert.True(round.Clear);
-            Assert.InRange(round.Stars, 1, 3);
+            // More pet HP left gives more stars: 80% and up 3, above 50% 2, else 1.
+            string[] hp = Text(fight, "AtlasCommon/PlayerInfo/value").Trim('(', ')').Split('/');
+            float left = float.Parse(hp[0]) / float.Parse(hp[1]);
+            Assert.Equal(left >= 0.8f ? 3 : left > 0.5f ? 2 : 1, round.Stars);
             Assert.Equal(1, Player.PlayerIntAttr_PlateauTop);
             Assert.Equal(4, Player.PlayerIntAttr_PlateauChallengeCount);
             Assert.Equal(100, Player.gold);
@@ -605,6 +613,13 @@ public class AuditTests
             Assert.Equal(50, Player.diamonds);
             Assert.Equal("1", Text(tower, "AtlasText/challenge/Text"));
             Assert.Equal("50", Text(tower, "AtlasText/Count"));
+
+            foreach (AuditPet pet in Player.petList) pet.level = 10;
+            Click(tower, rounds + "2/levelPrefab(Clone)/YiKaiQi/Button");
+            Assert.True(run.Until(() => Shown(Panels.FightResultPopPanel), 900));
+            // Stronger pets win round 1-2 with little HP left: 1 star.
+            Assert.Equal("(105/281)", Text(fight, "AtlasCommon/PlayerInfo/value"));
+            Assert.Equal(1, Player.GetFightTowerData(0, 1).Stars);
             Assert.Empty(StandIn.Exceptions);
         }
     }
