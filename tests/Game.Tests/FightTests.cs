@@ -225,7 +225,7 @@ end";
             Near(new Vector3(5, 0, 5), unit.position);
             Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<AutoDestroy>().Count(d => d.gameObject.activeInHierarchy && d.transform.position == unit.position));
 
-            // Each step turns half the way left, so the turn ends at the target.
+            // Each step turns half the remaining angle, so the turn ends at the target.
             Util.CallMethod("Unit", "Rotate", role);
             StandIn.Step(2);
             Assert.Equal(67.5f, role.transform.eulerAngles.y, 2);
