@@ -33,6 +33,9 @@ namespace AuditGame
         public static AuditTimerManager _mInstance;
 
         private float interval = 0.0f;
+        // 是否在运行及累计的真实时间(不受TimeScale影响)
+        private bool running = false;
+        private float elapsed = 0.0f;
 
         public float Interval
         {
@@ -52,12 +55,27 @@ namespace AuditGame
         private void StartTimer(float value)
         {
             this.interval = value;
-            InvokeRepeating("Run", 0, interval);
+            this.elapsed = value;
+            this.running = true;
+        }
+
+        private void Update()
+        {
+            if (!running)
+            {
+                return;
+            }
+            elapsed += Time.unscaledDeltaTime;
+            if (elapsed >= interval)
+            {
+                elapsed = 0.0f;
+                Run();
+            }
         }
 
         public void StopTimer()
         {
-            CancelInvoke("Run");
+            running = false;
         }
         /// <summary>
         /// Due keys are collected first and removed afterwards, since removing from the dictionary
