@@ -304,7 +304,7 @@ namespace AuditGame
             GameObject unselectedButton = PanelFindChild(go, "WeiXuanZhong/AtlasCommon/Button");
             GameObject condition = PanelFindChild(go, "condition");
             int currentChapter = index - 1;
-            FightTowerConfig curChapterConfig = this.GetCurChapterConfig(currentChapter);
+            FightTowerConfig curChapterConfig = this.GetCurChapterConfig(currentChapter * ROUND_COUNT_CHAPTER);
             if (curChapterConfig != null)
             {
                 // The chapter name is filled with the 1-based index.
@@ -510,9 +510,9 @@ namespace AuditGame
             this.Config_FightTower = AuditFightManager.Instance.FightTowerConfigList;
             AuditPlayer currentPlayer = AuditPlayerManager.Instance.currentPlayer;
             int playerIntAttr_PlateauTop = currentPlayer.PlayerIntAttr_PlateauTop;
-            // The round after the top reached one decides the highest chapter. It is clamped to
+            // The top reached round decides the highest chapter. It is clamped to
             // the last config entry, so a player at the final round still maps to a valid index.
-            int chapterRound = playerIntAttr_PlateauTop + 1;
+            int chapterRound = playerIntAttr_PlateauTop;
             if (chapterRound > (this.Config_FightTower.Count - 1))
             {
                 chapterRound = this.Config_FightTower.Count - 1;

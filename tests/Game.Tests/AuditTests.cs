@@ -620,6 +620,11 @@ public class AuditTests
             // Stronger pets win round 1-2 with little HP left: 1 star.
             Assert.Equal("(105/281)", Text(fight, "AtlasCommon/PlayerInfo/value"));
             Assert.Equal(1, Player.GetFightTowerData(0, 1).Stars);
+
+            // With the last round of chapter 1 to fight, the panel opens on chapter 1 with it open.
+            Player.PlayerIntAttr_PlateauTop = 9;
+            Click(Panels.FightResultPopPanel, "Bg");
+            Assert.True(Child(tower, rounds + "10/levelPrefab(Clone)/YiKaiQi").activeSelf);
             Assert.Empty(StandIn.Exceptions);
         }
     }
