@@ -460,16 +460,17 @@ public static class CreateUICodeAuto
             {
                 strContent.AppendLine(string.Empty);
                 string removeNumberFieldName = System.Text.RegularExpressions.Regex.Replace(uiInfo.stFieldName, @"\d", "");
-                strContent.AppendFormat("    mLuaBehaviour:AddClick(this.{0},this.On{0})\n", removeNumberFieldName);
+                strContent.AppendFormat("    mLuaBehaviour:AddClick(this.{0},this.On{1})\n", removeNumberFieldName, uiInfo.stFieldName);
             }
             else if (uiInfo.stUIObjType == "Toggle")
             {
                 strContent.AppendLine(string.Empty);
 
                 strContent.AppendLine("    --是否勾选");
-                strContent.AppendFormat("    this.is{0} = PanleFindChildComponent({1},'{2}','{3}').isOn;\n", uiInfo.stFieldName, uiInfo.stRootUIObjName, uiInfo.stUIObjPath,uiInfo.stUIObjType);
+                string stToggleRoot = uiInfo.stRootUIObjName == RootStr ? RootStr : "this." + uiInfo.stRootUIObjName;
+                strContent.AppendFormat("    this.is{0} = PanleFindChildComponent({1},'{2}','{3}').isOn;\n", uiInfo.stFieldName, stToggleRoot, uiInfo.stUIObjPath,uiInfo.stUIObjType);
                 strContent.AppendFormat("    --添加On_{0}事件监听\n", uiInfo.stFieldName);
-                strContent.AppendFormat("	local Obj{0}Btn = PanleFindChild({1},'{2}')\n", uiInfo.stFieldName, uiInfo.stRootUIObjName , uiInfo.stUIObjPath);
+                strContent.AppendFormat("	local Obj{0}Btn = PanleFindChild({1},'{2}')\n", uiInfo.stFieldName, stToggleRoot , uiInfo.stUIObjPath);
                 strContent.AppendFormat("    mLuaBehaviour:AddToggle(Obj{0}Btn,this.OnIs{0},{1})\n", uiInfo.stFieldName, "{}");
 
             }
@@ -511,15 +512,15 @@ public static class CreateUICodeAuto
         strContent.AppendLine("    mLuaBehaviour  = nil");
         strContent.AppendLine("end");
         strContent.AppendLine(string.Empty);
-        // One empty handler stub is generated per Button, named On plus the field name without
-        // digits, as the AddClick line above binds it.
+        // One empty handler stub is generated per Button, named On plus the field name, as the
+        // AddClick line above binds it.
         for (int i = 0; i < listUIObjInfo.Count; ++i)
         {
             UIObjInfo uiInfo = listUIObjInfo[i];
             if (uiInfo.stUIObjType == "Button")
             {
                 strContent.AppendFormat("--{0}事件\n", uiInfo.stFieldName);
-                strContent.AppendFormat("function {0}.On{1}(go)\n", className, System.Text.RegularExpressions.Regex.Replace(uiInfo.stFieldName, @"\d", ""));
+                strContent.AppendFormat("function {0}.On{1}(go)\n", className, uiInfo.stFieldName);
                 strContent.AppendLine(string.Empty);
                 strContent.AppendLine("end");
                 strContent.AppendLine(string.Empty);

@@ -88,6 +88,7 @@ print('Mapping', mgr:GetClassMappingName('Main', nil))");
                 new GameObject(n).AddComponent<Image>().transform.SetParent(bg.transform, false);
             new GameObject("_txtTitle").AddComponent<Text>().transform.SetParent(bg.transform, false);
             bg.transform.Find("_btnOk").gameObject.AddComponent<Button>();
+            new GameObject("_tgSound").AddComponent<Toggle>().transform.SetParent(bg.transform, false);
             new GameObject("_txtGold").AddComponent<Text>().transform.SetParent(root.transform, false);
             new GameObject("Deco").AddComponent<Image>().transform.SetParent(root.transform, false);
             string dir = Util.DataPath + "Lua/Test/";
@@ -109,11 +110,14 @@ print('Mapping', mgr:GetClassMappingName('Main', nil))");
             AppFacade.Instance.GetManager<LuaManager>(ManagerName.Lua).DoFile("Test/ShopPanel");
             Lua("Generated", @"
 function PanleFindChild(root, path) return path end
-local behaviour = { AddClick = function(self, go, handler) print('Generated.AddClick', go, type(handler)) end }
+function PanleFindChildComponent(root, path, kind) print('Generated.Toggle', root, path, kind) return { isOn = true } end
+local behaviour = { AddClick = function(self, go, handler) print('Generated.AddClick', go, type(handler)) end, AddToggle = function() end }
 ShopPanel.Awake({ transform = { GetComponent = function() return behaviour end } })
 print('Generated.Fields', ShopPanel.Bg, ShopPanel._imgIcon, ShopPanel._txtGold)");
             Assert.True(run.Logged("[Lua] Generated.AddClick\t_btnOk\tfunction"));
             Assert.True(run.Logged("[Lua] Generated.Fields\tBg\t_imgIcon\t_txtGold"));
+            // A toggle inside a node folder is looked up through that node's field.
+            Assert.True(run.Logged("[Lua] Generated.Toggle\tBg\t_tgSound\tToggle"));
         }
     }
 
