@@ -28,7 +28,7 @@ public class DragImagePosTool : MonoBehaviour
     private Transform back;               //待移动物体原父物体
 
     private Vector2 StartPos;             //卡牌原属位置
-    private int moveNow;                  //选定的移动卡牌的编号
+    private int moveNow = 8;              //选定的移动卡牌的编号
     private bool InRange;                 //是否点击了卡牌
 
     private LuaFunction mLuaFunction;     //Lua的方法
@@ -175,6 +175,7 @@ public class DragImagePosTool : MonoBehaviour
                     cds[moveNow].CardRectTransform.anchoredPosition = StartPos;
                 }
                 count = 0;
+                moveNow = 8; //赋予默认值
             }
             
         }
