@@ -127,11 +127,11 @@ public class HUDTextFactory : MonoBehaviour
     }
 
     /// <summary>
-    /// Despawns every instance but leaves mTotalHUD unchanged; those entries run until they end and
-    /// are then despawned again.
+    /// Despawns every instance and clears mTotalHUD, so no entry keeps running afterwards.
     /// </summary>
     public void Release()
     {
         mSpawnPool.DespawnAll();
+        mTotalHUD.Clear();
     }
 }

@@ -110,6 +110,14 @@ function Hud.Gold(factory) factory:CreateGoldHUD('+100', 2) end");
             Assert.Equal("-120", gold.GetComponent<Text>().text);
             Assert.Equal(Color.red, gold.GetComponent<Text>().color);
             Assert.Equal(2, hud.transform.childCount);
+
+            // Released popups stop at once; those made next, from the pool, run their own full time.
+            run.Until(() => false, 45);
+            GameObjectTool.ReleaseHUDText(hud.gameObject);
+            ComponentGame.Call("Hud", "Hit", hud);
+            ComponentGame.Call("Hud", "Hit", hud);
+            run.Until(() => false, 70);
+            Assert.Equal(2, hud.GetComponentsInChildren<Text>().Length);
             Assert.Empty(StandIn.Exceptions);
         }
     }
