@@ -56,7 +56,7 @@ public class LRUCache<K, V> : IDictionary<K, ListNode<K, V>> where V : class
     public ICollection<ListNode<K,V>> Values { get { return _dic.Values; } }
 
     /// <summary>
-    /// Writing through this indexer replaces the dictionary node without touching the list.
+    /// Writing through this indexer replaces the node and links the new one as the most recent.
     /// </summary>
     ListNode<K,V> IDictionary<K, ListNode<K, V>>.this[K key]
     {
@@ -67,6 +67,14 @@ public class LRUCache<K, V> : IDictionary<K, ListNode<K, V>> where V : class
 
         set
         {
+            ListNode<K, V> old;
+            if (_dic.TryGetValue(key, out old))
+            {
+                RemoveFromList(old);
+                _size--;
+            }
+            AttachToHead(value);
+            _size++;
             _dic[key] = value;
         }
     }
@@ -189,10 +197,11 @@ public class LRUCache<K, V> : IDictionary<K, ListNode<K, V>> where V : class
     public List<V> Check()
     {
         List<V> list = new List<V>();
-        // Compares against _dic.Count, but does not lower _size.
+        // Compares against _dic.Count and lowers _size with each eviction.
         while (_dic.Count > _capacity)
         {
             list.Add(RemoveLast());
+            _size--;
         }
         return list;
     }
@@ -229,6 +238,8 @@ public class LRUCache<K, V> : IDictionary<K, ListNode<K, V>> where V : class
     public void Add(K key, ListNode<K, V> value)
     {
         _dic.Add(key, value);
+        AttachToHead(value);
+        _size++;
     }
 
     public bool TryGetValue(K key, out ListNode<K, V> value)
@@ -238,7 +249,7 @@ public class LRUCache<K, V> : IDictionary<K, ListNode<K, V>> where V : class
 
     public void Add(KeyValuePair<K, ListNode<K, V>> item)
     {
-        _dic.Add(item.Key, item.Value);
+        Add(item.Key, item.Value);
     }
 
     public bool Contains(KeyValuePair<K, ListNode<K, V>> item)
@@ -253,6 +264,12 @@ public class LRUCache<K, V> : IDictionary<K, ListNode<K, V>> where V : class
 
     public bool Remove(KeyValuePair<K, ListNode<K, V>> item)
     {
+        ListNode<K, V> node;
+        if (_dic.TryGetValue(item.Key, out node))
+        {
+            RemoveFromList(node);
+            _size--;
+        }
         return _dic.Remove(item.Key);
     }
 
