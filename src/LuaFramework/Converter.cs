@@ -52,7 +52,9 @@ namespace LuaFramework {
         {
             if (BitConverter.IsLittleEndian)
             {
-                return swapByteOrder((int)value);
+                byte[] tmpbyte = BitConverter.GetBytes(value);
+                Array.Reverse(tmpbyte, 0, tmpbyte.Length);
+                return BitConverter.ToSingle(tmpbyte, 0);
             }
             return value;
         }
