@@ -140,6 +140,10 @@ namespace LuaFramework {
             if (go == null) {
                 return;
             }
+            EventTriggerListener listener = go.GetComponent<EventTriggerListener>();
+            if (listener != null) {
+                listener.onDown = null;
+            }
             LuaFunction luafunc;
             if (buttons.TryGetValue(go.name, out luafunc)) {
                 luafunc.Dispose();
@@ -173,6 +177,10 @@ namespace LuaFramework {
         public void RemoveBtnUp(GameObject go) {
             if (go == null) {
                 return;
+            }
+            EventTriggerListener listener = go.GetComponent<EventTriggerListener>();
+            if (listener != null) {
+                listener.onUp = null;
             }
             LuaFunction luafunc;
             if (buttons.TryGetValue(go.name, out luafunc)) {
@@ -309,6 +317,10 @@ namespace LuaFramework {
             if (go == null) {
                 return;
             }
+            Button btn = go.GetComponent<Button>();
+            if (btn != null) {
+                btn.onClick.RemoveAllListeners();
+            }
             LuaFunction luafunc;
             if (buttons.TryGetValue(go.name, out luafunc)) {
                 luafunc.Dispose();
@@ -346,6 +358,10 @@ namespace LuaFramework {
             }
 
             ResManager.UnloadAssetBundle(abName, false);
+            foreach (string o in hasLoadResource) {
+                ResManager.UnloadAssetBundle(o, false);
+            }
+            hasLoadResource.Clear();
 
             Debug.Log("~" + name + " was destroy!");
         }

@@ -106,7 +106,7 @@ function LoginPanel.Bind(view, btn, hold, tog, press, title, icon)
   view:SetText(title, 'Welcome')
   view:SetImage(icon, 'ui/icons', 'sword')
 end
-function LoginPanel.Unbind(view, btn, tog) view:RemoveClick(btn); view:ClearToggleClick(tog) end
+function LoginPanel.Unbind(view, btn, tog, hold) view:RemoveClick(btn); view:ClearToggleClick(tog); view:RemoveBtnDown(hold) end
 GuideManager = {}
 function GuideManager.OnClick(step) print('GuideManager.OnClick', step) end");
             Manager<PanelManager>(ManagerName.Panel).CreatePanel("Login", 0, 1, null);
@@ -143,12 +143,16 @@ function GuideManager.OnClick(step) print('GuideManager.OnClick', step) end");
             Assert.Equal("Welcome", panel.transform.Find("Title").GetComponent<Text>().text);
             Assert.Equal("sword", panel.transform.Find("Icon").GetComponent<Image>().sprite.name);
 
-            Util.CallMethod("LoginPanel", "Unbind", panel.GetComponent<LuaBehaviour>(), btn, tog);
+            Util.CallMethod("LoginPanel", "Unbind", panel.GetComponent<LuaBehaviour>(), btn, tog, hold);
             Frames(run, 4);
             button.onClick.Invoke();
             tog.GetComponent<Toggle>().isOn = false;
+            hold.GetComponent<EventTriggerListener>().OnPointerDown(pointer);
             Assert.Equal(2L, Lua("LoginPanel.clicks"));
             Assert.Equal(0, Count(run, "[Lua] toggle\tfalse"));
+            // A removed handler is not called again, so no disposed function is reached.
+            Assert.Equal(1, Count(run, "[Lua] hold down"));
+            Assert.Equal(0, Count(run, "LuaFunction has been disposed"));
         }
     }
 
