@@ -46,8 +46,10 @@ public class MCGuideStep : MonoBehaviour
     }
     void OnDestroy()
     {
-        // Removes the entry by ID even if another object has since been registered under that ID.
-        TotalStep.Remove(stepID);
+        // Removes the entry by ID only while it still refers to this object.
+        GameObject current;
+        if (TotalStep.TryGetValue(stepID, out current) && current == gameObject)
+            TotalStep.Remove(stepID);
     }
 
     public static void Register(int stepID, GameObject obj)

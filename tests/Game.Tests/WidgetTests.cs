@@ -436,8 +436,12 @@ end");
             Assert.True(run.Logged("[Lua] GuideManager.NextStep\t13"));
             MCGuideStep.Remove(13);
             Assert.Null(MCGuideStep.GetRT(13));
+            // Registered again on another object in the same frame, the step outlives the removed one.
+            var next = new GameObject("Next");
+            MCGuideStep.Register(13, next);
             Frames(run, 1);
             Assert.Null(button.GetComponent<MCGuideStep>());
+            Assert.Same(next, MCGuideStep.GetRT(13));
             Object.Destroy(scene.gameObject);
             Frames(run, 1);
             Assert.Null(MCGuideStep.GetRT(12));
