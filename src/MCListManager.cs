@@ -79,7 +79,7 @@ public class MCListManager : MonoBehaviour {
         else if (group.transform.childCount > 20 && index == 0 && index2 >= 5) 
         {
             group.transform.GetChild(0).gameObject.transform.FindChild("ItemInfo").gameObject.SetActive(true);
-            for (int i = (int)index; i < index2 + 1; i++)
+            for (int i = (int)index; i < index2 + 1 && i < group.transform.childCount; i++)
             {
                 group.transform.GetChild(i).gameObject.transform.FindChild("ItemInfo").gameObject.SetActive(true);
             }
