@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using LuaFramework;
 
@@ -273,10 +274,10 @@ public class XUMU_Cmd_Move : XUMU_CommondLineBase
         }
         m_obj = eventObject.AllObject[index].transform;
         string[] str = values[2].Split('|');
-        m_endPos = new Vector3(float.Parse(str[0]), float.Parse(str[1]), float.Parse(str[2]));
-        m_speed = float.Parse(values[3]);
+        m_endPos = new Vector3(float.Parse(str[0], CultureInfo.InvariantCulture), float.Parse(str[1], CultureInfo.InvariantCulture), float.Parse(str[2], CultureInfo.InvariantCulture));
+        m_speed = float.Parse(values[3], CultureInfo.InvariantCulture);
         str = values[4].Split('|');
-        Vector3 roate = new Vector3(float.Parse(str[0]), float.Parse(str[1]), float.Parse(str[2]));
+        Vector3 roate = new Vector3(float.Parse(str[0], CultureInfo.InvariantCulture), float.Parse(str[1], CultureInfo.InvariantCulture), float.Parse(str[2], CultureInfo.InvariantCulture));
         // The rotation is applied at once, not eased.
         m_obj.localRotation = Quaternion.Euler(roate);
         // The start is read at Init, so the slide begins wherever the object stands at that
