@@ -47,15 +47,9 @@ public class ParticleSystemHelper : MonoBehaviour
 		for (int n = 0; n < this.mTotalParticleSystem.Length; n++) 
 		{
 			ParticleSystem ps = this.mTotalParticleSystem[n];				
-			// Only particles alive now are rescaled, and the factor multiplies their current
-			// velocity rather than setting an absolute speed.
-			ParticleSystem.Particle[] ps_arr = new ParticleSystem.Particle[ps.particleCount];
-			int len = ps.GetParticles(ps_arr);
-			for (int i = 0; i < len; i++) 
-			{
-				ps_arr[i].velocity = ps_arr[i].velocity * speed;
-			}
-			ps.SetParticles(ps_arr, len);
+			// The factor sets an absolute simulation speed, covering live and newly emitted particles.
+			ParticleSystem.MainModule main = ps.main;
+			main.simulationSpeed = speed;
 		}
 	}
 }

@@ -45,8 +45,6 @@ public class ParticleSystemManager : Manager
 
 	public void SetSpeed(float speed)
 	{
-		// Helpers multiply their particles' velocity, so the ratio to the current speed is sent.
-		float ratio = speed / this.mCurSpeed;
 		this.mCurSpeed = speed;
 		for (int n = 0; n < this.mTotalParticleSystemHelpers.Count; n++) 
 		{
@@ -59,7 +57,7 @@ public class ParticleSystemManager : Manager
 				n--;
 				continue;
 			}
-			psh.SetSpeed(ratio);
+			psh.SetSpeed(speed);
 		}
 	}
 

@@ -23,7 +23,6 @@ public class SpeedAndTextTests
             var ps = fx.AddComponent<ParticleSystem>();
             ps.loop = true;
             ps.Play();
-            ps.SetParticles(new[] { new ParticleSystem.Particle { velocity = new Vector3(1, 0, 0) } }, 1);
             fx.AddComponent<ParticleSystemHelper>();
             fx.AddComponent<AnimationHelper>();
             var still = new GameObject("NoAnimation").AddComponent<AnimationHelper>();
@@ -31,18 +30,15 @@ public class SpeedAndTextTests
             anims.SetSpeed(2);
             particles.SetSpeed(2);
             Assert.Equal(2f, anim["spin"].speed);
-            var read = new ParticleSystem.Particle[1];
-            ps.GetParticles(read);
-            Assert.Equal(new Vector3(2, 0, 0), read[0].velocity);
+            Assert.Equal(2f, ps.main.simulationSpeed);
             anims.SetSpeed(1);
             Assert.Equal(1f, anim["spin"].speed);
-            // Back to speed 1 the particles move as before; a step up is capped at double.
+            // After a pause the particles run at speed 1 again; a step up is capped at double.
+            particles.SetSpeed(0);
             particles.SetSpeed(1);
-            ps.GetParticles(read);
-            Assert.Equal(new Vector3(1, 0, 0), read[0].velocity);
+            Assert.Equal(1f, ps.main.simulationSpeed);
             particles.SetSpeed(5);
-            ps.GetParticles(read);
-            Assert.Equal(new Vector3(2, 0, 0), read[0].velocity);
+            Assert.Equal(2f, ps.main.simulationSpeed);
             run.Until(() => false, 1);
             Assert.True(still == null);
         }
