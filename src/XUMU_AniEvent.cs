@@ -184,7 +184,7 @@ public class XUMU_AniEvent : MonoBehaviour {
                 tData.isUse = false;
                 datas.Add(tData);
                 LuaHelper.GetResManager().LoadPrefab(
-                    rolename,
+                    rolepath,
                     rolename,
                     delegate(UnityEngine.Object[] objs)
                     {

@@ -44,7 +44,7 @@ AnimJuQingManager = { OnSceneEnd = function() print('AnimJuQingManager.OnSceneEn
         {
             ComponentGame.Lua("Cutscene", Handlers);
             ComponentGame.Bundle("role/hero.unity3d", "Hero");
-            ComponentGame.Bundle("fire.unity3d", "Fire");
+            ComponentGame.Bundle("effect/fire.unity3d", "Fire");
             XUMU_AniEvent ev = BuildScene();
             Assert.True(run.Logged("[Lua] LoadingPanel.Close"));
             Assert.Equal(new[] { "Hero(Clone)", "Fire(Clone)", "Ground" }, System.Array.ConvertAll(ev.AllObject, o => o.name));
@@ -101,7 +101,7 @@ AnimJuQingManager = { OnSceneEnd = function() print('AnimJuQingManager.OnSceneEn
         {
             ComponentGame.Lua("Cutscene", Handlers);
             ComponentGame.Bundle("role/hero.unity3d", "Hero");
-            ComponentGame.Bundle("fire.unity3d", "Fire");
+            ComponentGame.Bundle("effect/fire.unity3d", "Fire");
             XUMU_AniEvent ev = BuildScene();
             ev.Commond("Fly,0");
             Assert.True(run.Logged("Fly,0命令无效"));
