@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 //命令初始化结果：Add 加入每帧执行的列表，NoAdd 已执行完，Error 命令无效
 public enum emXUMU_Cmd_InitResule
@@ -60,8 +61,7 @@ public class XUMU_Cmd_Delay: XUMU_CommondLineBase
 
 	/// <summary>
 	/// Freezes the controller's clips and every loaded object's clips at speed 0, then resumes them
-	/// all at 1 once values[1] seconds of scaled time pass. Every AllObject slot must already be
-	/// filled.
+	/// all at 1 once values[1] seconds of scaled time pass. Empty AllObject slots are skipped.
 	/// </summary>
 	public override emXUMU_Cmd_InitResule Init(XUMU_AniEvent eventObject,params string[] values)
 	{
@@ -71,11 +71,12 @@ public class XUMU_Cmd_Delay: XUMU_CommondLineBase
 		}
 
 		m_count = 0;
-		m_spaceTime = float.Parse(values[1]);
+		m_spaceTime = float.Parse(values[1], CultureInfo.InvariantCulture);
 		m_isEnd = false;
 
         for (int i = 0; i < eventObject.AllObject.Length; ++i)
         {
+            if (null == eventObject.AllObject[i]) continue;
             Animation tCharacterAni = eventObject.AllObject[i].GetComponent<Animation>();
             if (null != tCharacterAni)
             {
@@ -102,6 +103,7 @@ public class XUMU_Cmd_Delay: XUMU_CommondLineBase
 
             for (int i = 0; i < eventObject.AllObject.Length; ++i)
             {
+                if (null == eventObject.AllObject[i]) continue;
                 Animation tCharacterAni = eventObject.AllObject[i].GetComponent<Animation>();
                 if (null != tCharacterAni)
                 {
@@ -161,9 +163,9 @@ public class XUMU_Cmd_PlayAni: XUMU_CommondLineBase
         {
             return emXUMU_Cmd_InitResule.Error;
         }
-        eventObject.AllObject[tIndex].GetComponent<Animation>()[values[2]].wrapMode = eventObject.WrapModeConvert(values[3]);
-        // Play is used only when a fifth field equals "1". A missing fourth field throws before
-        // this point.
+        eventObject.AllObject[tIndex].GetComponent<Animation>()[values[2]].wrapMode = values.Length > 3 ? eventObject.WrapModeConvert(values[3]) : WrapMode.Default;
+        // Play is used only when a fifth field equals "1". A missing fourth field uses the
+        // Default wrap mode.
         if (values.Length == 5 && values[4].Equals("1"))
         {
             eventObject.AllObject[tIndex].GetComponent<Animation>().Play(values[2]);
@@ -254,7 +256,7 @@ public class XUMU_Cmd_Slow:XUMU_CommondLineBase
 	{
 		if(values[1].Equals("yes"))
 		{
-			Time.timeScale = float.Parse(values[2]);
+			Time.timeScale = float.Parse(values[2], CultureInfo.InvariantCulture);
 		}
 		else{
 			// Any value other than "yes" restores normal speed, and the third field is then
@@ -286,9 +288,9 @@ public class XUMU_Cmd_Time:XUMU_CommondLineBase
 
 	public override emXUMU_Cmd_InitResule Init(XUMU_AniEvent eventObject,params string[] values)
 	{
-		m_timeScale_1 = float.Parse(values[1]);
-		m_timeScale_2 = float.Parse(values[2]);
-		m_timeScaleStep = float.Parse(values[3]);
+		m_timeScale_1 = float.Parse(values[1], CultureInfo.InvariantCulture);
+		m_timeScale_2 = float.Parse(values[2], CultureInfo.InvariantCulture);
+		m_timeScaleStep = float.Parse(values[3], CultureInfo.InvariantCulture);
 
 		Time.timeScale = m_timeScale_1;
 		m_timeScaleSpeedCount = m_timeScale_1;

@@ -1,3 +1,4 @@
+using System.Globalization;
 using LuaFramework;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -40,6 +41,9 @@ AnimJuQingManager = { OnSceneEnd = function() print('AnimJuQingManager.OnSceneEn
     [Fact]
     public void Cutscene_loads_its_models_and_runs_its_commands_in_time()
     {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        // A device whose locale writes decimals with a comma: the commands' decimals keep the dot.
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         using (var run = ComponentGame.Start())
         {
             ComponentGame.Lua("Cutscene", Handlers);
@@ -60,6 +64,8 @@ AnimJuQingManager = { OnSceneEnd = function() print('AnimJuQingManager.OnSceneEn
             Assert.Equal("centre 0", ui.Find("Center/Text").GetComponent<Text>().text);
             ev.Commond("Active,2,yes");
             Assert.True(ev.AllObject[2].activeSelf);
+            ev.Commond("playAni,0,idle");
+            Assert.True(ev.AllObject[0].GetComponent<Animation>().IsPlaying("idle"));
             ev.Commond("playAni,0,attack,Once,1");
             Assert.True(ev.AllObject[0].GetComponent<Animation>().IsPlaying("attack"));
             ev.Commond("Light,no");
@@ -92,6 +98,7 @@ AnimJuQingManager = { OnSceneEnd = function() print('AnimJuQingManager.OnSceneEn
             Assert.False(ui.gameObject.activeSelf);
             Assert.Empty(StandIn.Exceptions);
         }
+        CultureInfo.CurrentCulture = culture;
     }
 
     [Fact]
