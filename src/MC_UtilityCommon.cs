@@ -225,10 +225,11 @@ public class XUMU_Cmd_Stop : XUMU_CommondLineBase
         {
             animState.speed = value;
         }
-        // Covers every listed object that carries an Animation; objects without one are passed
-        // over.
+        // Covers every listed object that carries an Animation; objects without one, and empty
+        // slots, are passed over.
         for (int index = 0; index < eventObject.AllObject.Length; index++)
         {
+            if (null == eventObject.AllObject[index]) continue;
             Animation animation = eventObject.AllObject[index].GetComponent<Animation>();
             if (null != animation)
             {
