@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using LuaFramework;
+using System.Globalization;
 using UnityEngine;
 using LuaInterface;
 using UnityEngine.UI;
@@ -2139,7 +2140,7 @@ public class FightGameObjectManager : MonoBehaviour
         for (int i = 0; i < 3; i++)
         {
             float tmp = 0;
-            if (float.TryParse(splitArray[i], out tmp))
+            if (float.TryParse(splitArray[i], NumberStyles.Float, CultureInfo.InvariantCulture, out tmp))
             {
                 offsetArray[i] = tmp;
             }
@@ -2201,7 +2202,7 @@ public class FightGameObjectManager : MonoBehaviour
         for (int i = 0; i < 3; i++)
         {
             float tmp = 0;
-            if (float.TryParse(splitArray[i], out tmp))
+            if (float.TryParse(splitArray[i], NumberStyles.Float, CultureInfo.InvariantCulture, out tmp))
             {
                 offsetArray[i] = tmp;
             }
@@ -2254,7 +2255,7 @@ public class FightGameObjectManager : MonoBehaviour
         for (int i = 0; i < 3; i++)
         {
             float tmp = 0;
-            if (float.TryParse(splitArray[i], out tmp))
+            if (float.TryParse(splitArray[i], NumberStyles.Float, CultureInfo.InvariantCulture, out tmp))
             {
                 offsetArray[i] = tmp;
             }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using LuaFramework;
@@ -540,9 +541,9 @@ public class GameObjectTool
         var splitResult = a.Split('|');
         if (splitResult.Length != 3)
             return;
-        float.TryParse(splitResult[0],out resultX);
-        float.TryParse(splitResult[1], out resultY);
-        float.TryParse(splitResult[2], out resultZ);
+        float.TryParse(splitResult[0], NumberStyles.Float, CultureInfo.InvariantCulture, out resultX);
+        float.TryParse(splitResult[1], NumberStyles.Float, CultureInfo.InvariantCulture, out resultY);
+        float.TryParse(splitResult[2], NumberStyles.Float, CultureInfo.InvariantCulture, out resultZ);
     }
 
     /// <summary>
@@ -563,7 +564,7 @@ public class GameObjectTool
         value = new float[splitResult.Length];
         for (int i=0;i<splitResult.Length;++i)
         {
-            float.TryParse(splitResult[i], out value[i]);
+            float.TryParse(splitResult[i], NumberStyles.Float, CultureInfo.InvariantCulture, out value[i]);
         }
         length = splitResult.Length;
     }
