@@ -12,7 +12,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// The [audit] jobs: the mini-game of the audit scene, from its start, driven through the panels'
+/// The mini-game of the audit scene, from its start, driven through the panels'
 /// click handlers, with time passing on the frame loop.
 /// </summary>
 public class AuditTests

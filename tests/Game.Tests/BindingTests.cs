@@ -5,7 +5,7 @@ using LuaFramework;
 using LuaInterface;
 using Xunit;
 
-/// <summary>The [bindings] jobs: the wraps reachable from Lua, big numbers, Lua callbacks from C#.</summary>
+/// <summary>The wraps reachable from Lua, big numbers, Lua callbacks from C#.</summary>
 public class BindingTests
 {
     // Starts the game until Lua runs, writes the script under Util.DataPath + "Lua/" and runs it

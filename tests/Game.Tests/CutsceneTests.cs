@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 4 of the components: cutscenes (XUMU_AniEvent, its commands, XuMuUI).</summary>
+/// <summary>Cutscenes: XUMU_AniEvent, its commands, XuMuUI.</summary>
 public class CutsceneTests
 {
     const string Handlers = @"

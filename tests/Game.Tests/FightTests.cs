@@ -8,7 +8,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The fight presentation jobs: fight objects, combat units, projectiles, the rotating picker and
+/// The fight presentation: fight objects, combat units, projectiles, the rotating picker and
 /// ShowFPS. FightGameObjectManager and BehaviorFlyItemManager have no wrap, so the test makes the
 /// public calls the Lua game's fight code makes; the bound classes are driven from Lua.
 /// </summary>

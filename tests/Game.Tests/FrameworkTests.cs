@@ -13,7 +13,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The [framework] jobs: the LuaFramework components as the Lua game drives them, with scripts
+/// The LuaFramework components as the Lua game drives them, with scripts
 /// written into the game's Lua folder and run by the player's LuaManager. Where a class has no
 /// binding, the test makes the C# call the binding would make, with the script's functions.
 /// </summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 5 of the components: scene and camera navigation, driven by touches and by Lua.</summary>
+/// <summary>Scene and camera navigation, driven by touches and by Lua.</summary>
 public class NavigationTests
 {
     static void Frames(GameRun run, int n) { ComponentGame.Frames(run, n); }

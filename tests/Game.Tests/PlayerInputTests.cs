@@ -2,7 +2,7 @@ using System.IO;
 using AuditGame;
 using Xunit;
 
-/// <summary>The [player input] job: commands stand for the device's touch screen and keyboard.</summary>
+/// <summary>The player's input: commands stand for the device's touch screen and keyboard.</summary>
 public class PlayerInputTests
 {
     [Fact]

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 2 and 3 of the components: playback speed; floating text and text styles.</summary>
+/// <summary>Playback speed; floating text and text styles.</summary>
 public class SpeedAndTextTests
 {
     [Fact]

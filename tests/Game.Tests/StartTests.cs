@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>The [start] jobs: boot, start screen, translations, extraction, update, Lua start, audit switch.</summary>
+/// <summary>The start: boot, start screen, translations, extraction, update, Lua start, audit switch.</summary>
 public class StartTests
 {
     static Transform LoadingPanel() { return GameObject.FindWithTag("UpdataPanel").transform; }

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 using static ComponentGame;
 
-/// <summary>Job 7 of the components: the tools.</summary>
+/// <summary>The tools.</summary>
 public class ToolTests
 {
     [Fact]

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 using static ComponentGame;
 
-/// <summary>Job 6 of the components: the UI widgets, each its own job.</summary>
+/// <summary>The UI widgets, each in its own test.</summary>
 public class WidgetTests
 {
     static RectTransform Rect(string name, Transform parent, float x, float y, float w = 100, float h = 100)
