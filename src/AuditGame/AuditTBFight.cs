@@ -403,8 +403,8 @@ namespace AuditGame
                 player.lastEnemyId++;
                 // Tower progress is encoded as chapter*10 + round; chapter 2 round 3 gives 23, and
                 // PlateauTop becomes 24.
-                int ccc = FightTower_Chapter * 10 + FightTower_Round;
-                player.PlayerIntAttr_PlateauTop = ccc + 1;
+                int flatRound = FightTower_Chapter * FightTowerData.ROUND_COUNT_CHAPTER + FightTower_Round;
+                player.PlayerIntAttr_PlateauTop = flatRound + 1;
                 int hp = 0;
                 int maxHP = 0;
                 foreach (var petrole in playerPetRoles)
@@ -432,7 +432,7 @@ namespace AuditGame
                 data.enemyHP = 0;
 
 
-                AuditPlayerManager.Instance.LevelChange(ccc);
+                AuditPlayerManager.Instance.LevelChange(flatRound);
                 //加钱加经验
                 AuditEnemyConf c = AuditFightManager.Instance.GetEnemyConf(curEnemyId);
                 ResourceTool.Instance.AddResource(player, ResourceTypeEnum.Currency, 0, c.awardGold);

@@ -56,45 +56,45 @@ namespace AuditGame
             GameObject levelPrefab = PanelFindChild(container, "levelPrefab");
             levelPrefab.SetActive(false);
             GameObject countPrefab = PanelFindChild(base.gameObject, "AtlasCommon/MapImage/Count");
-            this.BossIcons = new GameObject[10];
-            this.CanChanglledEffectObjs = new GameObject[10];
-            this.OpenRound = new GameObject[10];
-            this.OpenRoundName = new GameObject[10];
-            this.OpenStar1 = new GameObject[10];
-            this.OpenStar2 = new GameObject[10];
-            this.OpenStar3 = new GameObject[10];
-            this.OpenStar1Light = new GameObject[10];
-            this.OpenStar2Light = new GameObject[10];
-            this.OpenStar3Light = new GameObject[10];
-            this.OpenButton = new GameObject[10];
-            this.OpenSlider = new RectTransform[10];
-            this.OpenFrame = new GameObject[10];
-            this.OpenIcon = new GameObject[10];
-            this.count = new GameObject[10];
-            this.LockRound = new GameObject[10];
-            this.LockRoundName = new GameObject[10];
-            this.LockText = new GameObject[10];
-            this.LockButton = new GameObject[10];
-            this.LockFrame = new GameObject[10];
-            this.LockIcon = new GameObject[10];
-            this.LockCount = new GameObject[10];
-            this.PassRound = new GameObject[10];
-            this.PassStar1 = new GameObject[10];
-            this.PassStar2 = new GameObject[10];
-            this.PassStar3 = new GameObject[10];
-            this.PassStar1Light = new GameObject[10];
-            this.PassStar2Light = new GameObject[10];
-            this.PassStar3Light = new GameObject[10];
-            this.PassText = new GameObject[10];
-            this.PassFrame = new GameObject[10];
-            this.PassIcon = new GameObject[10];
-            this.AlreadyCleared = new GameObject[10];
-            this.PassCount = new GameObject[10];
+            this.BossIcons = new GameObject[ROUND_COUNT_CHAPTER];
+            this.CanChanglledEffectObjs = new GameObject[ROUND_COUNT_CHAPTER];
+            this.OpenRound = new GameObject[ROUND_COUNT_CHAPTER];
+            this.OpenRoundName = new GameObject[ROUND_COUNT_CHAPTER];
+            this.OpenStar1 = new GameObject[ROUND_COUNT_CHAPTER];
+            this.OpenStar2 = new GameObject[ROUND_COUNT_CHAPTER];
+            this.OpenStar3 = new GameObject[ROUND_COUNT_CHAPTER];
+            this.OpenStar1Light = new GameObject[ROUND_COUNT_CHAPTER];
+            this.OpenStar2Light = new GameObject[ROUND_COUNT_CHAPTER];
+            this.OpenStar3Light = new GameObject[ROUND_COUNT_CHAPTER];
+            this.OpenButton = new GameObject[ROUND_COUNT_CHAPTER];
+            this.OpenSlider = new RectTransform[ROUND_COUNT_CHAPTER];
+            this.OpenFrame = new GameObject[ROUND_COUNT_CHAPTER];
+            this.OpenIcon = new GameObject[ROUND_COUNT_CHAPTER];
+            this.count = new GameObject[ROUND_COUNT_CHAPTER];
+            this.LockRound = new GameObject[ROUND_COUNT_CHAPTER];
+            this.LockRoundName = new GameObject[ROUND_COUNT_CHAPTER];
+            this.LockText = new GameObject[ROUND_COUNT_CHAPTER];
+            this.LockButton = new GameObject[ROUND_COUNT_CHAPTER];
+            this.LockFrame = new GameObject[ROUND_COUNT_CHAPTER];
+            this.LockIcon = new GameObject[ROUND_COUNT_CHAPTER];
+            this.LockCount = new GameObject[ROUND_COUNT_CHAPTER];
+            this.PassRound = new GameObject[ROUND_COUNT_CHAPTER];
+            this.PassStar1 = new GameObject[ROUND_COUNT_CHAPTER];
+            this.PassStar2 = new GameObject[ROUND_COUNT_CHAPTER];
+            this.PassStar3 = new GameObject[ROUND_COUNT_CHAPTER];
+            this.PassStar1Light = new GameObject[ROUND_COUNT_CHAPTER];
+            this.PassStar2Light = new GameObject[ROUND_COUNT_CHAPTER];
+            this.PassStar3Light = new GameObject[ROUND_COUNT_CHAPTER];
+            this.PassText = new GameObject[ROUND_COUNT_CHAPTER];
+            this.PassFrame = new GameObject[ROUND_COUNT_CHAPTER];
+            this.PassIcon = new GameObject[ROUND_COUNT_CHAPTER];
+            this.AlreadyCleared = new GameObject[ROUND_COUNT_CHAPTER];
+            this.PassCount = new GameObject[ROUND_COUNT_CHAPTER];
             // Nine connector lines join the ten round slots, one between each neighbouring pair,
             // so only slots 0 to 8 own a line.
             this.LineGroupGray = new GameObject[9];
             GameObject lineGroup = PanelFindChild(base.gameObject, "AtlasCommon/MapImage/ScrollView/viewPort/container/LineGroup");
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < ROUND_COUNT_CHAPTER; i++)
             {
                 GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(levelPrefab);
                 // The scene must contain LevelPos1 to LevelPos10 under the container, one anchor
@@ -366,12 +366,12 @@ namespace AuditGame
         /// <summary>
         /// Returns the config at the given flat list index and logs when that entry is null.
         /// </summary>
-        private FightTowerConfig GetCurChapterConfig(int chapter)
+        private FightTowerConfig GetCurChapterConfig(int index)
         {
-            FightTowerConfig config = this.Config_FightTower[chapter];
+            FightTowerConfig config = this.Config_FightTower[index];
             if (config == null)
             {
-                UnityEngine.Debug.LogError("无此章节:" + chapter);
+                UnityEngine.Debug.LogError("无此章节:" + index);
             }
             return config;
         }
@@ -385,10 +385,10 @@ namespace AuditGame
             AuditPlayer currentPlayer = AuditPlayerManager.Instance.currentPlayer;
             int playerIntAttr_PlateauTop = currentPlayer.PlayerIntAttr_PlateauTop;
             int level = currentPlayer.level;
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < ROUND_COUNT_CHAPTER; i++)
             {
                 // Flat round index. For example, chapter 2 slot 4 is index 24.
-                int index = (this.currentChapter * 10) + i;
+                int index = (this.currentChapter * ROUND_COUNT_CHAPTER) + i;
                 FightTowerConfig config = this.Config_FightTower[index];
                 if (config == null)
                 {
@@ -482,7 +482,7 @@ namespace AuditGame
             {
                 // The slot is PlateauTop modulo 10. For example, a top index of 23 highlights slot
                 // 3.
-                int effectIndex = playerIntAttr_PlateauTop % 10;
+                int effectIndex = playerIntAttr_PlateauTop % ROUND_COUNT_CHAPTER;
                 if (effectIndex < this.CanChanglledEffectObjs.Length)
                 {
                     this.CanChanglledEffectObjs[effectIndex].SetActive(true);
@@ -630,7 +630,7 @@ namespace AuditGame
 
         private void SetHPPercent(int round)
         {
-            int num = (this.currentChapter * 10) + round;
+            int num = (this.currentChapter * ROUND_COUNT_CHAPTER) + round;
         }
 
         /// <summary>
