@@ -22,7 +22,7 @@ public class SocketCommand : ControllerCommand
     public override void Execute(IMessage message)
     {
         // Taken before dispatch, so recorded times include the whole Lua call.
-        DateTime tmime = System.DateTime.Now;
+        DateTime startTime = System.DateTime.Now;
         object data = message.Body;
         if (data == null) { return; }
         KeyValuePair<int, ByteBuffer> buffer = (KeyValuePair<int, ByteBuffer>)data;
@@ -33,25 +33,25 @@ public class SocketCommand : ControllerCommand
             string msg = buffer.Value.ReadString();
             string[] strArq = msg.Split('.');
             if (strArq.Length != 2) { Util.LogError("网络消息函数参数不等于2 msg = " + msg); return; }
-            Util.CallFunc((string)strArq[0], (string)strArq[1], buffer.Value);
-            string funcName = (string)strArq[0] + "." + (string)strArq[1];
+            Util.CallFunc(strArq[0], strArq[1], buffer.Value);
+            string funcName = strArq[0] + "." + strArq[1];
             // One entry is kept per call for the life of the process, so no list is ever empty.
             if (TOTAL_TIME.ContainsKey(funcName))
             {
                 var info = TOTAL_TIME[funcName];
-                double timeUse = (System.DateTime.Now - tmime).TotalMilliseconds;
+                double timeUse = (System.DateTime.Now - startTime).TotalMilliseconds;
                 SocketData mdata = new SocketData();
                 mdata.Time = timeUse;
-                mdata.mDateTime = tmime;
+                mdata.mDateTime = startTime;
                 info.Add(mdata);
             }
             else
             {
                 var info = new List<SocketData>();
-                double timeUse = (System.DateTime.Now - tmime).TotalMilliseconds;
+                double timeUse = (System.DateTime.Now - startTime).TotalMilliseconds;
                 SocketData mdata = new SocketData();
                 mdata.Time = timeUse;
-                mdata.mDateTime = tmime;
+                mdata.mDateTime = startTime;
                 info.Add(mdata);
                 TOTAL_TIME.Add(funcName, info);
             }

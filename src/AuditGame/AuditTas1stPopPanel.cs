@@ -183,7 +183,7 @@ namespace AuditGame
         {
             Slider bar = AuditPanelManager.PanelFindChild(go, "BgWeapon/AtlasCommon/Slider").GetComponent<Slider>();
             GameObject time = AuditPanelManager.PanelFindChild(go, "BgWeapon/AtlasText/Time");
-            AuditPanelManager.SetText(time, TimeTool.Instance.TimeTransformUpdate((int)sec));
+            AuditPanelManager.SetText(time, TimeTool.Instance.TimeTransformUpdate(sec));
             // The bar drains from full toward empty as sec falls toward 0, e.g. 30 seconds left of
             // 60 gives 0.5.
             bar.value = sec / AuditFightManager.Instance.workConfList[id].addTime;

@@ -1010,7 +1010,7 @@ namespace LuaFramework
             result.url = mcw.Url;
             result.error = e.Error;
             result.webClient = mcw;
-            result.downByte = (mcw as MCWebClient).BytesReceived;
+            result.downByte = mcw.BytesReceived;
             lock (downloadResultList)
             {
                 downloadResultList.Enqueue(result);

@@ -125,7 +125,7 @@ namespace LuaFramework
             if (m_loopNum > 0)
             {
                 // While looping, the fill moves DelayFrame times faster.
-                m_currentPercent += Time.fixedDeltaTime * m_speed * (float)UISliderTween.DelayFrame;
+                m_currentPercent += Time.fixedDeltaTime * m_speed * UISliderTween.DelayFrame;
                 if (m_currentPercent >= 1.0f)
                 {
                     if (m_nextUpdate)
