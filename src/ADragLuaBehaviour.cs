@@ -4,7 +4,7 @@ using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
 public class ADragLuaBehaviour:MonoBehaviour, IBeginDragHandler, IEndDragHandler  {
-	private float mTargetStartPox;
+	private float mTargetPos;
 	private bool mIsDrag;
 	private float[] mPageArray = new float[0];
 	public event UnityAction<int> OnEndDragHandle;
@@ -22,7 +22,7 @@ public class ADragLuaBehaviour:MonoBehaviour, IBeginDragHandler, IEndDragHandler
 		// and 60 fps, each frame closes about 12% of the gap.
 		if (!mIsDrag)
 		{
-			mScrollRect.horizontalNormalizedPosition = Mathf.Lerp(mScrollRect.horizontalNormalizedPosition,mTargetStartPox,Time.deltaTime * mHSpeed);
+			mScrollRect.horizontalNormalizedPosition = Mathf.Lerp(mScrollRect.horizontalNormalizedPosition,mTargetPos,Time.deltaTime * mHSpeed);
 		}
 	}
 
@@ -38,19 +38,19 @@ public class ADragLuaBehaviour:MonoBehaviour, IBeginDragHandler, IEndDragHandler
 			return;
 
 		mIsDrag = false;
-		var tempPox = mScrollRect.horizontalNormalizedPosition;
+		var curPos = mScrollRect.horizontalNormalizedPosition;
 		// 简单滚动页最近的点
 		int index = 0;
-		float temp = Mathf.Abs (mPageArray[index] - tempPox);
+		float minDis = Mathf.Abs (mPageArray[index] - curPos);
 		for (int i = 1; i < mPageArray.Length; i++) {
-			float dis = Mathf.Abs (mPageArray [i] - tempPox);
+			float dis = Mathf.Abs (mPageArray [i] - curPos);
 			// The strict comparison means a tie keeps the lower page index.
-			if (temp > dis) {
+			if (minDis > dis) {
 				index = i;
-				temp = dis;
+				minDis = dis;
 			}
 		}
-		mTargetStartPox = mPageArray[index];
+		mTargetPos = mPageArray[index];
 		if (this.OnEndDragHandle != null)
 		{
 			// Listeners receive the index of the chosen page, not its position.
@@ -65,7 +65,7 @@ public class ADragLuaBehaviour:MonoBehaviour, IBeginDragHandler, IEndDragHandler
 
 	public void AddTargetPos(float pos)
 	{
-		mTargetStartPox = pos;
+		mTargetPos = pos;
 	}
 
 	public void SetIsDrag(bool isdrag)

@@ -56,15 +56,15 @@ public class AutoSortEffect : MonoBehaviour
 			}
 			else
 			{
-				int tempZ = 1;
+				int sign = 1;
 				if(currentPos % 2 == 1)
 				{
-					tempZ = -1;
+					sign = -1;
 				}
 				// Slots go 0, -1, +1, -2, +2; for example slot 3 gives (3+1)/2 = 2 times -1, so z
 				// is -2.
-				int width = (currentPos + 1) / 2;
-                pos.z = width * tempZ;
+				int slotDistance = (currentPos + 1) / 2;
+                pos.z = slotDistance * sign;
 			}
 	
 			child.localPosition = pos;

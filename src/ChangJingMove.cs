@@ -18,7 +18,7 @@ public class ChangJingMove : MonoBehaviour
         public LuaTable table;  //方法所需的参数
     }
 
-    private List<RaycastTarget> ls = new List<RaycastTarget>();
+    private List<RaycastTarget> mRaycastTargets = new List<RaycastTarget>();
 
     private float mLastClickTime = 0.0f;
     /// <summary>
@@ -142,22 +142,22 @@ public class ChangJingMove : MonoBehaviour
 
                     // A GameObjectAttr on the hit object replaces its name as the lookup key, so
                     // several objects can share one handler.
-                    GameObjectAttr gomoa = go.GetComponent<GameObjectAttr>();
-                    if (gomoa != null)
+                    GameObjectAttr goAttr = go.GetComponent<GameObjectAttr>();
+                    if (goAttr != null)
                     {
-                        name = gomoa.Attr;	
+                        name = goAttr.Attr;	
                     }
 
                     // The first listener whose name matches wins; names are unique because both
                     // AddListener methods replace an existing entry.
-                    foreach (var rt in ls)
+                    foreach (var rt in mRaycastTargets)
                     {
                         if (name.Equals(rt.targetName))
                         {
-                            MCGuideStep goid = go.GetComponent<MCGuideStep>();
-                            if (goid != null)
+                            MCGuideStep guideStep = go.GetComponent<MCGuideStep>();
+                            if (guideStep != null)
                             {
-                                LuaFramework.Util.CallFunc("GuideManager", "OnClick", goid.stepID);
+                                LuaFramework.Util.CallFunc("GuideManager", "OnClick", guideStep.stepID);
                             }
 
                             rt.luafunc.Call(hitInfo.collider.gameObject,rt.table);
@@ -187,9 +187,9 @@ public class ChangJingMove : MonoBehaviour
     public void AddListener(string name, LuaFunction func, LuaTable table)
     {
         //检测列表里是否存在这个目标，如果有，就重置LuaFunction表
-        for (int i = 0; i < ls.Count; ++i)
+        for (int i = 0; i < mRaycastTargets.Count; ++i)
         {
-            RaycastTarget rt = ls[i];
+            RaycastTarget rt = mRaycastTargets[i];
             if (rt.targetName.Equals(name))
             {
                 rt.luafunc = func;
@@ -203,7 +203,7 @@ public class ChangJingMove : MonoBehaviour
         target.targetName = name;
         target.luafunc = func;
         target.table = table;
-        ls.Add(target);
+        mRaycastTargets.Add(target);
     }
 
     /// <summary>
@@ -214,17 +214,17 @@ public class ChangJingMove : MonoBehaviour
     {
         string name = param;
 
-        GameObjectAttr  gomaa = go.GetComponent<GameObjectAttr>();
-        if(gomaa == null)
+        GameObjectAttr  goAttr = go.GetComponent<GameObjectAttr>();
+        if(goAttr == null)
         {
-            gomaa = go.AddComponent<GameObjectAttr>();
+            goAttr = go.AddComponent<GameObjectAttr>();
         }
-        gomaa.Attr = param;
+        goAttr.Attr = param;
 
         //检测列表里是否存在这个目标，如果有，就重置LuaFunction表
-        for (int i = 0; i < ls.Count; ++i)
+        for (int i = 0; i < mRaycastTargets.Count; ++i)
         {
-            RaycastTarget rt = ls[i];
+            RaycastTarget rt = mRaycastTargets[i];
             if (rt.targetName.Equals(name))
             {
                 rt.luafunc = func;
@@ -238,7 +238,7 @@ public class ChangJingMove : MonoBehaviour
         target.targetName = name;
         target.luafunc = func;
         target.table = table;
-        ls.Add(target);
+        mRaycastTargets.Add(target);
     }
 
     /// <summary>
@@ -246,10 +246,10 @@ public class ChangJingMove : MonoBehaviour
     /// </summary>
     public void RemoveListener(string name)
     {
-        for(int i = 0; i < ls.Count; ++i)
-            if(ls[i].targetName.Equals(name))
+        for(int i = 0; i < mRaycastTargets.Count; ++i)
+            if(mRaycastTargets[i].targetName.Equals(name))
             {
-                ls.RemoveAt(i);
+                mRaycastTargets.RemoveAt(i);
                 break;
             }
     }

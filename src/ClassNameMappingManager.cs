@@ -22,13 +22,13 @@ public class ClassNameMappingManager
     /// </summary>
     public void ReadNameMappingFile()
     {
-        string desktopMappingFileDir = Util.DataPath + "com_example_app.data";
-        if (!File.Exists(desktopMappingFileDir))
+        string desktopMappingFilePath = Util.DataPath + "com_example_app.data";
+        if (!File.Exists(desktopMappingFilePath))
         {
-            Debug.LogErrorFormat("the file is not exists,path:{0}", desktopMappingFileDir);
+            Debug.LogErrorFormat("the file is not exists,path:{0}", desktopMappingFilePath);
             return;
         }
-        byte[] desktopMappingFile = File.ReadAllBytes(desktopMappingFileDir);
+        byte[] desktopMappingFile = File.ReadAllBytes(desktopMappingFilePath);
 
         // The file bytes are XOR-decoded in place before being read as UTF-8 text.
         Util.XOREncryptionData(desktopMappingFile, "ENCRYPTION_KEY_PLACEHOLDER");

@@ -109,10 +109,10 @@ public class DragImagePosTool : MonoBehaviour
             {
                 if ((mousePos - GridsRT[i].anchoredPosition).magnitude <= 50f) //寻找到与卡牌相交的区域
                 {
-                    int TargetPositionNum = 0;
+                    int oldPositionNum = 0;
                     if (moveNow >= 0 && moveNow < cds.Length)
                     {
-                        TargetPositionNum = cds[moveNow].CardPositionNum;   //暂存移动卡牌所在区域
+                        oldPositionNum = cds[moveNow].CardPositionNum;   //暂存移动卡牌所在区域
                     }
 
                     //遍历卡牌，如果存在原位在原本移动的卡牌的目标区域的点，则把该点换到需要移动的卡牌的原区域上
@@ -122,7 +122,7 @@ public class DragImagePosTool : MonoBehaviour
                         // slot and to its start position, which makes the drop a swap.
                         if (moveNow >= 0 && moveNow < cds.Length && cds[j].CardPositionNum == (i + 1) && cds[j].CardPositionNum != cds[moveNow].CardPositionNum)
                         {
-                            cds[j].CardPositionNum = TargetPositionNum;
+                            cds[j].CardPositionNum = oldPositionNum;
                             cds[j].CardRectTransform.anchoredPosition = StartPos;
                             break;
                         }
@@ -151,7 +151,7 @@ public class DragImagePosTool : MonoBehaviour
                         {
                             // Lua receives the old slot number and then the new one, both 1-based,
                             // and only when the slot changed.
-                            mLuaFunction.Call(TargetPositionNum, cds[moveNow].CardPositionNum);
+                            mLuaFunction.Call(oldPositionNum, cds[moveNow].CardPositionNum);
                         }
                     }
 
@@ -192,15 +192,15 @@ public class DragImagePosTool : MonoBehaviour
     /// <summary>
     /// 添加参数
     /// </summary>
-    public void AddVariables(GameObject can, GameObject pa, GameObject ba, GameObject[] table)
+    public void AddVariables(GameObject canvasObj, GameObject parentObj, GameObject backObj, GameObject[] grids)
     {
-        canvas = can.GetComponent<Canvas>();
+        canvas = canvasObj.GetComponent<Canvas>();
         rect = canvas.transform.FindChild("GuiCamera/PopPanel") as RectTransform;
-        parent = pa.transform;
-        back = ba.transform;
-        for (int i = 0; i < table.Length; i++)
+        parent = parentObj.transform;
+        back = backObj.transform;
+        for (int i = 0; i < grids.Length; i++)
         {
-            GridsRT[i] = table[i].transform as RectTransform;
+            GridsRT[i] = grids[i].transform as RectTransform;
         }
         StartPos = GridsRT[0].anchoredPosition;
     }

@@ -63,18 +63,18 @@ public class FightRoleCacheObj
                 return;
             }
 
-            RoleBehaviour beheviour = m_FightRole.mBehaviour;
-            if(beheviour == null)
+            RoleBehaviour behaviour = m_FightRole.mBehaviour;
+            if(behaviour == null)
             {
                 return;
             }
 
             // Stops every running behaviour before the scale is restored; a missing path object or
             // behaviour skips both steps.
-            beheviour.StopDie();
-            beheviour.StopMove();
-            beheviour.StopRepel();
-            beheviour.StopTeleport();
+            behaviour.StopDie();
+            behaviour.StopMove();
+            behaviour.StopRepel();
+            behaviour.StopTeleport();
 
             m_Model.transform.localScale = new Vector3(m_Scale, m_Scale, m_Scale);
         }

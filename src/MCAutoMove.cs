@@ -126,7 +126,7 @@ public class MCAutoMove : MonoBehaviour {
 		GameObject go = Instantiate(objs[0]);
 		models.AddRange(objs);
 		models.Add(go);
-		int indexOf = 0;
+		int slotCount = 0;
 		for(int i = 0; i < models.Count; ++i)
 		{
 			GameObject obj = models[i];
@@ -143,11 +143,11 @@ public class MCAutoMove : MonoBehaviour {
 			case 1:
 			case 2:
 				// Example: 3 models plus the clone sit at x 0, -15, -30 and -45.
-				tf.localPosition = new Vector3(indexOf * -15,0,0);
+				tf.localPosition = new Vector3(slotCount * -15,0,0);
 				break;
 			case 3:
 			case 4:
-				tf.localPosition = new Vector3(0,indexOf * -15,0);
+				tf.localPosition = new Vector3(0,slotCount * -15,0);
 				break;
 			default:
 				break;
@@ -156,16 +156,16 @@ public class MCAutoMove : MonoBehaviour {
 			tf.localRotation = curRotation;
 			tf.localScale = curScale;
 			// Null entries are skipped without taking a slot.
-			indexOf++;
+			slotCount++;
 		}
         if (ranges.ContainsKey(index))
         {
             // Range = (slots - 1) * 15. For 4 slots that is 45.
-            ranges[index] = (indexOf - 1) * 15;
+            ranges[index] = (slotCount - 1) * 15;
         }
         else
         {
-            ranges.Add(index, (indexOf - 1) * 15);
+            ranges.Add(index, (slotCount - 1) * 15);
         }
 
     }

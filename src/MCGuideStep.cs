@@ -60,10 +60,10 @@ public class MCGuideStep : MonoBehaviour
             return; 
         }
         // Reuses an existing component so an object never carries two steps.
-        MCGuideStep rs = obj.GetComponent<MCGuideStep>();
-        if (rs == null)
-            rs = obj.AddComponent<MCGuideStep>();
-        rs.stepID = stepID;
+        MCGuideStep step = obj.GetComponent<MCGuideStep>();
+        if (step == null)
+            step = obj.AddComponent<MCGuideStep>();
+        step.stepID = stepID;
         if (TotalStep.ContainsKey(stepID))
         {
             TotalStep[stepID] = obj;
@@ -79,10 +79,10 @@ public class MCGuideStep : MonoBehaviour
         GameObject obj = GetRT(stepID);
         if (obj != null)
         {
-            MCGuideStep rs = obj.GetComponent<MCGuideStep>();
+            MCGuideStep step = obj.GetComponent<MCGuideStep>();
             // Destroy takes effect at the end of the frame, so the dictionary entry is removed
             // here straight away.
-            Destroy(rs);
+            Destroy(step);
             if (TotalStep.ContainsKey(stepID))
                 TotalStep.Remove(stepID);
         }

@@ -47,18 +47,18 @@ public class MCLanguageSetting : MonoBehaviour {
     {
         // Returns an empty string, with an error logged, when the script gives no result or a null
         // one.
-        object[] num = Util.CallMethod("TranslateTool", "GetText", id);
-        if (num == null || num.Length <= 0)
+        object[] result = Util.CallMethod("TranslateTool", "GetText", id);
+        if (result == null || result.Length <= 0)
         {
             Debug.LogError("获取翻译文字异常1");
             return string.Empty;        
         }
-        if (num[0] == null)
+        if (result[0] == null)
         {
             Debug.LogError("获取翻译文字异常2");
             return string.Empty;
         }
-        return num[0].ToString();
+        return result[0].ToString();
     }
 	void Start () 
 	{

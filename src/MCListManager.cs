@@ -16,7 +16,7 @@ public class MCListManager : MonoBehaviour {
     public GameObject ScrollView;
     public GameObject prefab_item;//预设
     private float scroRect_MinHight = 0;//从第一个节点到起始位置下一个节点的高度
-    private float scroRect_MaxHight = 0;//遮罩的高度
+    private float scroRect_TopPos = 0;//遮罩的高度
     private float scroRect_CurrentPos = 0;//当前节点在遮罩中的Y坐标
     private float spacing = 0;//间距
     private float scroRect_Hight = 0;//遮罩的高度
@@ -31,7 +31,7 @@ public class MCListManager : MonoBehaviour {
 		scroRect_MinHight = prefab_item.GetComponent<LayoutElement> ().preferredHeight;
 		scroRect_MinHight += spacing;
 		// The viewport's anchored y is taken as the content position when scrolled to the top.
-		scroRect_MaxHight = ScrollView.transform.GetComponent<RectTransform> ().anchoredPosition.y;
+		scroRect_TopPos = ScrollView.transform.GetComponent<RectTransform> ().anchoredPosition.y;
         scroRect_Hight = ScrollView.transform.GetComponent<RectTransform>().sizeDelta.y;
         StartCoroutine(IEShowInit());
 	}
@@ -49,41 +49,41 @@ public class MCListManager : MonoBehaviour {
 		}
 		scroRect_CurrentPos =  group.transform.GetComponent<RectTransform> ().anchoredPosition.y;//内容节点位置距离遮罩顶部的距离
 		
-		double tmp_down = scroRect_CurrentPos - scroRect_MaxHight ;
-		// Clamped to 1 so the top of the list gives index 0 instead of a negative number.
+		double tmp_down = scroRect_CurrentPos - scroRect_TopPos ;
+		// Clamped to 1 so the top of the list gives firstVisible 0 instead of a negative number.
 		if (tmp_down < 1) tmp_down =1;
-		// Rows above index are hidden and rows up to index2 are shown. Example: scrolled 350 with
-		// pitch 100 and a 500-tall viewport gives index 3 and index2 9.
-		double index = Math.Floor(tmp_down / scroRect_MinHight);
-		double index2 = Math.Ceiling((scroRect_Hight + tmp_down) / scroRect_MinHight);
+		// Rows above firstVisible are hidden and rows up to lastVisible are shown. Example: scrolled
+		// 350 with pitch 100 and a 500-tall viewport gives firstVisible 3 and lastVisible 9.
+		double firstVisible = Math.Floor(tmp_down / scroRect_MinHight);
+		double lastVisible = Math.Ceiling((scroRect_Hight + tmp_down) / scroRect_MinHight);
 		// Lists of 20 rows or fewer are never culled. Only each row's ItemInfo child is toggled,
 		// so the row keeps its layout height.
-		if(group.transform.childCount> 20 && index > 0 && index2 > 5)
+		if(group.transform.childCount> 20 && firstVisible > 0 && lastVisible > 5)
         {
-            for (int i = 0; i < index; i++)
+            for (int i = 0; i < firstVisible; i++)
             {
                 group.transform.GetChild(i).gameObject.transform.FindChild("ItemInfo").gameObject.SetActive(false);
             }
-            for (int i = (int)index; i < index2; i++)
+            for (int i = (int)firstVisible; i < lastVisible; i++)
             {
                 if (i < group.transform.childCount)
                 {
                     group.transform.GetChild(i).gameObject.transform.FindChild("ItemInfo").gameObject.SetActive(true);
                 }
             }
-            for (int i = (int)index2; i < group.transform.childCount; i++)
+            for (int i = (int)lastVisible; i < group.transform.childCount; i++)
             {
                 group.transform.GetChild(i).gameObject.transform.FindChild("ItemInfo").gameObject.SetActive(false);
             }
         }
-        else if (group.transform.childCount > 20 && index == 0 && index2 >= 5) 
+        else if (group.transform.childCount > 20 && firstVisible == 0 && lastVisible >= 5) 
         {
             group.transform.GetChild(0).gameObject.transform.FindChild("ItemInfo").gameObject.SetActive(true);
-            for (int i = (int)index; i < index2 + 1 && i < group.transform.childCount; i++)
+            for (int i = (int)firstVisible; i < lastVisible + 1 && i < group.transform.childCount; i++)
             {
                 group.transform.GetChild(i).gameObject.transform.FindChild("ItemInfo").gameObject.SetActive(true);
             }
-            for(int i = (int)index2 + 1; i < group.transform.childCount; i++)
+            for(int i = (int)lastVisible + 1; i < group.transform.childCount; i++)
             {
                 group.transform.GetChild(i).gameObject.transform.FindChild("ItemInfo").gameObject.SetActive(false);
             }

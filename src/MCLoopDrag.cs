@@ -31,7 +31,7 @@ public class MCLoopDrag : MonoBehaviour
 
     float extents;
 
-    Vector3[] conners = new Vector3[4];
+    Vector3[] maskCorners = new Vector3[4];
 
     // Mask 4 Conners. LeftTop, RightTop, LeftBottom, RightBottom
 
@@ -159,15 +159,15 @@ public class MCLoopDrag : MonoBehaviour
         cell_x = prefab.transform.GetComponent<RectTransform>().sizeDelta.x;
         cell_y = prefab.transform.GetComponent<RectTransform>().sizeDelta.y;
         //计算四个角坐标
-        conners[0] = new Vector3(-maskSize.x / 2, maskSize.y / 2, 0);
-        conners[1] = new Vector3(maskSize.x / 2, maskSize.y / 2, 0);
-        conners[2] = new Vector3(-maskSize.x / 2, -maskSize.y / 2, 0);
-        conners[3] = new Vector3(maskSize.x / 2, -maskSize.y / 2, 0);
+        maskCorners[0] = new Vector3(-maskSize.x / 2, maskSize.y / 2, 0);
+        maskCorners[1] = new Vector3(maskSize.x / 2, maskSize.y / 2, 0);
+        maskCorners[2] = new Vector3(-maskSize.x / 2, -maskSize.y / 2, 0);
+        maskCorners[3] = new Vector3(maskSize.x / 2, -maskSize.y / 2, 0);
         for (int i = 0; i < 4; i++)
         {
-            Vector3 crt = mask.transform.parent.TransformPoint(conners[i]);
-            conners[i].x = crt.x;
-            conners[i].y = crt.y;
+            Vector3 crt = mask.transform.parent.TransformPoint(maskCorners[i]);
+            maskCorners[i].x = crt.x;
+            maskCorners[i].y = crt.y;
         }
         #endregion
     }
@@ -195,9 +195,9 @@ public class MCLoopDrag : MonoBehaviour
             // 20 per cell gives 5 + 3 = 8 cells.
             ChildCount = (int)Mathf.Floor(maskWidth / child_x) + 3;//细胞条目 //以这个细胞FLOOR*2 加上少的一个细胞数，就是滚动视图的个数
             
-            float sizeX = size.y;
-            float sizeY = ChildCount * child_x;
-            containerRT.sizeDelta = new Vector2(sizeY, sizeX);
+            float sizeY = size.y;
+            float sizeX = ChildCount * child_x;
+            containerRT.sizeDelta = new Vector2(sizeX, sizeY);
             // extents is half the mask plus one cell stride plus one more spacing. A cell whose
             // centre is farther than this from the mask centre is out of view and can be recycled.
             extents = maskWidth / 2 + child_x + spacing;
@@ -286,15 +286,15 @@ public class MCLoopDrag : MonoBehaviour
                 }
                 if (arrangeType == ArrangeType.Vertical)
                 {
-                    float h = size.x;
-                    float perX = maxIndex * child_y;
-                    containerRT.sizeDelta = new Vector2(h, perX);
+                    float width = size.x;
+                    float height = maxIndex * child_y;
+                    containerRT.sizeDelta = new Vector2(width, height);
                 }
                 else
                 {
-                    float h = size.y;
-                    float perX = maxIndex * child_x;
-                    containerRT.sizeDelta = new Vector2(perX, h);
+                    float height = size.y;
+                    float width = maxIndex * child_x;
+                    containerRT.sizeDelta = new Vector2(width, height);
                 }
             }
         }
@@ -344,7 +344,7 @@ public class MCLoopDrag : MonoBehaviour
             // Bring the cached world-space mask corners into container space, so cell
             // localPositions can be compared against the visible centre while the container
             // scrolls.
-            corners[i] = container.transform.InverseTransformPoint(conners[i]);
+            corners[i] = container.transform.InverseTransformPoint(maskCorners[i]);
         }
         // The midpoint of the top-left and bottom-right corners is the mask centre, in container
         // coordinates.
@@ -703,10 +703,10 @@ public class MCLoopDrag : MonoBehaviour
                 // their old content.
                 if (maxIndex < realIndex && maxIndex > ChildCount)
                 {
-                    for (int minus = maxIndex; minus > realIndex - ChildCount; minus--)
+                    for (int itemIndex = maxIndex; itemIndex > realIndex - ChildCount; itemIndex--)
                     {
                         float pos = t.GetComponent<RectTransform>().anchoredPosition.y;
-                        float posy = (minus - 1) * -(cell_y + spacing) - cell_y / 2;
+                        float posy = (itemIndex - 1) * -(cell_y + spacing) - cell_y / 2;
                         // Float positions are compared with a tolerance of 0.001 because the
                         // layout positions are built from float products.
                         if (Dequals(pos, posy))
@@ -715,24 +715,24 @@ public class MCLoopDrag : MonoBehaviour
                             {
                                 t.gameObject.SetActive(true);
                             }
-                            UpdateItemInfo(t.gameObject, minus);
+                            UpdateItemInfo(t.gameObject, itemIndex);
                             break;
                         }
                     }
                 }
                 else if (maxIndex < realIndex && maxIndex <= ChildCount)
                 {
-                    for (int minus = maxIndex; minus > 0; minus--)
+                    for (int itemIndex = maxIndex; itemIndex > 0; itemIndex--)
                     {
                         float pos = t.GetComponent<RectTransform>().anchoredPosition.y;
-                        float posy = (minus - 1) * -(cell_y + spacing) - cell_y / 2;
+                        float posy = (itemIndex - 1) * -(cell_y + spacing) - cell_y / 2;
                         if (Dequals(pos, posy))
                         {
                             if (!t.gameObject.activeInHierarchy)
                             {
                                 t.gameObject.SetActive(true);
                             }
-                            UpdateItemInfo(t.gameObject, minus);
+                            UpdateItemInfo(t.gameObject, itemIndex);
                             break;
                         }
                     }
@@ -741,9 +741,9 @@ public class MCLoopDrag : MonoBehaviour
                 {
                     // The slot centre here includes the half-cell offset, the same layout
                     // SetStartPosition uses: item 1 sits at -cell_y/2.
-                    for (int minus = maxIndex; minus > realIndex - ChildCount; minus--)
+                    for (int itemIndex = maxIndex; itemIndex > realIndex - ChildCount; itemIndex--)
                     {
-                        float posy = (minus - 1) * -(cell_y + spacing) - cell_y / 2;
+                        float posy = (itemIndex - 1) * -(cell_y + spacing) - cell_y / 2;
                         float pos = t.GetComponent<RectTransform>().anchoredPosition.y;
                         if (Dequals(pos, posy))
                         {
@@ -751,7 +751,7 @@ public class MCLoopDrag : MonoBehaviour
                             {
                                 t.gameObject.SetActive(true);
                             }
-                            UpdateItemInfo(t.gameObject, minus);
+                            UpdateItemInfo(t.gameObject, itemIndex);
                             break;
                         }
                     }
@@ -773,51 +773,51 @@ public class MCLoopDrag : MonoBehaviour
                 Transform t = mChild[i];
                 if (maxIndex < realIndex && maxIndex > ChildCount)
                 {
-                    for (int minus = maxIndex; minus > realIndex - ChildCount; minus--)
+                    for (int itemIndex = maxIndex; itemIndex > realIndex - ChildCount; itemIndex--)
                     {
                         float pos = t.GetComponent<RectTransform>().anchoredPosition.x;
-                        float posy = (minus - 1) * (cell_x + spacing) + cell_x / 2;
-                        if (Dequals(pos, posy))
+                        float posx = (itemIndex - 1) * (cell_x + spacing) + cell_x / 2;
+                        if (Dequals(pos, posx))
                         {
                             if (!t.gameObject.activeInHierarchy)
                             {
                                 t.gameObject.SetActive(true);
                             }
-                            UpdateItemInfo(t.gameObject, minus);
+                            UpdateItemInfo(t.gameObject, itemIndex);
                             break;
                         }
                     }
                 }
                 else if (maxIndex < realIndex && maxIndex <= ChildCount)
                 {
-                    for (int minus = maxIndex; minus > 0; minus--)
+                    for (int itemIndex = maxIndex; itemIndex > 0; itemIndex--)
                     {
                         float pos = t.GetComponent<RectTransform>().anchoredPosition.x;
-                        float posy = (minus - 1) * (cell_x + spacing) + cell_x / 2;
-                        if (Dequals(pos, posy))
+                        float posx = (itemIndex - 1) * (cell_x + spacing) + cell_x / 2;
+                        if (Dequals(pos, posx))
                         {
                             if (!t.gameObject.activeInHierarchy)
                             {
                                 t.gameObject.SetActive(true);
                             }
-                            UpdateItemInfo(t.gameObject, minus);
+                            UpdateItemInfo(t.gameObject, itemIndex);
                             break;
                         }
                     }
                 }
                 else
                 {
-                    for (int minus = maxIndex; minus > realIndex - ChildCount; minus--)
+                    for (int itemIndex = maxIndex; itemIndex > realIndex - ChildCount; itemIndex--)
                     {
-                        float posy = (minus - 1) * (cell_x + spacing) + cell_x / 2;
+                        float posx = (itemIndex - 1) * (cell_x + spacing) + cell_x / 2;
                         float pos = t.GetComponent<RectTransform>().anchoredPosition.x;
-                        if (Dequals(pos, posy))
+                        if (Dequals(pos, posx))
                         {
                             if (!t.gameObject.activeInHierarchy)
                             {
                                 t.gameObject.SetActive(true);
                             }
-                            UpdateItemInfo(t.gameObject, minus);
+                            UpdateItemInfo(t.gameObject, itemIndex);
                             break;
                         }
                     }

@@ -14,10 +14,10 @@ public class XUMU_Cmd_TimeClose : XUMU_CommondLineBase
     }
     public override emXUMU_Cmd_InitResule Init(XUMU_AniEvent eventObject, string[] values)
     {
-        XUMU_CommondLineBase baseTime = eventObject.GetCmd("Time");
-        if (baseTime != null)
+        XUMU_CommondLineBase timeCmd = eventObject.GetCmd("Time");
+        if (timeCmd != null)
         {
-            baseTime.SetEnd(true);
+            timeCmd.SetEnd(true);
         }
         // Reset even when no "Time" command exists, so a slowed or paused clock never outlives
         // this step.
@@ -114,13 +114,13 @@ public class XUMU_Cmd_Detail : XUMU_CommondLineBase
         if (type.Equals("show"))
         {
             string title = values[2];
-            string type1 = values[3];
+            string detailType = values[3];
             string camp = values[4];
             string skill = values[5];
             string grow = values[6];
             if (XuMuUI.Instance)
             {
-                XuMuUI.Instance.ShowDetail(title, type1, camp, skill, grow);
+                XuMuUI.Instance.ShowDetail(title, detailType, camp, skill, grow);
             }
         }
         else
@@ -278,9 +278,9 @@ public class XUMU_Cmd_Move : XUMU_CommondLineBase
         m_endPos = new Vector3(float.Parse(str[0], CultureInfo.InvariantCulture), float.Parse(str[1], CultureInfo.InvariantCulture), float.Parse(str[2], CultureInfo.InvariantCulture));
         m_speed = float.Parse(values[3], CultureInfo.InvariantCulture);
         str = values[4].Split('|');
-        Vector3 roate = new Vector3(float.Parse(str[0], CultureInfo.InvariantCulture), float.Parse(str[1], CultureInfo.InvariantCulture), float.Parse(str[2], CultureInfo.InvariantCulture));
+        Vector3 rotation = new Vector3(float.Parse(str[0], CultureInfo.InvariantCulture), float.Parse(str[1], CultureInfo.InvariantCulture), float.Parse(str[2], CultureInfo.InvariantCulture));
         // The rotation is applied at once, not eased.
-        m_obj.localRotation = Quaternion.Euler(roate);
+        m_obj.localRotation = Quaternion.Euler(rotation);
         // The start is read at Init, so the slide begins wherever the object stands at that
         // moment.
         m_startPos = m_obj.localPosition;

@@ -15,7 +15,7 @@ public class ParamsBehaviour : MonoBehaviour {
     {
         // Stores the caller's array, not a copy, so the caller's later edits show here; passing
         // null replaces the default ten-slot array.
-        iniParams = ints;
+        intParams = ints;
     }
     public void SetFloatParams(float[] floats)
     {
@@ -30,7 +30,7 @@ public class ParamsBehaviour : MonoBehaviour {
     #region getparams
     public int[] GetIntParams()
     {
-        return iniParams;
+        return intParams;
     }
     public float[] GetFloatParams()
     {
@@ -42,7 +42,7 @@ public class ParamsBehaviour : MonoBehaviour {
     }
     #endregion
 
-    int[] iniParams = new int[10];
+    int[] intParams = new int[10];
     float[] floatParams = new float[10];
     string[] strParams = new string[10];
 }

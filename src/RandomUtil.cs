@@ -9,64 +9,64 @@ public class RandomUtil
 {
 	public static Dictionary<int, System.Random> mTotalRandoms = new Dictionary<int, System.Random>();
 
-    public static void CreateRandom(int seek)
+    public static void CreateRandom(int seed)
     {
 		// Recreating a seed restarts its sequence from the beginning.
-		if (mTotalRandoms.ContainsKey(seek))
+		if (mTotalRandoms.ContainsKey(seed))
 		{
-			mTotalRandoms.Remove(seek);
+			mTotalRandoms.Remove(seed);
 		}
-		System.Random curRandom = new System.Random(seek);
-		mTotalRandoms.Add(seek,curRandom);
+		System.Random curRandom = new System.Random(seed);
+		mTotalRandoms.Add(seed,curRandom);
     }
 
-	static System.Random Get(int seek)
+	static System.Random Get(int seed)
 	{
 		// An unknown seed is logged and then created on demand, so Get does not return null for
 		// it.
-		if (!mTotalRandoms.ContainsKey(seek))
+		if (!mTotalRandoms.ContainsKey(seed))
 		{
-			Debug.LogError("当前不存在这个随机种子:" + seek);
-			CreateRandom(seek);
+			Debug.LogError("当前不存在这个随机种子:" + seed);
+			CreateRandom(seed);
 		}
-		System.Random curRandom = mTotalRandoms[seek];
+		System.Random curRandom = mTotalRandoms[seed];
 		if (curRandom == null)
 		{
-			Debug.LogError("当前Random为null:" + seek);
-			CreateRandom(seek);
-			curRandom = mTotalRandoms[seek];
+			Debug.LogError("当前Random为null:" + seed);
+			CreateRandom(seed);
+			curRandom = mTotalRandoms[seed];
 		}
 		return curRandom;
 	}
 
-    public static int Next(int seek)
+    public static int Next(int seed)
 	{
-		System.Random curRandom = Get(seek);
+		System.Random curRandom = Get(seed);
 		if (curRandom == null)
 		{
-			Debug.LogError("当前Random为null:" + seek);
+			Debug.LogError("当前Random为null:" + seed);
 			return 0;
 		}
         return curRandom.Next();
     }
 
-    public static int Next(int seek, int maxValue)
+    public static int Next(int seed, int maxValue)
     {
-		System.Random curRandom = Get(seek);
+		System.Random curRandom = Get(seed);
 		if (curRandom == null)
 		{
-			Debug.LogError("当前Random为null:" + seek);
+			Debug.LogError("当前Random为null:" + seed);
 			return 0;
 		}
         return curRandom.Next(maxValue);
     }
 
-    public static int Next(int seek, int minValue, int maxValue)
+    public static int Next(int seed, int minValue, int maxValue)
     {
-        System.Random curRandom = Get(seek);
+        System.Random curRandom = Get(seed);
         if (curRandom == null)
         {
-            Debug.LogError("当前Random为null:" + seek);
+            Debug.LogError("当前Random为null:" + seed);
             return 0;
         }
         // maxValue is exclusive and must not be less than minValue.

@@ -48,7 +48,7 @@ public class ShowFPS : MonoBehaviour
     }
     string sUserMemory;
 
-    string s;
+    string sProfilerInfo;
     uint MonoUsedM;
     uint AllMemory;
     object LuaMemory = 0;
@@ -87,13 +87,13 @@ public class ShowFPS : MonoBehaviour
 		sUserMemory += "所有内存:" + AllMemory + "M\n";
 		sUserMemory += "UnUsedReserved:" + UnityEngine.Profiling.Profiler.GetTotalUnusedReservedMemory() / 1000000 + "M\n";
         sUserMemory += "Lua内存:" + LuaMemory.ToString() + "M\n";
-        s = "";
-		s += " MonoHeap:" + UnityEngine.Profiling.Profiler.GetMonoHeapSize() / 1000 + "k\n";
-		s += " MonoUsed:" + UnityEngine.Profiling.Profiler.GetMonoUsedSize() / 1000 + "k\n";
-		s += " Allocated:" + UnityEngine.Profiling.Profiler.GetTotalAllocatedMemory() / 1000 + "k\n";
-		s += " Reserved:" + UnityEngine.Profiling.Profiler.GetTotalReservedMemory() / 1000 + "k\n";
-		s += " UnusedReserved:" + UnityEngine.Profiling.Profiler.GetTotalUnusedReservedMemory() / 1000 + "k\n";
-		s += " UsedHeap:" + UnityEngine.Profiling.Profiler.usedHeapSize / 1000 + "k";
+        sProfilerInfo = "";
+		sProfilerInfo += " MonoHeap:" + UnityEngine.Profiling.Profiler.GetMonoHeapSize() / 1000 + "k\n";
+		sProfilerInfo += " MonoUsed:" + UnityEngine.Profiling.Profiler.GetMonoUsedSize() / 1000 + "k\n";
+		sProfilerInfo += " Allocated:" + UnityEngine.Profiling.Profiler.GetTotalAllocatedMemory() / 1000 + "k\n";
+		sProfilerInfo += " Reserved:" + UnityEngine.Profiling.Profiler.GetTotalReservedMemory() / 1000 + "k\n";
+		sProfilerInfo += " UnusedReserved:" + UnityEngine.Profiling.Profiler.GetTotalUnusedReservedMemory() / 1000 + "k\n";
+		sProfilerInfo += " UsedHeap:" + UnityEngine.Profiling.Profiler.usedHeapSize / 1000 + "k";
 	}
 
     [Range(0, 100)]
@@ -107,7 +107,7 @@ public class ShowFPS : MonoBehaviour
     float frames = 0; // Frames drawn over the interval
     float timeleft; // Left time for current interval
     float fps;
-    string FPSAAA;
+    string sFPS;
     float old_y;
     float new_y;
     float max_y = 0;
@@ -125,7 +125,7 @@ public class ShowFPS : MonoBehaviour
         {
             fps = accum / frames;
            
-            FPSAAA = "FPS: " + fps.ToString("f2");
+            sFPS = "FPS: " + fps.ToString("f2");
             timeleft = updateInterval;
             accum = 0.0F;
             frames = 0;
@@ -187,22 +187,22 @@ public class ShowFPS : MonoBehaviour
         // Nothing is false in every mode except the fifth, so this box shows by default.
         if (!Nothing)
         {
-            GUIStyle TT = new GUIStyle();
-            TT.normal.background = writeT;
-            TT.normal.textColor = Color.white;
-            GUI.Box(new Rect(1000, 250, 250, 500), "内存和FPS", TT);
+            GUIStyle boxStyle = new GUIStyle();
+            boxStyle.normal.background = writeT;
+            boxStyle.normal.textColor = Color.white;
+            GUI.Box(new Rect(1000, 250, 250, 500), "内存和FPS", boxStyle);
             GUIStyle info = new GUIStyle();
             info.fontSize = 20;
             info.normal.textColor = Color.black;
             GUI.Label(new Rect(1000, 300, 200,60), sUserMemory, info);
-            GUI.Label(new Rect(1000, 400, 100,30), FPSAAA, info);
+            GUI.Label(new Rect(1000, 400, 100,30), sFPS, info);
             GUI.Label(new Rect(1000, 500, 200, 60), log, info);
         }
         if (OnFPSGUI)
         {
             GUIStyle info = new GUIStyle();
             info.fontSize = 20;
-            GUI.Label(new Rect(0, 0, 100, 30), FPSAAA, info);
+            GUI.Label(new Rect(0, 0, 100, 30), sFPS, info);
         }
 
         if (OnErrorGUI)

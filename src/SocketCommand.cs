@@ -31,10 +31,10 @@ public class SocketCommand : ControllerCommand
         if (buffer.Key == 106)//根据命令号，分发消息
         {
             string msg = buffer.Value.ReadString();
-            string[] strArq = msg.Split('.');
-            if (strArq.Length != 2) { Util.LogError("网络消息函数参数不等于2 msg = " + msg); return; }
-            Util.CallFunc(strArq[0], strArq[1], buffer.Value);
-            string funcName = strArq[0] + "." + strArq[1];
+            string[] strArr = msg.Split('.');
+            if (strArr.Length != 2) { Util.LogError("网络消息函数参数不等于2 msg = " + msg); return; }
+            Util.CallFunc(strArr[0], strArr[1], buffer.Value);
+            string funcName = strArr[0] + "." + strArr[1];
             // One entry is kept per call for the life of the process, so no list is ever empty.
             if (TOTAL_TIME.ContainsKey(funcName))
             {
@@ -61,12 +61,12 @@ public class SocketCommand : ControllerCommand
             string msg = buffer.Value.ReadString();
             // Format is "Module.Function@text": the text after the first '@' goes to the handler
             // as a string, and further parts are ignored.
-            string[] msgArq = msg.Split('@');
-            if (msgArq.Length < 2) { Util.LogError("网络消息参数个数错误 msg = "); return; }
+            string[] msgArr = msg.Split('@');
+            if (msgArr.Length < 2) { Util.LogError("网络消息参数个数错误 msg = "); return; }
             //function , msg id , msg error,exit game id
-            string[] strArq = msgArq[0].Split('.');
-            if (strArq.Length != 2) { Util.LogError("网络消息函数参数不等于2 msg = "); return; }
-            Util.CallFunc(strArq[0], strArq[1], msgArq[1]);
+            string[] strArr = msgArr[0].Split('.');
+            if (strArr.Length != 2) { Util.LogError("网络消息函数参数不等于2 msg = "); return; }
+            Util.CallFunc(strArr[0], strArr[1], msgArr[1]);
         }
         else
         {

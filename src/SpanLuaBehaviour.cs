@@ -25,19 +25,19 @@ public class SpanLuaBehaviour : MonoBehaviour, IBeginDragHandler, IDragHandler, 
         }
     }
 
-    public void OnBeginDrag(PointerEventData evedata)
+    public void OnBeginDrag(PointerEventData eventData)
     {
         IsDrag=true;
     }
 
-    public void OnDrag(PointerEventData evedata)
+    public void OnDrag(PointerEventData eventData)
     {
         // Horizontal drag changes only yaw; with Speed 1 a 10-pixel drag to the right turns it by
         // -10 degrees.
-        mRotation = new Vector3(mRotation.x, mRotation.y - evedata.delta.x * Speed, mRotation.z);
+        mRotation = new Vector3(mRotation.x, mRotation.y - eventData.delta.x * Speed, mRotation.z);
     }
 
-    public void OnEndDrag(PointerEventData evedata)
+    public void OnEndDrag(PointerEventData eventData)
     {
         IsDrag = false;
     }

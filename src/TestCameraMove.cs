@@ -6,14 +6,14 @@ public class TestCameraMove : MonoBehaviour {
 	void Start () {
         cameraTrans = this.transform;
         cameraStartPos = this.transform.localPosition;
-        mosterStartPos = new Vector3(-2.5f, 0.1f, -26f);
+        monsterStartPos = new Vector3(-2.5f, 0.1f, -26f);
         emptyRoot = null ;
 	}
 
     private Vector3 cameraStartPos;
     private Transform cameraTrans;
     private GameObject emptyRoot;
-    private Vector3 mosterStartPos;
+    private Vector3 monsterStartPos;
 
     void Update()
     { 
@@ -28,9 +28,9 @@ public class TestCameraMove : MonoBehaviour {
         }
 
 
-        Vector3 interval = emptyRoot.transform.localPosition;
+        Vector3 monsterPos = emptyRoot.transform.localPosition;
 
-        float distanceZ = interval.z - mosterStartPos.z;
+        float distanceZ = monsterPos.z - monsterStartPos.z;
 
         Vector3 distanceVec3 = Vector3.zero;
 

@@ -34,14 +34,14 @@ public class TransparentModel : MonoBehaviour
         {
             mRenderers = this.GetComponentsInChildren<Renderer>(true);
         }
-        bool hasInit = false;
+        bool hasDestroyed = false;
         for (int i = 0; i < mRenderers.Length; i++)
         {
             // A destroyed renderer compares equal to null, so it is skipped here, and the cache is
             // rebuilt after the loop.
             if(mRenderers[i] == null)
             {
-                hasInit = true;
+                hasDestroyed = true;
                 continue;
             }
             // Reading material gives this renderer its own material instance, so the shader swap
@@ -53,7 +53,7 @@ public class TransparentModel : MonoBehaviour
                 mRenderers[i].material.SetColor("_Color", new Color(150 / 255.0f, 150 / 255.0f, 150 / 255.0f, 100 / 255.0f));
             }
         }
-        if(hasInit)
+        if(hasDestroyed)
         {
             mRenderers = this.GetComponentsInChildren<Renderer>(true);
         }
@@ -65,12 +65,12 @@ public class TransparentModel : MonoBehaviour
         {
             mRenderers = this.GetComponentsInChildren<Renderer>(true);
         }
-        bool hasInit = false;
+        bool hasDestroyed = false;
         for (int i = 0; i < mRenderers.Length; i++)
         {
             if (mRenderers[i] == null)
             {
-                hasInit = true;
+                hasDestroyed = true;
                 continue;
             }
 
@@ -81,7 +81,7 @@ public class TransparentModel : MonoBehaviour
                 mRenderers[i].material.SetColor("_Color", new Color(150 / 255.0f, 150 / 255.0f, 150 / 255.0f, 1));
             }
         }
-        if (hasInit)
+        if (hasDestroyed)
         {
             mRenderers = this.GetComponentsInChildren<Renderer>(true);
         }

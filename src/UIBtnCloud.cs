@@ -93,11 +93,11 @@ public class UIBtnCloud : MonoBehaviour, IPointerDownHandler, IPointerUpHandler,
     }
 
     private void SetRectTransformPos(Vector2 position, Camera camera){
-        Vector3 wroldPosition;
+        Vector3 worldPosition;
 		// When the point misses the rect's plane, the button stays where it is.
-		if(RectTransformUtility.ScreenPointToWorldPointInRectangle(m_rectTransform, position, camera, out wroldPosition)){
+		if(RectTransformUtility.ScreenPointToWorldPointInRectangle(m_rectTransform, position, camera, out worldPosition)){
             // Moves in world space first, then clamps in anchored space one axis at a time.
-            m_rectTransform.position = wroldPosition;
+            m_rectTransform.position = worldPosition;
             float anchorX = m_rectTransform.anchoredPosition.x;
             float anchorY = m_rectTransform.anchoredPosition.y;
             if (anchorX < m_minX)
