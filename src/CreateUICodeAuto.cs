@@ -115,12 +115,12 @@ public static class CreateUICodeAuto
             // Spaces in widget names become underscores here, before RemoveUnLegalChar runs.
             // Folder names reach it unchanged and lose their spaces, e.g. "Item (1)" gives "Item1"
             // as a folder but "_Item_1" as a widget.
-            string filedName = t.name.Replace(" ", "_");
-            AddUIObjPathInfo(listUIObjInfo, stUIObjType, i, filedName, path);
+            string stFieldName = t.name.Replace(" ", "_");
+            AddUIObjPathInfo(listUIObjInfo, stUIObjType, i, stFieldName, path);
         }
     }
 
-    private static UIObjInfo AddUIObjPathInfo(List<UIObjInfo> listUIObjInfo, string stUIObjType, int i, string stFieldName, string stUIObjPath, string stRootUIObjName = "gameObject")
+    private static UIObjInfo AddUIObjPathInfo(List<UIObjInfo> listUIObjInfo, string stUIObjType, int nIndex, string stFieldName, string stUIObjPath, string stRootUIObjName = RootStr)
     {
         UIObjInfo uiInfo = new UIObjInfo();
         uiInfo.stUIObjPath = stUIObjPath;
@@ -129,7 +129,7 @@ public static class CreateUICodeAuto
         // 2 becomes "_btnOk2". Only the unsuffixed name is recorded in m_listFieldName.
         if (m_listFieldName.Contains(uiInfo.stFieldName))
         {
-            uiInfo.stFieldName = uiInfo.stFieldName + (i).ToString();
+            uiInfo.stFieldName = uiInfo.stFieldName + (nIndex).ToString();
         }
         else
         {

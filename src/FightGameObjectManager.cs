@@ -477,9 +477,7 @@ public class FightGameObjectManager : MonoBehaviour
                 else
                 {
                     GameObject prefab = LuaHelper.GetResManager().GetEffectAsset(name);
-                    GameObject newFX;
-
-                    newFX = GameObject.Instantiate(prefab) as GameObject;
+                    GameObject newFX = GameObject.Instantiate(prefab);
                     newFX.name = name;
                     newFX.AddComponent<ParticleSystemHelper>();
                     newFX.AddComponent<AnimationHelper>();
@@ -823,8 +821,8 @@ public class FightGameObjectManager : MonoBehaviour
         }
 
         //检测战斗特效缓存
-        List<FightSpawnObj> otherObj = mTotalEffectCache.Check();
-        foreach (var obj in otherObj)
+        List<FightSpawnObj> needReleaseEffect = mTotalEffectCache.Check();
+        foreach (var obj in needReleaseEffect)
         {
             if (obj.mObj != null)
             {
@@ -876,9 +874,9 @@ public class FightGameObjectManager : MonoBehaviour
         if (!string.IsNullOrEmpty(effectName))
         {
             //创建特效
-            int spwanEffectID = SpawnEffect(effectName);
+            int spawnEffectID = SpawnEffect(effectName);
             //播放特效
-            GameObject effect = GetEffect(spwanEffectID);
+            GameObject effect = GetEffect(spawnEffectID);
             if (effect != null)
             {
                 Transform effectT = effect.transform;
@@ -943,8 +941,8 @@ public class FightGameObjectManager : MonoBehaviour
         if (!string.IsNullOrEmpty(modelEffectName) && modelParent != null)
         {
             //创建特效
-            int spwanEffectID = 0;
-            GameObject effect = CreateEffect(modelEffectName, out spwanEffectID);
+            int spawnEffectID = 0;
+            GameObject effect = CreateEffect(modelEffectName, out spawnEffectID);
             //播放特效
 
             Transform effectT = effect.transform;
@@ -1283,13 +1281,13 @@ public class FightGameObjectManager : MonoBehaviour
     /// </summary>
     public void SetFightRoleHP(int id, float percent)
     {
-        GameObject boldObj = GetFightRoleObj(id, FightRolePathType.Blood);
-        if (boldObj == null)
+        GameObject bloodObj = GetFightRoleObj(id, FightRolePathType.Blood);
+        if (bloodObj == null)
         {
             return;
         }
 
-        Image fillImage = boldObj.GetComponent<Image>();
+        Image fillImage = bloodObj.GetComponent<Image>();
         if (fillImage == null)
         {
             return;
@@ -1321,7 +1319,7 @@ public class FightGameObjectManager : MonoBehaviour
             Vector3 rotate = roleT.eulerAngles;
             rotate.y = 0;
             // Camp 2 is turned to face 180 degrees. Any other camp faces 0 degrees.
-            if (camp == 2)
+            if (camp == (int)RoleCampType.Enemy)
             {
                 rotate.y = 180;
             }
@@ -1362,7 +1360,7 @@ public class FightGameObjectManager : MonoBehaviour
 
             Vector3 rotate = roleT.eulerAngles;
             rotate.y = 0;
-            if (camp == 2)
+            if (camp == (int)RoleCampType.Enemy)
             {
                 rotate.y = 180;
             }
@@ -1397,7 +1395,7 @@ public class FightGameObjectManager : MonoBehaviour
 
             Vector3 rotate = roleT.eulerAngles;
             rotate.y = 0;
-            if (camp == 2)
+            if (camp == (int)RoleCampType.Enemy)
             {
                 rotate.y = 180;
             }
@@ -2086,8 +2084,8 @@ public class FightGameObjectManager : MonoBehaviour
         // only.
         nextPos.y = 0;
 
-        Vector3 startPos = new Vector3(x, 0, z);
-        Vector3 dir = startPos - nextPos;
+        Vector3 targetPos = new Vector3(x, 0, z);
+        Vector3 dir = targetPos - nextPos;
         dir.Normalize();
         dir *= runSpeed;
         // The step is the unit direction times runSpeed times frequency / 1000. For example,

@@ -85,9 +85,7 @@ public class FollowCamera : MonoBehaviour
  
     private void SetFollow()
     {
-        Vector3 pos = transform.localPosition;     //本地坐标
-        
-        startPos = pos;
+        startPos = transform.localPosition;     //本地坐标
         isFollowed = true;
         followTime = Time.time;
     }
@@ -203,15 +201,15 @@ public class FollowCamera : MonoBehaviour
             }      
             if (isDrag)
             {
-                var xx = GetDeltaX();
-                dragXDistance += Math.Abs(xx);
+                var deltaX = GetDeltaX();
+                dragXDistance += Math.Abs(deltaX);
 
                 Vector3 offsetVec = Vector3.zero;
                 Vector3 currentPosition = Vector3.zero;
                 
                 // Dragging right (positive x) moves the camera toward negative z, scaled by frame
                 // time.
-                offsetVec = Vector3.back * xx * Time.deltaTime *MoveSpeed;
+                offsetVec = Vector3.back * deltaX * Time.deltaTime *MoveSpeed;
                 currentPosition = transform.position + offsetVec;
            
                 if (currentPosition.z > max)

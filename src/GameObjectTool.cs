@@ -227,15 +227,13 @@ public class GameObjectTool
             Debug.LogError(go.name + "的预设的" + go.name + "对象并没有Image组件");
             return;
         }
-        float t = Time.time;
-
         // Loading is asynchronous. The sprite is applied only if the Image still exists when the
         // callback runs.
         AppFacade.Instance.GetManager<ResourceManager>("ResourceManager").LoadSprite(abName, sTextureName, (objs) =>
         {
             if (objs[0] != null && image != null)
             {
-                image.sprite = objs[0] as Sprite;
+                image.sprite = objs[0];
             }
 
         });
@@ -498,14 +496,14 @@ public class GameObjectTool
             // mFightRoleUI.
             var bloodObj = UnityEngine.Object.Instantiate(mFightRoleUI);
             bloodObj.name = "FightRoleUIPanel";
-            var bloodTrans2 = bloodObj.transform;
-            var localPos = bloodTrans2.localPosition;
-            var localRot = bloodTrans2.localRotation;
+            var bloodUITrans = bloodObj.transform;
+            var localPos = bloodUITrans.localPosition;
+            var localRot = bloodUITrans.localRotation;
             // As with effects, local placement is saved and restored so the bar keeps its prefab
             // offset under the bone.
-            bloodTrans2.SetParent(bloodTrans);
-            bloodTrans2.localPosition = localPos;
-            bloodTrans2.localRotation = localRot;
+            bloodUITrans.SetParent(bloodTrans);
+            bloodUITrans.localPosition = localPos;
+            bloodUITrans.localRotation = localRot;
         }
         LuaHelper.GetResManager().SetDontDestroyOnLoad(model);
         model.SetActive(false);

@@ -33,11 +33,11 @@ public class SMFontColor : MonoBehaviour
 	/// <summary>
 	/// 传入 newType 去设置 富文本的颜色类型
 	/// </summary>
-	public void SetType(int newTtype)
+	public void SetType(int newType)
 	{
 		Init();
-		type = newTtype;
-		MCFontStyle item = GetFontConfig()[newTtype];
+		type = newType;
+		MCFontStyle item = GetFontConfig()[newType];
 		m_GradientColor.enabled = item.HasGradient;
 		m_Outline.enabled = item.HasOutline;
 
@@ -48,7 +48,7 @@ public class SMFontColor : MonoBehaviour
 			m_GradientColor.direction = (GradientColor.DIRECTION)item.GradientDir;
 			// Direction 0 uses colours 0 and 1 for top and bottom; any other direction uses 2 and
 			// 3 for left and right.
-			if ((int)item.GradientDir == 0)
+			if (item.GradientDir == MCFontStyle.GradientDirection.Vertical)
 			{
 				m_GradientColor.colorTop = item.GradientColor [0];
 				m_GradientColor.colorBottom = item.GradientColor [1];

@@ -16,7 +16,7 @@ public class SceneMove : MonoBehaviour
 
     public float[] mPosArr;
 
-    private List<RaycastTarget> ls = new List<RaycastTarget>();
+    private List<RaycastTarget> mRaycastTargets = new List<RaycastTarget>();
     private float mLastClickTime = 0;
     private float mClickGap = 0.5f;
     private Camera mCamera;
@@ -69,7 +69,7 @@ public class SceneMove : MonoBehaviour
             float deltaY = GetDeltaY();
             dragXDistance += Math.Abs(deltaX);
             dragYDistance += Math.Abs(deltaY);
-            float changePox = 0;
+            float changePos = 0;
             Vector3 offsetVec3 = Vector3.zero;
             Vector3 moveToVec3 = Vector3.zero;
             // Only one axis moves per frame: X is checked first, then Y, then Z, so enabling X
@@ -78,7 +78,7 @@ public class SceneMove : MonoBehaviour
             {
                 offsetVec3 = Vector3.left * deltaX * Time.deltaTime * moveSpeed;
                 moveToVec3 = (transform.position + offsetVec3);
-                changePox = moveToVec3.x;
+                changePos = moveToVec3.x;
             }
             else if (isChangeYMove)
             {
@@ -92,26 +92,26 @@ public class SceneMove : MonoBehaviour
                     offsetVec3 = new Vector3(0, offsetVec3.y, (float)zchangepos);
                     moveToVec3 = (transform.position + offsetVec3);
                 }
-                changePox = moveToVec3.y;
+                changePos = moveToVec3.y;
             }
             else if (isChangeZMove)
             {
                 offsetVec3 = Vector3.back * deltaY * Time.deltaTime * moveSpeed;
                 moveToVec3 = (transform.position + offsetVec3);
-                changePox = moveToVec3.z;
+                changePos = moveToVec3.z;
             }
 
             // Past a limit the position stops at the limit on the mode's own axis; in Y mode it
             // snaps to mMinVec or mMaxVec, which stay at zero until SetMin or SetMax has been called.
-            if (changePox >= min && changePox <= max)
+            if (changePos >= min && changePos <= max)
             {
                 transform.position = moveToVec3;
             }
-            else if (changePox < min)
+            else if (changePos < min)
             {
                 transform.position = LimitPos(mMinVec, min);
             }
-            else if (changePox > max)
+            else if (changePos > max)
             {
                 transform.position = LimitPos(mMaxVec, max);
             }
@@ -149,8 +149,8 @@ public class SceneMove : MonoBehaviour
                         // matching what AddListenerWithAttr registered.
                         goName = gAttr.Attr;
                     }
-                    // Names are unique in ls, so at most one callback fires per tap.
-                    foreach (RaycastTarget rt in ls)
+                    // Names are unique in mRaycastTargets, so at most one callback fires per tap.
+                    foreach (RaycastTarget rt in mRaycastTargets)
                     {
                         if (goName.Equals(rt.targetName))
                         {
@@ -175,9 +175,9 @@ public class SceneMove : MonoBehaviour
     /// <param name="func"></param>
     public void AddListener(string name, LuaFunction func, LuaTable table)
     {
-        for (int i = 0; i < ls.Count; ++i)
+        for (int i = 0; i < mRaycastTargets.Count; ++i)
         {
-            RaycastTarget rt = ls[i];
+            RaycastTarget rt = mRaycastTargets[i];
             if (rt.targetName.Equals(name))
             {
                 rt.luafunc = func;
@@ -190,29 +190,28 @@ public class SceneMove : MonoBehaviour
         newAtt.targetName = name;
         newAtt.luafunc = func;
         newAtt.table = table;
-        ls.Add(newAtt);
+        mRaycastTargets.Add(newAtt);
     }
 
     /// <summary>
     /// 添加带属性的gameobject
     /// </summary>
     /// <param name="go"></param>
-    /// <param name="param"></param>
+    /// <param name="targetName"></param>
     /// <param name="func"></param>
     /// <param name="table"></param>
-    public void AddListenerWithAttr(GameObject go ,string param,LuaFunction func, LuaTable table)
+    public void AddListenerWithAttr(GameObject go ,string targetName,LuaFunction func, LuaTable table)
     {
-        string targetName = param;
         GameObjectAttr goAttr = go.GetComponent<GameObjectAttr>();
         if (goAttr == null)
         {
             goAttr = go.AddComponent<GameObjectAttr>();
         }
-        goAttr.Attr = param;
+        goAttr.Attr = targetName;
 
-        for (int i = 0; i < ls.Count; ++i)
+        for (int i = 0; i < mRaycastTargets.Count; ++i)
         {
-            RaycastTarget rt = ls[i];
+            RaycastTarget rt = mRaycastTargets[i];
             if (rt.targetName.Equals(targetName))
             {
                 rt.luafunc = func;
@@ -225,7 +224,7 @@ public class SceneMove : MonoBehaviour
         newAtt.targetName = targetName;
         newAtt.luafunc = func;
         newAtt.table = table;
-        ls.Add(newAtt);
+        mRaycastTargets.Add(newAtt);
     }
 
 
@@ -235,11 +234,11 @@ public class SceneMove : MonoBehaviour
     /// <param name="name"></param>
     public void RemoveListener(string name)
     {
-        for (int i = 0; i < ls.Count; ++i)
+        for (int i = 0; i < mRaycastTargets.Count; ++i)
         {
-            if (ls[i].targetName.Equals(name))
+            if (mRaycastTargets[i].targetName.Equals(name))
             {
-                ls.RemoveAt(i);
+                mRaycastTargets.RemoveAt(i);
                 break;
             }
         }

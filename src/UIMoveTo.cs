@@ -114,9 +114,7 @@ public class UIMoveTo : MonoBehaviour
         Vector3 worldPos = heroGO.transform.position;
 
         // The z depth is dropped when the point is mapped into the canvas.
-        Vector3 screenPos = sceneCameraComp.WorldToScreenPoint(worldPos);
-        
-        return screenPos;
+        return sceneCameraComp.WorldToScreenPoint(worldPos);
     }
 
     public static Vector2 GetLocalPointInRectangle(Canvas canvas, Camera uiCamera, Vector3 screenPos)

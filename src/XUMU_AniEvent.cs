@@ -30,7 +30,7 @@ public class XUMU_AniEvent : MonoBehaviour {
     public string[] Dialogue;					//对话识别
 
 	private Animation m_animation;				//动画组件
-	private Dictionary<string,XUMU_CommondLineBase> m_cmdDirctionary;			//记录解析命令
+	private Dictionary<string,XUMU_CommondLineBase> m_cmdDictionary;			//记录解析命令
 
 	private List<XUMU_CommondLineBase> m_cmdList;		//存储应该执行的命令列表
 
@@ -136,23 +136,23 @@ public class XUMU_AniEvent : MonoBehaviour {
 
 		m_cmdList = new List<XUMU_CommondLineBase>();
 
-		m_cmdDirctionary = new Dictionary<string, XUMU_CommondLineBase>();
-		m_cmdDirctionary.Add("Delay",new XUMU_Cmd_Delay());
-		m_cmdDirctionary.Add("playAni",new XUMU_Cmd_PlayAni());
-		m_cmdDirctionary.Add("stopAni",new XUMU_Cmd_StopAni());
-		m_cmdDirctionary.Add("Active",new XUMU_Cmd_Active());
-		m_cmdDirctionary.Add("Light",new XUMU_Cmd_Light());
-		m_cmdDirctionary.Add("Slow",new XUMU_Cmd_Slow());
-		m_cmdDirctionary.Add("Time",new XUMU_Cmd_Time());
-		m_cmdDirctionary.Add("TimeClose",new XUMU_Cmd_TimeClose());
-		m_cmdDirctionary.Add("UI",new XUMU_Cmd_UI());
-		m_cmdDirctionary.Add("Detail",new XUMU_Cmd_Detail());
-		m_cmdDirctionary.Add("Music",new XUMU_Cmd_Music());
-		m_cmdDirctionary.Add("Sound",new XUMU_Cmd_Sound());
-		m_cmdDirctionary.Add("Stop",new XUMU_Cmd_Stop());
-		m_cmdDirctionary.Add("Move",new XUMU_Cmd_Move());
-		m_cmdDirctionary.Add("Scene",new XUMU_Cmd_LoadScene());
-		m_cmdDirctionary.Add("Exit",new XUMU_Cmd_Exit());
+		m_cmdDictionary = new Dictionary<string, XUMU_CommondLineBase>();
+		m_cmdDictionary.Add("Delay",new XUMU_Cmd_Delay());
+		m_cmdDictionary.Add("playAni",new XUMU_Cmd_PlayAni());
+		m_cmdDictionary.Add("stopAni",new XUMU_Cmd_StopAni());
+		m_cmdDictionary.Add("Active",new XUMU_Cmd_Active());
+		m_cmdDictionary.Add("Light",new XUMU_Cmd_Light());
+		m_cmdDictionary.Add("Slow",new XUMU_Cmd_Slow());
+		m_cmdDictionary.Add("Time",new XUMU_Cmd_Time());
+		m_cmdDictionary.Add("TimeClose",new XUMU_Cmd_TimeClose());
+		m_cmdDictionary.Add("UI",new XUMU_Cmd_UI());
+		m_cmdDictionary.Add("Detail",new XUMU_Cmd_Detail());
+		m_cmdDictionary.Add("Music",new XUMU_Cmd_Music());
+		m_cmdDictionary.Add("Sound",new XUMU_Cmd_Sound());
+		m_cmdDictionary.Add("Stop",new XUMU_Cmd_Stop());
+		m_cmdDictionary.Add("Move",new XUMU_Cmd_Move());
+		m_cmdDictionary.Add("Scene",new XUMU_Cmd_LoadScene());
+		m_cmdDictionary.Add("Exit",new XUMU_Cmd_Exit());
 
         // Only nulls are checked here. Pos, Scale, Rotation, ShowFalg and Ani are indexed by the
         // same i without length checks.
@@ -196,7 +196,7 @@ public class XUMU_AniEvent : MonoBehaviour {
                         }
                         GameObject loadedObject = objs[0] as GameObject;
 
-                        GameObject goUse = GameObject.Instantiate(loadedObject) as GameObject;
+                        GameObject goUse = GameObject.Instantiate(loadedObject);
                         goUse.transform.localPosition = Vector3.zero;
                         int tIndex = GetIndex(goUse.name);
                         goUse.transform.position = Pos[tIndex];
@@ -255,7 +255,7 @@ public class XUMU_AniEvent : MonoBehaviour {
                         }
                         GameObject loadedObject = objs[0] as GameObject;
 
-                        GameObject roleUse = GameObject.Instantiate(loadedObject) as GameObject;
+                        GameObject roleUse = GameObject.Instantiate(loadedObject);
                         roleUse.transform.localPosition = Vector3.zero;
                         int tIndex = GetIndex(roleUse.name);
                         roleUse.transform.position = Pos[tIndex];
@@ -327,9 +327,9 @@ public class XUMU_AniEvent : MonoBehaviour {
 			return ;
 		}
 		//进行命令判断
-		if(m_cmdDirctionary.ContainsKey(str[0]))
+		if(m_cmdDictionary.ContainsKey(str[0]))
 		{
-			XUMU_CommondLineBase tCmdBase = m_cmdDirctionary[str[0]];
+			XUMU_CommondLineBase tCmdBase = m_cmdDictionary[str[0]];
 			emXUMU_Cmd_InitResule initResult = tCmdBase.Init(this,str);
 			if(initResult == emXUMU_Cmd_InitResule.Add)
 			{
@@ -388,9 +388,9 @@ public class XUMU_AniEvent : MonoBehaviour {
 
 	public XUMU_CommondLineBase GetCmd(string cmd)
 	{
-		if(m_cmdDirctionary.ContainsKey(cmd))
+		if(m_cmdDictionary.ContainsKey(cmd))
 		{
-			return m_cmdDirctionary[cmd];
+			return m_cmdDictionary[cmd];
 		}else{
 			return null;
 		}
