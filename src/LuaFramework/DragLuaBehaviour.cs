@@ -12,7 +12,7 @@ namespace LuaFramework
     public class DragLuaBehaviour : MonoBehaviour,IBeginDragHandler,IEndDragHandler
     {
         private float[] mPageArray = new float[] { };
-        private float mTargetStartPox;
+        private float mTargetPos;
         private bool mIsDrag;
         private ScrollRect mScrollRect;
         public string mCallBackName;
@@ -29,7 +29,7 @@ namespace LuaFramework
             if (!mIsDrag)
             {
                 mScrollRect.horizontalNormalizedPosition = Mathf.Lerp(mScrollRect.horizontalNormalizedPosition
-                    , mTargetStartPox, Time.deltaTime * mHSpeed);
+                    , mTargetPos, Time.deltaTime * mHSpeed);
             }
         }
 
@@ -67,7 +67,7 @@ namespace LuaFramework
                 }
             }
 
-            mTargetStartPox = mPageArray[minIndex];
+            mTargetPos = mPageArray[minIndex];
             // Calls OnEndDrag on the Lua module named by mCallBackName with the 0-based page
             // index.
             Util.CallFunc(mCallBackName, "OnEndDrag", minIndex);
@@ -81,7 +81,7 @@ namespace LuaFramework
 
         public void AddTargetPos(float pos)
         {
-            this.mTargetStartPox = pos;
+            this.mTargetPos = pos;
         }
 
         public void SetIsDrag(bool isdrag)

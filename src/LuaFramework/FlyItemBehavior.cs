@@ -8,7 +8,7 @@ namespace LuaFramework
         private GameObject target;
         private LuaFunction luaFunc;
         private LuaTable luaTable;
-        private Vector3 orientaion;//初始力的方向
+        private Vector3 orientation;//初始力的方向
 
         private float speed;
         private bool isFollow;

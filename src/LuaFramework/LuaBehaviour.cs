@@ -207,19 +207,19 @@ namespace LuaFramework {
         }
 
         // 设置物体为文本颜色
-        public void SetTextColor(GameObject go, int s) {
+        public void SetTextColor(GameObject go, int colorType) {
             if (go == null) {
                 return;
             }
 
-            SMFontColor txt = go.GetComponent<SMFontColor>();
+            SMFontColor fontColor = go.GetComponent<SMFontColor>();
 
-            if (txt == null) {
+            if (fontColor == null) {
                 Debug.LogError(name + "的预设的" + go.name + "对象并没有SMFontColor组件");
                 return;
             }
 
-            txt.SetTypeOnLua(s);
+            fontColor.SetTypeOnLua(colorType);
         }
 
         //设置物体为Image属性,此处的物体包括Image

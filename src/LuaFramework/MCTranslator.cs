@@ -19,15 +19,15 @@ namespace LuaFramework
 
         const char SPLIT_CHAR = '|';
 
-        public static void LoadTranslates(string contnet)
+        public static void LoadTranslates(string content)
         {
-            AllContent = contnet;
+            AllContent = content;
             _translates.Clear();
 
-            var lineNames = contnet.Split('\n');
-            for (int i = 0; i < lineNames.Length; i++)
+            var lines = content.Split('\n');
+            for (int i = 0; i < lines.Length; i++)
             {
-                var lineText = lineNames[i];
+                var lineText = lines[i];
 
                 if (lineText.Equals(string.Empty))
                 {

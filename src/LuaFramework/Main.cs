@@ -181,7 +181,7 @@ namespace LuaFramework {
             yield return null;
         }
 
-        bool VerifyLangFile(byte[] md5Data)
+        bool VerifyLangFile(byte[] contentData)
         {
             
 
@@ -191,7 +191,7 @@ namespace LuaFramework {
                 return false;
             }
             string fileData = GameManager.ReadFileData(filePath);
-            string tempMd5 = Util.getMd5ByBytes(md5Data);
+            string tempMd5 = Util.getMd5ByBytes(contentData);
             return fileData.Contains(tempMd5);
         }
 

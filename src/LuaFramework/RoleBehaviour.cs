@@ -38,7 +38,7 @@ namespace LuaFramework
             }
         }
 
-        private bool mIsDestory = false;
+        private bool mIsDestroyed = false;
 
         public int FightRoleType
         {
@@ -444,7 +444,7 @@ namespace LuaFramework
 
         protected void OnDestroy()
         {
-            mIsDestory = true;
+            mIsDestroyed = true;
         }
 
         public void ReleaseEffect()

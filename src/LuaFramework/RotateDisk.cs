@@ -10,7 +10,7 @@ public class RotateDisk : MonoBehaviour {
 
 	RectTransform rotateObj;
 	int z = 0;
-	float spend = 10;
+	float speed = 10;
 	int index = 1;
 	bool isMRotate = false;
 
@@ -32,12 +32,12 @@ public class RotateDisk : MonoBehaviour {
 			this.transform.localEulerAngles = Vector3.zero;
 			return;
 		}
-		rotateObj.transform.Rotate(new Vector3(0, 0, z ),spend);
+		rotateObj.transform.Rotate(new Vector3(0, 0, z ),speed);
 	}
 
 	public void SetSpeed(float s,bool isRotate)
 	{
-		spend = s;
+		speed = s;
 		this.enabled =true;
 		isMRotate = isRotate;
 	}

@@ -17,7 +17,7 @@ namespace LuaFramework
 
         private int index = 0;
 
-        private float mTargetStartPox = 0;
+        private float mTargetPos = 0;
 
         private bool mIsDrag = false;
 
@@ -41,11 +41,11 @@ namespace LuaFramework
         {
             if (!mIsDrag)
             {
-                Vector2 var_Contanier_Location = contanier.anchoredPosition;
+                Vector2 position = contanier.anchoredPosition;
                 // Each frame while not dragging, the container eases toward the page target; at
                 // 7/s and 60 fps it covers about 11% of the gap per frame.
-                var_Contanier_Location.x = Mathf.Lerp(var_Contanier_Location.x, mTargetStartPox, Time.deltaTime * mHSpeed);
-                contanier.anchoredPosition = var_Contanier_Location;
+                position.x = Mathf.Lerp(position.x, mTargetPos, Time.deltaTime * mHSpeed);
+                contanier.anchoredPosition = position;
             }
         }
 
@@ -67,22 +67,22 @@ namespace LuaFramework
 
             // A drag of more than 180 units (a quarter page) turns the page; anything shorter
             // eases back to the current page.
-            if (contanier.anchoredPosition.x < mTargetStartPox - 180f)
+            if (contanier.anchoredPosition.x < mTargetPos - 180f)
             {
                 if (index < mMax)
                 {
                     index += 1;
-                    mTargetStartPox = mTargetStartPox - 720f;
+                    mTargetPos = mTargetPos - 720f;
                 }
 
             }
-            else if (contanier.anchoredPosition.x > mTargetStartPox + 180f)
+            else if (contanier.anchoredPosition.x > mTargetPos + 180f)
             {
                 // Pages count from 1 here, so the drag stops at index 1 and at mMax.
                 if (index > 1)
                 {
                     index -= 1;
-                    mTargetStartPox = mTargetStartPox + 720f;
+                    mTargetPos = mTargetPos + 720f;
                 }
             }
 
@@ -91,10 +91,10 @@ namespace LuaFramework
             mLuaFunction.Call(index);
         }
 
-        public void SetStartPos(float x, int mindex)
+        public void SetStartPos(float x, int pageIndex)
         {
-            mTargetStartPox = x;
-            index = mindex;
+            mTargetPos = x;
+            index = pageIndex;
         }
 
         public void SetMaxCount(int max)
@@ -120,7 +120,7 @@ namespace LuaFramework
         {
             mIsDrag = false;
             index -= 1;
-            mTargetStartPox = mTargetStartPox + 720f;
+            mTargetPos = mTargetPos + 720f;
             mLuaFunction.Call(index);
         }
 
@@ -131,7 +131,7 @@ namespace LuaFramework
         {
             mIsDrag = false;
             index += 1;
-            mTargetStartPox = mTargetStartPox - 720f;
+            mTargetPos = mTargetPos - 720f;
             mLuaFunction.Call(index);
         }
 

@@ -96,8 +96,8 @@ namespace LuaFramework
             }
 
             //load sound
-            string assetName = "sound.unity3d";
-            ResManager.LoadAudioClip(assetName, name + ".mp3", delegate (Object[] objs)
+            string abName = "sound.unity3d";
+            ResManager.LoadAudioClip(abName, name + ".mp3", delegate (Object[] objs)
             {
                 if (objs[0] == null)
                 {
@@ -180,9 +180,9 @@ namespace LuaFramework
 
             mOnLoadList[name] = 1;
 
-            string assetName = "sound.unity3d";
+            string abName = "sound.unity3d";
 
-            ResManager.LoadAudioClip(assetName, name + ".mp3", delegate (Object[] objs)
+            ResManager.LoadAudioClip(abName, name + ".mp3", delegate (Object[] objs)
             {
                 if (objs[0] == null)
                 {
@@ -209,37 +209,37 @@ namespace LuaFramework
                 return;
             }
             AudioClip clip = mEffectList[name];
-            AudioSource freeARef = null;
+            AudioSource freeSource = null;
             // A source already holding this clip is reused, and a clip that is still playing is
             // not restarted. Otherwise the last idle source in the list takes it, and with all
             // five busy the effect is dropped.
             for (int i = 0; i < mEffectQueue.Count; i++)
             {
-                AudioSource ref2 = mEffectQueue[i];
+                AudioSource source = mEffectQueue[i];
 
-                if (ref2.clip == clip)
+                if (source.clip == clip)
                 {
-                    if (ref2.isPlaying)
+                    if (source.isPlaying)
                     {
                         return;
                     }
                     // A reused source keeps its earlier volume, because fVolume is applied only
                     // when a clip is assigned.
-                    ref2.Play();
+                    source.Play();
                     return;
                 }
-                if (!ref2.isPlaying)
+                if (!source.isPlaying)
                 {
-                    freeARef = ref2;
+                    freeSource = source;
                 }
             }
-            if (freeARef != null)
+            if (freeSource != null)
             {
-                freeARef.clip = clip;
-                freeARef.loop = false;
-                freeARef.time = 0;
-                freeARef.volume = fVolume;
-                freeARef.Play();
+                freeSource.clip = clip;
+                freeSource.loop = false;
+                freeSource.time = 0;
+                freeSource.volume = fVolume;
+                freeSource.Play();
             }
         }
         /// <summary>
@@ -265,11 +265,11 @@ namespace LuaFramework
                 return;
             }
 
-            string assetName = "sound.unity3d";
+            string abName = "sound.unity3d";
 
             // On a cache miss the clip is loaded, cached and then played; a failed load plays
             // nothing and logs nothing.
-            ResManager.LoadAudioClip(assetName, name + ".mp3", delegate (Object[] objs)
+            ResManager.LoadAudioClip(abName, name + ".mp3", delegate (Object[] objs)
             {
                 if (objs[0] == null)
                 {
@@ -301,9 +301,9 @@ namespace LuaFramework
                 return;
             }
 
-            string assetName = "sound.unity3d";
+            string abName = "sound.unity3d";
 
-            ResManager.LoadAudioClip(assetName, name + ".mp3", delegate (Object[] objs)
+            ResManager.LoadAudioClip(abName, name + ".mp3", delegate (Object[] objs)
             {
                 if (objs[0] == null)
                 {

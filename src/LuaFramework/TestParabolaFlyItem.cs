@@ -34,10 +34,10 @@ namespace LuaFramework
             float r = distance / 2;
             // The radius of the circle through both ends and the peak: with distance 10 and height
             // 5 it comes out at 5, which gives an exact semicircle.
-            float distance2 = (Mathf.Pow(r, 2)+Mathf.Pow(mHeight,2)) / (2 * mHeight);
+            float radius = (Mathf.Pow(r, 2)+Mathf.Pow(mHeight,2)) / (2 * mHeight);
             // The single arc is used when the centre is not below the endpoints' midpoint.
-            mIsCircle=distance2>=mHeight;
-            mCenter = mMiddle - new Vector3(0,distance2 ,0);
+            mIsCircle=radius>=mHeight;
+            mCenter = mMiddle - new Vector3(0,radius ,0);
 
 
 
@@ -59,13 +59,13 @@ namespace LuaFramework
                         Vector3 to = mTargetObj.transform.position - mCenter;
                         // The Slerp factor rises by mSpeed/60 per second, and Slerp clamps it at
                         // 1, so the item stops on the target's position relative to the centre.
-                        Vector3 dist = Vector3.Slerp(from, to, mRight += Time.deltaTime * mSpeed / 60);
-                        this.transform.position = dist;
+                        Vector3 offset = Vector3.Slerp(from, to, mRight += Time.deltaTime * mSpeed / 60);
+                        this.transform.position = offset;
                         this.transform.position += mCenter;
                     }
                     else
                     {
-                        Vector3 middlerCenter = Vector3.zero;
+                        Vector3 halfArcCenter = Vector3.zero;
                         Vector3 from = Vector3.zero;
                         Vector3 to = Vector3.zero;
 
@@ -74,27 +74,27 @@ namespace LuaFramework
                         // lower z.
                         if (this.transform.position.z > mMiddle.z)
                         {
-                             middlerCenter = (mStartPos + mMiddle) / 2;
-                            middlerCenter=middlerCenter-new Vector3(0,mHeight,0);
-                            from = mStartPos - middlerCenter;
-                            to = mMiddle - middlerCenter;
-                            Vector3 vect1 = Vector3.Slerp(from, to, mLeft += Time.deltaTime * 2 * mSpeed / 60);
-                            this.transform.position = vect1;
-                            this.transform.position += middlerCenter;
+                             halfArcCenter = (mStartPos + mMiddle) / 2;
+                            halfArcCenter=halfArcCenter-new Vector3(0,mHeight,0);
+                            from = mStartPos - halfArcCenter;
+                            to = mMiddle - halfArcCenter;
+                            Vector3 offset = Vector3.Slerp(from, to, mLeft += Time.deltaTime * 2 * mSpeed / 60);
+                            this.transform.position = offset;
+                            this.transform.position += halfArcCenter;
 
                         }
                         else
                         {
 
 
-                             middlerCenter = (mMiddle + mTargetObj.transform.position) / 2;
-                            middlerCenter = middlerCenter - new Vector3(0, mHeight, 0);
-                             from = mMiddle - middlerCenter;
-                             to = mTargetObj.transform.position - middlerCenter;
+                             halfArcCenter = (mMiddle + mTargetObj.transform.position) / 2;
+                            halfArcCenter = halfArcCenter - new Vector3(0, mHeight, 0);
+                             from = mMiddle - halfArcCenter;
+                             to = mTargetObj.transform.position - halfArcCenter;
 
-                            Vector3 vect2 = Vector3.Slerp(from, to, mRight += Time.deltaTime * 2 * mSpeed / 60);
-                            this.transform.position = vect2;
-                            this.transform.position += middlerCenter;
+                            Vector3 offset = Vector3.Slerp(from, to, mRight += Time.deltaTime * 2 * mSpeed / 60);
+                            this.transform.position = offset;
+                            this.transform.position += halfArcCenter;
 
                         }
 

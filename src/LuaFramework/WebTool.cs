@@ -75,8 +75,8 @@ namespace LuaFramework
                     tURL = tURL + "?v=" + tRandom;
                 }
                 WebRequest request = WebRequest.Create(tURL);
-                WebResponse reponse = request.GetResponse();
-                Stream resStream = reponse.GetResponseStream();
+                WebResponse response = request.GetResponse();
+                Stream resStream = response.GetResponseStream();
                 using (StreamReader sr = new StreamReader(resStream, Encoding.UTF8))
                 {
                     string content = sr.ReadToEnd();

@@ -101,8 +101,8 @@ namespace LuaFramework
             {
                 // Moves 20 units per second and adopts the new type within 10 units, before the
                 // slot arrives.
-                float speed = 20* Time.deltaTime;
-                transform.position = Vector3.MoveTowards(transform.position, nextPostion, speed);
+                float step = 20* Time.deltaTime;
+                transform.position = Vector3.MoveTowards(transform.position, nextPostion, step);
                 if (System.Math.Abs(Vector3.Distance(transform.position, nextPostion)) <= 10)
                 {
                     moveType = nextMoveType;
