@@ -62,7 +62,7 @@ namespace LuaFramework
         int downloadErrorCount = 0;
 
         float reByteTimer = 0;
-        float sampeRate = 1f;
+        float sampleInterval = 1f;
         float lastReTime = 0;
         long lastReByte = 0;
         long downLoadSpeed = 0;
@@ -92,8 +92,8 @@ namespace LuaFramework
             ReadResVersionFile();
             mDataPath = Util.DataPath;
             StartCoroutine(CheckExtractResource());
-            Screen.sleepTimeout = -1;
-            Application.targetFrameRate = 30;
+            Screen.sleepTimeout = SleepTimeout.NeverSleep;
+            Application.targetFrameRate = AppConst.GameFrameRate;
         }
 
         void ReadOutSideFile()
@@ -102,8 +102,8 @@ namespace LuaFramework
             if (File.Exists(outsideFile))
             {
                 var outSideFileContent = ReadFileData(outsideFile);
-                var filitNames = outSideFileContent.Split('\n');
-                mFileOutSide.UnionWith(filitNames);
+                var fileNames = outSideFileContent.Split('\n');
+                mFileOutSide.UnionWith(fileNames);
             }
         }
 
@@ -178,7 +178,7 @@ namespace LuaFramework
             mFileOutSide.ExceptWith(removeList);
         }
 
-        IEnumerator CheckNetFileCorontine(string url)
+        IEnumerator CheckNetFileCoroutine(string url)
         {
             int tryCount = 0;
             WaitForSeconds waitOneSecond = new WaitForSeconds(1);
@@ -220,7 +220,7 @@ namespace LuaFramework
                 Debug.Log("statusCode:" + statusCode);
 
                 //HttpStatusCode.OK的值为200，正常情况下，如果是200，则代表获取成功。
-                if ((int)statusCode == 200)
+                if (statusCode == HttpStatusCode.OK)
                 {
                     return true;
                 }
@@ -323,9 +323,9 @@ namespace LuaFramework
             Util.Log("开始解压资源");
             yield return new WaitForEndOfFrame();
 
-            string versionFile = Application.version;
+            string newPackageVersion = Application.version;
             string outfile = dataPath + "version.txt";
-            File.WriteAllText(outfile, versionFile);
+            File.WriteAllText(outfile, newPackageVersion);
 
             yield return new WaitForEndOfFrame();
             float time = Time.realtimeSinceStartup;
@@ -358,37 +358,37 @@ namespace LuaFramework
             UploadGameRecordInfo("118");
         }
 
-        public IEnumerator UnzipWithPath(string sourchPath, string dirPath)
+        public IEnumerator UnzipWithPath(string sourcePath, string dirPath)
         {
-            if (File.Exists(sourchPath))
+            if (File.Exists(sourcePath))
             {
                 mUpdateUI.SetProgress(1, 0);
                 ZipEntry entry = null;
                 ZipInputStream zip = null;
-                FileStream fsFileRead = File.OpenRead(sourchPath);
+                FileStream fsFileRead = File.OpenRead(sourcePath);
                 byte[] daBytes = new byte[fsFileRead.Length];
-                if (sourchPath.Contains("TXGame.res.png"))
+                if (sourcePath.Contains("TXGame.res.png"))
                 {
                     //如果是大的包，必须分块读取
                     mUpdateUI.SetTitle(MCTranslator.GetTranslateContent(10));
                     yield return new WaitForEndOfFrame();
                     int bufferSize = 1024 * 1024;
-                    int l = 0;
-                    int m = 0;
+                    int readLength = 0;
+                    int readTotal = 0;
                     long preProcess = fsFileRead.Length / 100;
                     while (fsFileRead.Position < fsFileRead.Length)
                     {
                         byte[] buffer = new byte[bufferSize];
-                        l = fsFileRead.Read(buffer, 0, buffer.Length);
-                        for (int i = 0; i < l; i++)
+                        readLength = fsFileRead.Read(buffer, 0, buffer.Length);
+                        for (int i = 0; i < readLength; i++)
                         {
-                            daBytes[m + i] = buffer[i];
+                            daBytes[readTotal + i] = buffer[i];
                         }
-                        m += l;
-                        if (m % preProcess == 0)
+                        readTotal += readLength;
+                        if (readTotal % preProcess == 0)
                         {
                             yield return new WaitForEndOfFrame();
-                            mUpdateUI.SetProgress(fsFileRead.Length, m);
+                            mUpdateUI.SetProgress(fsFileRead.Length, readTotal);
                         }
                     }
                 }
@@ -398,7 +398,7 @@ namespace LuaFramework
                 }
 
                 fsFileRead.Close();
-                if (sourchPath.Contains("TXGame.res.png"))
+                if (sourcePath.Contains("TXGame.res.png"))
                 {
                     mUpdateUI.SetTitle(MCTranslator.GetTranslateContent(11));
                     int dabyteLength = daBytes.Length;
@@ -420,9 +420,9 @@ namespace LuaFramework
                 MemoryStream memory = new MemoryStream(daBytes);
                 zip = new ZipInputStream(memory);
 
-                int processv = 0;
+                int processedCount = 0;
                 int filecount = 0;
-                if (sourchPath.Contains("TXGame.res.png"))
+                if (sourcePath.Contains("TXGame.res.png"))
                 {
                     filecount = 1800;
                 }
@@ -433,7 +433,7 @@ namespace LuaFramework
                         filecount++;
                     }
                 }
-                int procressInterval = Math.Max(1, filecount / 100);
+                int processInterval = Math.Max(1, filecount / 100);
                 zip.Close();
                 memory.Close();
 
@@ -444,11 +444,11 @@ namespace LuaFramework
                 {
                     mUpdateUI.SetTitle(MCTranslator.GetTranslateContent(8));
                     UnzipFile(entry, zip, dirPath);
-                    processv++;
-                    if (processv % procressInterval == 0)
+                    processedCount++;
+                    if (processedCount % processInterval == 0)
                     {
                         yield return new WaitForEndOfFrame();
-                        mUpdateUI.SetProgress(filecount, processv);
+                        mUpdateUI.SetProgress(filecount, processedCount);
                     }
                 }
                 try
@@ -460,18 +460,17 @@ namespace LuaFramework
                     Debug.LogError("UnzipWithPath Error : " + e.ToString());
                 }
 
-                Debug.LogError("解压完成：" + sourchPath);
+                Debug.LogError("解压完成：" + sourcePath);
             }
         }
 
-        static void UnzipFile(ZipEntry zip, ZipInputStream zipInStream, string dirPath)
+        static void UnzipFile(ZipEntry entry, ZipInputStream zipInStream, string dirPath)
         {
             try
             {
-                if (!(string.IsNullOrEmpty(zip.Name)))
+                if (!(string.IsNullOrEmpty(entry.Name)))
                 {
-                    string fileName = dirPath;
-                    string filePathName = fileName + "/" + zip.Name;
+                    string filePathName = dirPath + "/" + entry.Name;
                     if (IsDirectory(filePathName))
                     {
                         if (!Directory.Exists(filePathName))
@@ -488,14 +487,14 @@ namespace LuaFramework
                         }
                         outStream = File.Create(filePathName);
 
-                        int entireLength = 2048;
+                        int readLength = 2048;
                         byte[] data = new byte[2048];
                         while (true)
                         {
-                            entireLength = zipInStream.Read(data, 0, data.Length);
-                            if (entireLength > 0)
+                            readLength = zipInStream.Read(data, 0, data.Length);
+                            if (readLength > 0)
                             {
-                                outStream.Write(data, 0, entireLength);
+                                outStream.Write(data, 0, readLength);
                             }
                             else
                             {
@@ -656,8 +655,8 @@ namespace LuaFramework
                 int readLength = fileStream.Read(bytes, 0, bytes.Length);
                 for (int i = 0; i < fileLength; i++)
                 {
-                    int currentProcess = i % localEncryptSecret.Length;
-                    bytes[i] = (byte)(bytes[i] ^ localEncryptSecret[currentProcess]);
+                    int keyIndex = i % localEncryptSecret.Length;
+                    bytes[i] = (byte)(bytes[i] ^ localEncryptSecret[keyIndex]);
                 }
                 string strText = System.Text.Encoding.UTF8.GetString(bytes);
                 fileStream.Close();
@@ -687,7 +686,7 @@ namespace LuaFramework
             string random = DateTime.Now.ToString("yyyymmddhhmmss");
             string listUrl = url + "files.txt?v=" + random;
 
-            yield return CheckNetFileCorontine(listUrl);
+            yield return CheckNetFileCoroutine(listUrl);
 
             WebClient webClient = new WebClient();
             string filesText = webClient.DownloadString(listUrl);
@@ -746,10 +745,10 @@ namespace LuaFramework
                 }
                 if (isNew)
                 {
-                    string url1 = url + resourceData.mFileName;
+                    string fileUrl = url + resourceData.mFileName;
                     string path = dataPath + resourceData.mFileName;
 
-                    mUpdateFilesUrl.Add(url1);
+                    mUpdateFilesUrl.Add(fileUrl);
                     mLocalFilesPath.Add(path);
                     mLocalFilesLength.Add(resourceData.mSize);
                     mUpdateFiles.Add(resourceData.mFileName);
@@ -893,20 +892,20 @@ namespace LuaFramework
 
         string GetFileSize(double size)
         {
-            double data = size / 1024.0 / 1024.0;
-            int data1 = (int)(data * 100);
-            data = data1 * 1.0 / 100;
-            if (data > 0)
+            double sizeMB = size / 1024.0 / 1024.0;
+            int hundredthsMB = (int)(sizeMB * 100);
+            sizeMB = hundredthsMB * 1.0 / 100;
+            if (sizeMB > 0)
             {
-                return string.Format("{0}MB", data.ToString("0.00"));
+                return string.Format("{0}MB", sizeMB.ToString("0.00"));
             }
             else
             {
                 //KB
-                double data2 = size / 1024.0;
-                int data3 = (int)(data2 * 100);
-                data2 = data3 * 1.0 / 100;
-                return string.Format("{0}KB", data2.ToString("0.00"));
+                double sizeKB = size / 1024.0;
+                int hundredthsKB = (int)(sizeKB * 100);
+                sizeKB = hundredthsKB * 1.0 / 100;
+                return string.Format("{0}KB", sizeKB.ToString("0.00"));
             }
         }
 
@@ -1019,7 +1018,7 @@ namespace LuaFramework
 
         private void CalculateDownloadSpeed()
         {
-            if (reByteTimer - lastReTime > sampeRate)
+            if (reByteTimer - lastReTime > sampleInterval)
             {
                 lastReTime = reByteTimer;
                 long spaceByte = mProgress - lastReByte;

@@ -29,7 +29,7 @@ namespace LuaFramework {
         /// <summary>
         /// 创建面板
         /// </summary>
-        public void CreatePanel(string name, int nFalg, int typ, LuaFunction func = null) {
+        public void CreatePanel(string name, int nFlag, int typ, LuaFunction func = null) {
             // For name "Login" the asset is "LoginPanel" and the bundle "ui/LoginPanel.unity3d".
             string assetName = name + "Panel";
             string abName = "ui/" + assetName + ".unity3d";
@@ -49,13 +49,13 @@ namespace LuaFramework {
                 // the scene root.
                 switch(typ)
                 {
-                    case 1:
+                    case (int)PanelType.Panel:
                         go.transform.SetParent(Parent.FindChild("Panel"));
                         break;
-                    case 2:
+                    case (int)PanelType.PopPanel:
                         go.transform.SetParent(Parent.FindChild("PopPanel"));
                         break;
-                    case 3:
+                    case (int)PanelType.BG:
                         go.transform.SetParent(Parent.FindChild("BG"));
                         break;
                 }
@@ -69,7 +69,7 @@ namespace LuaFramework {
 				view.abName = abName;
 				// The script runs only after LuaBehaviour is attached and holds abName.
 				if (func != null)
-					func.Call(go, nFalg);
+					func.Call(go, nFlag);
 
                 ResourceManager resManager = LuaHelper.GetResManager();
                 if (resManager == null) return;
@@ -78,7 +78,7 @@ namespace LuaFramework {
             });
         }
 
-       public void CreateOtherPanel(string name, int nFalg, LuaFunction func = null)
+       public void CreateOtherPanel(string name, int nFlag, LuaFunction func = null)
         {
             // Unlike CreatePanel, no "Panel" suffix is added and no parent is set.
             string assetName = name;
@@ -101,7 +101,7 @@ namespace LuaFramework {
                 view.abName = abName;
                 Debug.LogWarning("CreateOtherPanel::>> " + name + " " + prefab);
                 if (func != null)
-                    func.Call(go, nFalg);
+                    func.Call(go, nFlag);
 
                 ResourceManager resManager = LuaHelper.GetResManager();
                 if (resManager == null) return;

@@ -27,8 +27,7 @@ public class SDKManager : View {
             {
                 // The id comes from Unity's SystemInfo, not from the activity. GetDeviceId returns
                 // an empty string until Awake has run.
-                string androidId = SystemInfo.deviceUniqueIdentifier;
-                DeviceId = androidId;
+                DeviceId = SystemInfo.deviceUniqueIdentifier;
             }
         }  
     }
@@ -204,7 +203,7 @@ public class SDKManager : View {
             if (operateType == OperateType.enOperateType_AG_Init)
             {
                 // Only the value 1 counts as success.
-                if (int.Parse(stSDKMsg.enSDKOperateResult) == 1)
+                if (int.Parse(stSDKMsg.enSDKOperateResult) == (int)enSDKOperateResult.enOperateResult_OK)
                 {
                     InitSuccess = true;
                 }
@@ -233,7 +232,7 @@ public class SDKManager : View {
         OperateType operateType = ((OperateType)(int.Parse(stSDKMsg.enSDKOperateType)));
         if (operateType == OperateType.enOperateType_AG_Login)
         {
-            if (int.Parse(stSDKMsg.enSDKOperateResult) == 1)
+            if (int.Parse(stSDKMsg.enSDKOperateResult) == (int)enSDKOperateResult.enOperateResult_OK)
             {
                 LoginSuccess = true;
                 LoginResult = JsonUtility.FromJson<LoginResultMsg>(stMsg);
@@ -249,7 +248,7 @@ public class SDKManager : View {
 
         if (operateType == OperateType.enOperateType_AG_Init)
         {
-            if (int.Parse(stSDKMsg.enSDKOperateResult) == 1)
+            if (int.Parse(stSDKMsg.enSDKOperateResult) == (int)enSDKOperateResult.enOperateResult_OK)
             {
                 InitSuccess = true;
             }

@@ -35,7 +35,7 @@ namespace LuaFramework
         void Start()
         {
             //初始化始化时间间隔
-            StartTimer(0.02f);
+            StartTimer(AppConst.TimerInterval);
         }
 
         public float Interval
