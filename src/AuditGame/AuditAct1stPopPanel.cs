@@ -81,18 +81,18 @@ namespace AuditGame
         {
             // A true flag hides the buy button and price and shows the already-bought text; the
             // three objects always switch together.
-            bool isRecDate = AuditPlayerManager.Instance.currentPlayer.isBuyWhiteCard;
-            buy28btn.SetActive(!isRecDate);
-            buy28text.SetActive(!isRecDate);
-            HasBuy28.SetActive(isRecDate);
+            bool isBought = AuditPlayerManager.Instance.currentPlayer.isBuyWhiteCard;
+            buy28btn.SetActive(!isBought);
+            buy28text.SetActive(!isBought);
+            HasBuy28.SetActive(isBought);
         }
 
         private void SetAdvanceButtonState()
         {
-            bool isRecDate = AuditPlayerManager.Instance.currentPlayer.isBuyYellowCard;
-            buy88btn.SetActive(!isRecDate);
-            buy88text.SetActive(!isRecDate);
-            HasBuy88.SetActive(isRecDate);
+            bool isBought = AuditPlayerManager.Instance.currentPlayer.isBuyYellowCard;
+            buy88btn.SetActive(!isBought);
+            buy88text.SetActive(!isBought);
+            HasBuy88.SetActive(isBought);
         }
 
         /// <summary>

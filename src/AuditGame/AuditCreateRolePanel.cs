@@ -11,7 +11,7 @@ namespace AuditGame
     public class AuditCreateRolePanel : MonoBehaviour
     {
         private GameObject ButtonChoseBoy;
-        private GameObject ButtonChoseGril;
+        private GameObject ButtonChoseGirl;
         private UnityEngine.GameObject BoyLight;
         private GameObject BoyDark;
         private GameObject BoyBall;
@@ -23,9 +23,9 @@ namespace AuditGame
         private Image BoyImageLight;
         private Image BoyImageDark;
         private RectTransform GirlRectLight;
-        private RectTransform GirRectlDark;
-        private Image GirImageLight;
-        private Image GirImageDark;
+        private RectTransform GirlRectDark;
+        private Image GirlImageLight;
+        private Image GirlImageDark;
         private GameObject PanelInput;
         /// <summary>
         /// 1 means the boy and 2 the girl; this value is stored as the player's sex and also picks
@@ -51,8 +51,8 @@ namespace AuditGame
 
             ButtonChoseBoy = AuditPanelManager.PanelFindChild(gameObject, "AtlasLogin/ChoseBottomBoy");
             AuditPanelManager.AddClick(ButtonChoseBoy, OnChoseClick);
-            ButtonChoseGril = AuditPanelManager.PanelFindChild(gameObject, "AtlasLogin/ChoseBottomGirl");
-            AuditPanelManager.AddClick(ButtonChoseGril, OnChoseClick);
+            ButtonChoseGirl = AuditPanelManager.PanelFindChild(gameObject, "AtlasLogin/ChoseBottomGirl");
+            AuditPanelManager.AddClick(ButtonChoseGirl, OnChoseClick);
             BoyLight = AuditPanelManager.PanelFindChild(gameObject, "AtlasLogin/boylight");
             BoyDark = AuditPanelManager.PanelFindChild(gameObject, "AtlasLogin/boydrak");
             BoyBall = AuditPanelManager.PanelFindChild(gameObject, "AtlasLogin/chosedBoy");
@@ -69,11 +69,11 @@ namespace AuditGame
             BoyImageLight.enabled = false;
             BoyImageDark.enabled = false;
             GirlRectLight = GirlLight.GetComponent<RectTransform>();
-            GirRectlDark = GirlDark.GetComponent<RectTransform>();
-            GirImageLight = GirlLight.GetComponent<Image>();
-            GirImageDark = GirlDark.GetComponent<Image>();
-            GirImageLight.enabled = false;
-            GirImageDark.enabled = false;
+            GirlRectDark = GirlDark.GetComponent<RectTransform>();
+            GirlImageLight = GirlLight.GetComponent<Image>();
+            GirlImageDark = GirlDark.GetComponent<Image>();
+            GirlImageLight.enabled = false;
+            GirlImageDark.enabled = false;
 
             PanelInput = AuditPanelManager.PanelFindChild(gameObject, "PanelInputName");
 
@@ -98,8 +98,8 @@ namespace AuditGame
         {
             BoyImageLight.enabled = true;
             BoyImageDark.enabled = true;
-            GirImageLight.enabled = true;
-            GirImageDark.enabled = true;
+            GirlImageLight.enabled = true;
+            GirlImageDark.enabled = true;
         }
 
         void ClickConfirm(GameObject obj)

@@ -177,8 +177,8 @@ namespace AuditGame
                 return;
 
             int costCurrency = curEquip.lvUpCost;
-            int costDiamond = 0;
-            bool isUpgradebyGold = ResourceTool.Instance.SubResource(AuditPlayerManager.Instance.currentPlayer, ResourceTypeEnum.Currency, costDiamond, costCurrency);
+            int costCurrencyId = 0;
+            bool isUpgradebyGold = ResourceTool.Instance.SubResource(AuditPlayerManager.Instance.currentPlayer, ResourceTypeEnum.Currency, costCurrencyId, costCurrency);
             if (!isUpgradebyGold)
             {
                 return;
@@ -187,13 +187,13 @@ namespace AuditGame
             // The clicked button is a direct child of its row, so its parent is the row that gets
             // updated.
             GameObject zbObject = go.transform.parent.gameObject;
-            int localZbid = GetIdinEquipList(zbid);
-            var localEquipc = AuditPlayerManager.Instance.GetPlayer().EquipList[localZbid];
+            int equipIndex = GetIndexInEquipList(zbid);
+            var localEquip = AuditPlayerManager.Instance.GetPlayer().EquipList[equipIndex];
 
             // Levels up in place with no cap, and only LV_Text is redrawn, not the whole list.
-            localEquipc.zbLV = localEquipc.zbLV + 1;
+            localEquip.zbLV = localEquip.zbLV + 1;
             GameObject zbLVText = AuditPanelManager.PanelFindChild(zbObject, "LV_Text");
-            AuditPanelManager.SetText(zbLVText, "LV." + localEquipc.zbLV);
+            AuditPanelManager.SetText(zbLVText, "LV." + localEquip.zbLV);
 
             // 保存装备数据到本地
             AuditPlayerManager.Instance.SavePlayer();
@@ -219,8 +219,8 @@ namespace AuditGame
                 AuditPanelManager.Instance.tipPopPanel.Show(content);
                 return;
             }
-            int localZbid = GetIdinEquipList(zbid);
-            var localEquipc = AuditPlayerManager.Instance.GetPlayer().EquipList[localZbid];
+            int equipIndex = GetIndexInEquipList(zbid);
+            var localEquipc = AuditPlayerManager.Instance.GetPlayer().EquipList[equipIndex];
 
             localEquipc.gofightCount = localEquipc.gofightCount + 1;
             GameObject zbObject = go.transform.parent.gameObject;
@@ -243,8 +243,8 @@ namespace AuditGame
                 go.SetActive(false);
                 return;
             }
-            int localZbid = GetIdinEquipList(zbid);
-            var localEquipc = AuditPlayerManager.Instance.GetPlayer().EquipList[localZbid];
+            int equipIndex = GetIndexInEquipList(zbid);
+            var localEquipc = AuditPlayerManager.Instance.GetPlayer().EquipList[equipIndex];
 
             localEquipc.gofightCount = localEquipc.gofightCount - 1;
             GameObject zbObject = go.transform.parent.gameObject;
@@ -285,12 +285,12 @@ namespace AuditGame
         /// <summary>
         /// Returns the index in the player's list of the first entry with this id, or -1 if none.
         /// </summary>
-        int GetIdinEquipList(int zbid)
+        int GetIndexInEquipList(int zbid)
         {
-            List<AuditEquip> EquipConfigList = AuditPlayerManager.Instance.GetPlayer().EquipList;
-            for (int i = 0; i < EquipConfigList.Count; i++)
+            List<AuditEquip> equipList = AuditPlayerManager.Instance.GetPlayer().EquipList;
+            for (int i = 0; i < equipList.Count; i++)
             {
-                if (zbid == EquipConfigList[i].zbId)
+                if (zbid == equipList[i].zbId)
                 {
                     return i;
                 }

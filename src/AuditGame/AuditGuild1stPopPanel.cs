@@ -26,7 +26,7 @@ namespace AuditGame
             parentObj = AuditPanelManager.PanelFindChild(this.gameObject, "NormalPanel");
             parentObj.SetActive(false);
         }
-        void Dis()
+        void LoadWorkData()
         {
             workData = AuditPlayerManager.Instance.currentPlayer.workList;
             workConf = AuditFightManager.Instance.workConfList;
@@ -83,7 +83,7 @@ namespace AuditGame
                 {
                         AuditPanelManager.Instance.mainPanel.OnQuestClick(null);
                         stepid = StepEnum.Step2;
-                        Dis();
+                        LoadWorkData();
                         Step2();
                     }
                     break;
@@ -151,12 +151,12 @@ namespace AuditGame
         {
 			GameObject childObj = TaskListUIParentObj.transform.GetChild(childid).gameObject;
 
-			GameObject openPenel = AuditPanelManager.PanelFindChild(childObj, "NotOpen");
+			GameObject notOpenPanel = AuditPanelManager.PanelFindChild(childObj, "NotOpen");
 
 			GameObject openButton = AuditPanelManager.PanelFindChild(childObj, "NotOpen/buttonUp");
 
 			Vector3 vet3;
-			if (openPenel.activeSelf)
+			if (notOpenPanel.activeSelf)
 			{
 				vet3 = openButton.transform.position;
 			}
@@ -171,7 +171,7 @@ namespace AuditGame
 		{
 			GameObject childObj = TaskListUIParentObj.transform.GetChild(childid).gameObject;
 
-			GameObject openPenel = AuditPanelManager.PanelFindChild(childObj, "NotOpen");
+			GameObject notOpenPanel = AuditPanelManager.PanelFindChild(childObj, "NotOpen");
 
 			GameObject openButton = AuditPanelManager.PanelFindChild(childObj, "NotOpen/buttonUp");
 

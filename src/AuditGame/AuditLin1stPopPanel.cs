@@ -17,7 +17,7 @@ namespace AuditGame
 		private GameObject LoadDataTenBtn = null;
 		private GameObject LoadDataHunBtn = null;
 
-		private GameObject SoldiderPrefab = null;
+		private GameObject SoldierPrefab = null;
 		private GameObject AddCardPanel = null;
 
 		private GameObject AcpCloseBtn = null;
@@ -34,7 +34,7 @@ namespace AuditGame
 		private List<AuditPet> curpetList;
 		private RectTransform AddCardPanel_ScrollRect = null;
 
-		private GameObject[] soliderItems = null;
+		private GameObject[] soldierItems = null;
 
 
 		private void OnEnable()
@@ -56,7 +56,7 @@ namespace AuditGame
 
 			DigimonCount = AuditPanelManager.PanelFindChild (this.gameObject, "AtlasText/count");
 
-			// Slot count; isGoFight, soliderItems and the slot loops all size from this, so it
+			// Slot count; isGoFight, soldierItems and the slot loops all size from this, so it
 			// must be set before they are created.
 			LineUpMaxCapacity = 6;
 
@@ -66,8 +66,8 @@ namespace AuditGame
 			AcpCloseBtn = AuditPanelManager.PanelFindChild (this.gameObject, "AtlasCommon/AddCardPanel/ButtonClose");
 			AuditPanelManager.AddClick (AcpCloseBtn, OnAcpCloseBtnClick);
 
-			GameObject dsfd = AuditPanelManager.PanelFindChild (this.gameObject, "AtlasCommon/AddCardPanel/ScrollView/viewport/Container");
-			AddCardPanel_ScrollRect = dsfd.GetComponent<RectTransform> ();
+			GameObject container = AuditPanelManager.PanelFindChild (this.gameObject, "AtlasCommon/AddCardPanel/ScrollView/viewport/Container");
+			AddCardPanel_ScrollRect = container.GetComponent<RectTransform> ();
 
 			// Recreated in SetPanelInfo; allocated here so a click that arrives before the first
 			// Show does not hit a null array.
@@ -79,28 +79,28 @@ namespace AuditGame
 				IsShowLeftSoldier [i] = false;
 			}
 
-			SoldiderPrefab = AuditPanelManager.PanelFindChild(this.gameObject, "AtlasCommon/Bg/ScrollView/viewport/Container/HeroPrefab");
+			SoldierPrefab = AuditPanelManager.PanelFindChild(this.gameObject, "AtlasCommon/Bg/ScrollView/viewport/Container/HeroPrefab");
 			// The template stays hidden and only its clones are shown; the prop is attached before
 			// cloning so every slot copy already has its own DaoJuPrefab child.
-			SoldiderPrefab.SetActive (false);
+			SoldierPrefab.SetActive (false);
 
-			Transform daojuPos =  AuditPanelManager.PanelFindChild (SoldiderPrefab, "BgWeapon/CommonPos").transform;
+			Transform daojuPos =  AuditPanelManager.PanelFindChild (SoldierPrefab, "BgWeapon/CommonPos").transform;
 			GameObject daoju = GameObject.Instantiate (AuditPanelManager.Instance.GetDaoju (), daojuPos);
 			daoju.SetActive (true);
 			daoju.transform.localPosition = Vector3.zero;
 			daoju.transform.localScale = Vector3.one;
 			daoju.name = "DaoJuPrefab";
 
-			soliderItems = new GameObject[LineUpMaxCapacity];
+			soldierItems = new GameObject[LineUpMaxCapacity];
 
 			// Clones are created once and reused on every refresh, so SetPanelInfo must reset
 			// every child it may have shown for a filled slot.
 			for (int i = 0; i < LineUpMaxCapacity; i++) {
-				GameObject item = GameObject.Instantiate (SoldiderPrefab);
-				item.transform.SetParent (SoldiderPrefab.transform.parent);
+				GameObject item = GameObject.Instantiate (SoldierPrefab);
+				item.transform.SetParent (SoldierPrefab.transform.parent);
 				item.transform.localPosition = Vector3.zero;
 				item.transform.localScale = Vector3.one;
-				soliderItems [i] = item;
+				soldierItems [i] = item;
 				item.SetActive (true);
 			}
 		}
@@ -126,10 +126,10 @@ namespace AuditGame
 			// petList; a pet's fightPos must be 0..5 or the index throws.
 			isGoFight = new bool[LineUpMaxCapacity];
 			for (int i = 0; i < AuditPlayerManager.Instance.currentPlayer.petList.Count; i++) {
-				AuditPet aaa = AuditPlayerManager.Instance.currentPlayer.petList [i];
-				if (aaa.isGoFight) {
-					fightlist.Add (aaa);
-					isGoFight[aaa.fightPos] = true;
+				AuditPet pet = AuditPlayerManager.Instance.currentPlayer.petList [i];
+				if (pet.isGoFight) {
+					fightlist.Add (pet);
+					isGoFight[pet.fightPos] = true;
 				}
 			}
 
@@ -139,7 +139,7 @@ namespace AuditGame
 			// First pass resets all six slots to the empty add-card state; the second pass fills
 			// only the occupied ones, so a withdrawn pet's slot reverts to empty.
 			for (int i = 0; i < LineUpMaxCapacity; i++) {
-				GameObject Pspawn =  soliderItems [i];
+				GameObject Pspawn =  soldierItems [i];
 				GameObject daoju = AuditPanelManager.PanelFindChild (Pspawn, "BgWeapon");
 				GameObject addCard = AuditPanelManager.PanelFindChild (Pspawn, "AddCard");
 				GameObject haveOpen = AuditPanelManager.PanelFindChild (Pspawn, "NotOpen");
@@ -166,7 +166,7 @@ namespace AuditGame
 
 			for (int i = 0; i < fightlist.Count; i++) {
 				AuditPet pet = fightlist [i];
-				GameObject Pspawn =  soliderItems[pet.fightPos];
+				GameObject Pspawn =  soldierItems[pet.fightPos];
 
 				GameObject daoju = AuditPanelManager.PanelFindChild (Pspawn, "BgWeapon");
 				GameObject addCard = AuditPanelManager.PanelFindChild (Pspawn, "AddCard");
@@ -206,11 +206,11 @@ namespace AuditGame
 
 				// Handlers receive the pet's index in the full petList, not in fightlist, because
 				// the upgrade and withdraw code index petList directly.
-				int idxasd = curpetList.IndexOf (pet);
+				int petIndex = curpetList.IndexOf (pet);
 
-				AuditPanelManager.AddClick (addBtn, idxasd, Pspawn, OnAddLevelClick);
+				AuditPanelManager.AddClick (addBtn, petIndex, Pspawn, OnAddLevelClick);
 
-				AuditPanelManager.AddClick(touchArea, idxasd, daoju, OnPrefabTouchBtnClick);
+				AuditPanelManager.AddClick(touchArea, petIndex, daoju, OnPrefabTouchBtnClick);
 			}
 		}
 
@@ -274,7 +274,7 @@ namespace AuditGame
 		/// </summary>
 		private void OnAddCardClick(GameObject go, params object[] args)
 		{
-			// Kept so OnGoGightClick knows the target slot after the picker's button is pressed.
+			// Kept so OnGoFightClick knows the target slot after the picker's button is pressed.
 			lastIndex = (int)args [0];
 			AddCardPanel.SetActive (true);
 
@@ -285,19 +285,19 @@ namespace AuditGame
 				GameObject.Destroy (container.transform.GetChild (i).gameObject);
 			}
 
-			GameObject aaas =  AuditPanelManager.PanelFindChild (this.gameObject,"AtlasCommon/AddCardPanel/AllFightText");
+			GameObject allFightText =  AuditPanelManager.PanelFindChild (this.gameObject,"AtlasCommon/AddCardPanel/AllFightText");
 
 			GameObject prefab = AuditPanelManager.PanelFindChild (this.gameObject, "AtlasCommon/AddCardPanel/ScrollView/viewport/ElfSelectPrefab");
 			prefab.SetActive (false);
 
 			bool isAll = IsAllGoFight ();
 			if (IsAllGoFight() == true) {
-				aaas.SetActive (true);
+				allFightText.SetActive (true);
 				return;
 
 			}
 
-			aaas.SetActive (false);
+			allFightText.SetActive (false);
 			for (int i = 0; i < curpetList.Count; i++) {
 				AuditPet pa = curpetList [i];
 
@@ -310,8 +310,8 @@ namespace AuditGame
 				obj.transform.SetParent (container.transform);
 				Vector3 position = obj.transform.position;
 				// Zeroes only world z after reparenting so the entry stays on the canvas plane.
-				Vector3 z = new Vector3 (position.x, position.y, 0);
-				obj.transform.position = z;
+				Vector3 flatPosition = new Vector3 (position.x, position.y, 0);
+				obj.transform.position = flatPosition;
 				obj.transform.localScale = Vector3.one;
 
 				GameObject img =  AuditPanelManager.PanelFindChild (obj, "AtlasCommon/elfImg");
@@ -328,12 +328,12 @@ namespace AuditGame
 				GameObject Atk = AuditPanelManager.PanelFindChild (obj, "AtlasText/ATK");
 				AuditPanelManager.SetText (Atk, detailPet.GetAttackByLevel (level).ToString ());
 
-				GameObject candy = AuditPanelManager.PanelFindChild (obj, "AtlasText/Name");
-				AuditPanelManager.SetText (candy, detailPet.name);
+				GameObject nameText = AuditPanelManager.PanelFindChild (obj, "AtlasText/Name");
+				AuditPanelManager.SetText (nameText, detailPet.name);
 
 				GameObject fightBtn = AuditPanelManager.PanelFindChild (obj, "AtlasCommon/ButtonGoFight");
 
-				AuditPanelManager.AddClick (fightBtn, this.curpetList.IndexOf(pa), OnGoGightClick);
+				AuditPanelManager.AddClick (fightBtn, this.curpetList.IndexOf(pa), OnGoFightClick);
 
 				obj.SetActive (true);
 			}
@@ -344,7 +344,7 @@ namespace AuditGame
 		/// Puts the chosen pet into the slot stored in lastIndex, then reopens the picker on the
 		/// first still-empty slot; when no slot is empty the picker stays open as is.
 		/// </summary>
-		private void OnGoGightClick(GameObject go, int index)
+		private void OnGoFightClick(GameObject go, int index)
 		{
 			int fightNum = 0;
 			foreach (AuditPet item in curpetList) {

@@ -196,35 +196,35 @@ namespace AuditGame
 			AuditPlayerManager.Instance.currentPlayer.signProgress = nowqd;
 
 			// Number of reward entries: 1, or 2 on day 7 when a card is added.
-			int bbbbbbbbb = 1;
+			int rewardCount = 1;
 			// Day reward scales with the day number: day 5 gives 5000.
 			ResourceTool.Instance.AddResource (AuditPlayerManager.Instance.currentPlayer, ResourceTypeEnum.Currency, 1, nowqd * 1000,1,false);
 
 			if (nowqd == 7) {
-				bbbbbbbbb++;
+				rewardCount++;
 				ResourceTool.Instance.AddResource (AuditPlayerManager.Instance.currentPlayer, ResourceTypeEnum.Card, 0, 1,1,false);
 			}
 				
 
 			// The popup arrays mirror the grants above, so changing one side needs the same change
 			// on the other.
-			ResourceTypeEnum[] AllRewardItem = new ResourceTypeEnum[bbbbbbbbb];
-			int[] Rewardtype = new int[bbbbbbbbb];
-			int[]aaa = new int[bbbbbbbbb];
+			ResourceTypeEnum[] rewardTypes = new ResourceTypeEnum[rewardCount];
+			int[] rewardIds = new int[rewardCount];
+			int[]rewardCounts = new int[rewardCount];
 
-			for (int i = 0; i < bbbbbbbbb; i++) {
+			for (int i = 0; i < rewardCount; i++) {
 				if (i == 0) {
-					AllRewardItem [i] = ResourceTypeEnum.Currency;
-					Rewardtype[i] =1;
-					aaa [i] = nowqd * 1000;
+					rewardTypes [i] = ResourceTypeEnum.Currency;
+					rewardIds[i] =1;
+					rewardCounts [i] = nowqd * 1000;
 				}else if(i == 1){
-					AllRewardItem [i]  = ResourceTypeEnum.Card;
-					Rewardtype[i] =0;
-					aaa [i] = 1;
+					rewardTypes [i]  = ResourceTypeEnum.Card;
+					rewardIds[i] =0;
+					rewardCounts [i] = 1;
 				}
 			}
 
-			AuditPanelManager.Instance.getRewardPopPanel.Show (AllRewardItem,Rewardtype,aaa);
+			AuditPanelManager.Instance.getRewardPopPanel.Show (rewardTypes,rewardIds,rewardCounts);
 
 			SetPanelInfo();
 		}

@@ -90,19 +90,19 @@ namespace AuditGame
 
         /// <summary>
         /// Wraps lastEnemyId over the enemy table and scales difficulty by completed loops. With 10
-        /// configs and lastEnemyId 23: cur 3, rp 2, cc 20, so enemy 3 gets +20 levels and both
-        /// bosses +1000 HP.
+        /// configs and lastEnemyId 23: cur 3, loopCount 2, addLevel 20, so enemy 3 gets +20 levels
+        /// and both bosses +1000 HP.
         /// </summary>
         public void StartGameFight()
         {
             AuditPlayer player = AuditPlayerManager.Instance.GetPlayer();
-            int c = AuditFightManager.Instance.GetEnemyConfCount();
+            int enemyCount = AuditFightManager.Instance.GetEnemyConfCount();
             //当前几轮
-            int cur = player.lastEnemyId % c;
+            int cur = player.lastEnemyId % enemyCount;
             //重复几轮
-            int rp = player.lastEnemyId / c;
+            int loopCount = player.lastEnemyId / enemyCount;
             //敌人改变几次
-            int cc = c * rp;
+            int addLevel = enemyCount * loopCount;
             // Falls back to enemy 0 below when the config lookup returns null.
             curEnemyId = cur;
 
@@ -117,7 +117,7 @@ namespace AuditGame
                 enemy = AuditFightManager.Instance.GetEnemyConf(curEnemyId);
 
             }
-            CreateOneFight(enemy, cc);
+            CreateOneFight(enemy, addLevel);
         }
 
 

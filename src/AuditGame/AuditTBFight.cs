@@ -151,13 +151,13 @@ namespace AuditGame
         public void StartGameFight()
         {
             AuditPlayer player = AuditPlayerManager.Instance.GetPlayer();
-            int c = AuditFightManager.Instance.GetEnemyConfCount();
+            int enemyCount = AuditFightManager.Instance.GetEnemyConfCount();
             //当前几轮
-            int cur = player.lastEnemyId % c;
+            int cur = player.lastEnemyId % enemyCount;
             //重复几轮
-            int rp = player.lastEnemyId / c;
+            int loopCount = player.lastEnemyId / enemyCount;
             //敌人改变几次
-            int cc = c * rp;
+            int addLevel = enemyCount * loopCount;
             curEnemyId = cur;
 
             AuditPanelManager.Instance.mainPanel.SetLevel(player.PlayerIntAttr_PlateauTop + 1);
@@ -169,7 +169,7 @@ namespace AuditGame
                 enemy = AuditFightManager.Instance.GetEnemyConf(curEnemyId);
 
             }
-            CreateOneFight(enemy, cc);
+            CreateOneFight(enemy, addLevel);
         }
         /// <summary>
         /// isGOTOOnEndFight stays false afterwards, so from then on a finished fight does not chain
@@ -415,12 +415,12 @@ namespace AuditGame
                 // maxHP is 0 when no pet fought, which gives NaN and falls through to 1 star.
                 // Stars rise with remaining HP: 0.8 and up gives 3, above 0.5 gives 2, and 0.5 or
                 // less gives 1.
-                float yusHPProcent = hp / (float)maxHP;
-                if (yusHPProcent >= 0.8f)
+                float hpLeftRatio = hp / (float)maxHP;
+                if (hpLeftRatio >= 0.8f)
                 {
                     data.Stars = 3;
                 }
-                else if (yusHPProcent > 0.5f)
+                else if (hpLeftRatio > 0.5f)
                 {
                     data.Stars = 2;
                 }

@@ -148,8 +148,8 @@ namespace AuditGame
         /// </summary>
         public void OnTaskClick(GameObject go, GameObject father, int id)
         {
-            bool isDefault = ResourceTool.Instance.SubResource(AuditPlayerManager.Instance.currentPlayer, ResourceTypeEnum.Currency, 0, AuditFightManager.Instance.workConfList[id].openCost);
-            if (isDefault == false)
+            bool isPaid = ResourceTool.Instance.SubResource(AuditPlayerManager.Instance.currentPlayer, ResourceTypeEnum.Currency, 0, AuditFightManager.Instance.workConfList[id].openCost);
+            if (isPaid == false)
                 return;
             AuditPlayerManager.Instance.currentPlayer.workList[id].level++;
             this.UpdateItemInfo_Task(father, id + 1);
@@ -161,8 +161,8 @@ namespace AuditGame
         private void OnLevelUpClick(GameObject go, GameObject father, int id)
         {
             int level = AuditPlayerManager.Instance.currentPlayer.workList[id].level;
-            bool isDefault = ResourceTool.Instance.SubResource(AuditPlayerManager.Instance.currentPlayer, ResourceTypeEnum.Currency, 0, AuditFightManager.Instance.workConfList[id].GetCostGoldByLevel(level));
-            if (isDefault == false)
+            bool isPaid = ResourceTool.Instance.SubResource(AuditPlayerManager.Instance.currentPlayer, ResourceTypeEnum.Currency, 0, AuditFightManager.Instance.workConfList[id].GetCostGoldByLevel(level));
+            if (isPaid == false)
                 return;
             AuditPlayerManager.Instance.currentPlayer.workList[id].level++;
             this.UpdateItemInfo_Task(father, id + 1);

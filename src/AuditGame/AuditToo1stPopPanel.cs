@@ -13,8 +13,8 @@ namespace AuditGame
         public void Show()
         {
             GameObject objText = AuditPanelManager.PanelFindChild(this.gameObject, "NormalPanel/AtlasText/Text");
-            string context = MCTranslator.GetTranslateContent(119);
-            AuditPanelManager.SetText(objText, context);
+            string content = MCTranslator.GetTranslateContent(119);
+            AuditPanelManager.SetText(objText, content);
             AuditPanelManager.Instance.ShowPop(PanelEnum.AuditToo1stPopPanel);
             // The fixed key means that if this is shown again within the second, the new close
             // request is rejected, and the panel closes on the first timer.

@@ -27,7 +27,7 @@ namespace AuditGame
         private GameObject addTenBtn;
 
         private int curNumber;
-        private int totalCount;
+        private int totalCost;
 
         private int[] pricesArray;
         private int priceIndex;
@@ -52,7 +52,7 @@ namespace AuditGame
             AddClick(cancelBtn, OnCancelClick);
             AddClick(subTenBtn, OnSubTenClick);
             AddClick(subOneBtn, OnSubOneClick);
-            AddClick(addOneBtn, OnAddOenClick);
+            AddClick(addOneBtn, OnAddOneClick);
             AddClick(addTenBtn, OnAddTenClick);
             AddClick(closeBtn, OnCloseClick);
 
@@ -71,21 +71,21 @@ namespace AuditGame
         {
             for (int i = 0; i < 10; i++)
             {
-                OnAddOenClick(null, null);
+                OnAddOneClick(null, null);
             }
 
         }
 
-        private void OnAddOenClick(GameObject arg1, object[] arg2)
+        private void OnAddOneClick(GameObject arg1, object[] arg2)
         {
             // Example with price {10,20,30}: four adds give 10+20+30+30 = 90.
             if (this.priceIndex > (this.pricesArray.Length - 1))
             {
-                this.totalCount += this.pricesArray[this.pricesArray.Length - 1];
+                this.totalCost += this.pricesArray[this.pricesArray.Length - 1];
             }
             else
             {
-                this.totalCount += this.pricesArray[this.priceIndex];
+                this.totalCost += this.pricesArray[this.priceIndex];
             }
             this.curNumber += 1;
             this.priceIndex += 1;
@@ -107,11 +107,11 @@ namespace AuditGame
             // to the same value.
             if (this.priceIndex > (this.pricesArray.Length - 1))
             {
-                this.totalCount -= this.pricesArray[this.pricesArray.Length - 1];
+                this.totalCost -= this.pricesArray[this.pricesArray.Length - 1];
             }
             else
             {
-                this.totalCount -= this.pricesArray[this.priceIndex];
+                this.totalCost -= this.pricesArray[this.priceIndex];
             }
 
 
@@ -145,19 +145,19 @@ namespace AuditGame
             gameObject.SetActive(false);
             if (OnConfirmCallback != null)
             {
-                OnConfirmCallback(curNumber, totalCount);
+                OnConfirmCallback(curNumber, totalCost);
             }
         }
 
         /// <summary>
-        /// remainCount sets the starting quantity shown, but totalCount and priceIndex start at 0,
+        /// remainCount sets the starting quantity shown, but totalCost and priceIndex start at 0,
         /// so only units added here are priced. price must have at least one entry.
         /// </summary>
         public void ShowWithParams( string title, int remainCount, int[] price, UnityAction<int, int> onConfirm)
         {
             AuditPanelManager.Instance.ShowPop(PanelEnum.BuyCountPopPanel);
             curNumber = 0;
-            totalCount = 0;
+            totalCost = 0;
             OnConfirmCallback = onConfirm;
             curNumber = remainCount;
             pricesArray = price;
@@ -169,7 +169,7 @@ namespace AuditGame
         public void UpdatePanel()
         {
             SetText(curNumText, curNumber.ToString());
-            SetText(totalCostCountText, totalCount.ToString());
+            SetText(totalCostCountText, totalCost.ToString());
         }
     }
 }

@@ -132,9 +132,9 @@ namespace AuditGame
         {
             // The elapsed span is turned into a DateTime only to format it, so 75 seconds shows as
             // 00:01:15; the hours field wraps after 24 hours.
-            long tt = DateTime.Now.Subtract(startTime).Ticks;
-            var d = new System.DateTime(tt);
-            SetText(timeText, d.ToString("HH:mm:ss"));
+            long elapsedTicks = DateTime.Now.Subtract(startTime).Ticks;
+            var elapsed = new System.DateTime(elapsedTicks);
+            SetText(timeText, elapsed.ToString("HH:mm:ss"));
         }
 
         /// <summary>

@@ -16,13 +16,13 @@ namespace AuditGame
         private const int STAR_SLIDER_LENGTH = 0x111;
         private const int ROUND_COUNT_CHAPTER = 10;
         private const int PAGE_COUNT = 3;
-        private RectTransform starSldier;
+        private RectTransform starSlider;
         private GameObject leftBtnPrefab;
         private MCLoopDrag mMCLoopDrag;
         private int topChapter;
         private int currentChapter;
         private GameObject[] BossIcons;
-        private GameObject[] CanChanglledEffectObjs;
+        private GameObject[] CanChallengeEffectObjs;
         private GameObject[] OpenRound;
         private GameObject[] OpenRoundName;
         private GameObject[] OpenStar1;
@@ -36,7 +36,7 @@ namespace AuditGame
         private GameObject[] OpenFrame;
         private GameObject[] OpenIcon;
         private GameObject[] LineGroupGray;
-        private GameObject[] count;
+        private GameObject[] OpenCount;
         private GameObject reMainChallengCount;
         private List<GameObject> startPackageArray = new List<GameObject>();
         private List<FightTowerConfig> Config_FightTower = new List<FightTowerConfig>();
@@ -57,7 +57,7 @@ namespace AuditGame
             levelPrefab.SetActive(false);
             GameObject countPrefab = PanelFindChild(base.gameObject, "AtlasCommon/MapImage/Count");
             this.BossIcons = new GameObject[ROUND_COUNT_CHAPTER];
-            this.CanChanglledEffectObjs = new GameObject[ROUND_COUNT_CHAPTER];
+            this.CanChallengeEffectObjs = new GameObject[ROUND_COUNT_CHAPTER];
             this.OpenRound = new GameObject[ROUND_COUNT_CHAPTER];
             this.OpenRoundName = new GameObject[ROUND_COUNT_CHAPTER];
             this.OpenStar1 = new GameObject[ROUND_COUNT_CHAPTER];
@@ -70,7 +70,7 @@ namespace AuditGame
             this.OpenSlider = new RectTransform[ROUND_COUNT_CHAPTER];
             this.OpenFrame = new GameObject[ROUND_COUNT_CHAPTER];
             this.OpenIcon = new GameObject[ROUND_COUNT_CHAPTER];
-            this.count = new GameObject[ROUND_COUNT_CHAPTER];
+            this.OpenCount = new GameObject[ROUND_COUNT_CHAPTER];
             this.LockRound = new GameObject[ROUND_COUNT_CHAPTER];
             this.LockRoundName = new GameObject[ROUND_COUNT_CHAPTER];
             this.LockText = new GameObject[ROUND_COUNT_CHAPTER];
@@ -96,66 +96,66 @@ namespace AuditGame
             GameObject lineGroup = PanelFindChild(base.gameObject, "AtlasCommon/MapImage/ScrollView/viewPort/container/LineGroup");
             for (int i = 0; i < ROUND_COUNT_CHAPTER; i++)
             {
-                GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(levelPrefab);
+                GameObject roundSlot = UnityEngine.Object.Instantiate<GameObject>(levelPrefab);
                 // The scene must contain LevelPos1 to LevelPos10 under the container, one anchor
                 // per round slot.
-                gameObject.transform.SetParent(PanelFindChild(container, "LevelPos" + (i + 1)).transform);
-                gameObject.transform.localScale = Vector2.one;
-                gameObject.transform.localPosition = Vector2.zero;
-                gameObject.SetActive(true);
-                this.BossIcons[i] = PanelFindChild(gameObject, "Mask/BossIcon");
-                this.CanChanglledEffectObjs[i] = PanelFindChild(gameObject, "Effect");
+                roundSlot.transform.SetParent(PanelFindChild(container, "LevelPos" + (i + 1)).transform);
+                roundSlot.transform.localScale = Vector2.one;
+                roundSlot.transform.localPosition = Vector2.zero;
+                roundSlot.SetActive(true);
+                this.BossIcons[i] = PanelFindChild(roundSlot, "Mask/BossIcon");
+                this.CanChallengeEffectObjs[i] = PanelFindChild(roundSlot, "Effect");
                 // Slot 9 is the last round and has no line after it, which keeps the index inside
                 // the nine-element array.
                 if (i < 9)
                 {
                     this.LineGroupGray[i] = PanelFindChild(lineGroup, "L" + (i + 1) + "/Gray");
                 }
-                this.OpenRound[i] = PanelFindChild(gameObject, "YiKaiQi");
-                this.OpenRoundName[i] = PanelFindChild(gameObject, "YiKaiQi/round");
-                this.OpenStar1[i] = PanelFindChild(gameObject, "YiKaiQi/star1");
-                this.OpenStar2[i] = PanelFindChild(gameObject, "YiKaiQi/star2");
-                this.OpenStar3[i] = PanelFindChild(gameObject, "YiKaiQi/star3");
-                this.OpenStar1Light[i] = PanelFindChild(gameObject, "YiKaiQi/star1light");
-                this.OpenStar2Light[i] = PanelFindChild(gameObject, "YiKaiQi/star2light");
-                this.OpenStar3Light[i] = PanelFindChild(gameObject, "YiKaiQi/star3light");
-                this.OpenButton[i] = PanelFindChild(gameObject, "YiKaiQi/Button");
-                this.OpenSlider[i] = base.PanelFindComponent<RectTransform>(gameObject, "YiKaiQi/slider/value");
-                this.OpenFrame[i] = PanelFindChild(gameObject, "YiKaiQi/frame");
-                this.OpenIcon[i] = PanelFindChild(gameObject, "YiKaiQi/frame/icon");
+                this.OpenRound[i] = PanelFindChild(roundSlot, "YiKaiQi");
+                this.OpenRoundName[i] = PanelFindChild(roundSlot, "YiKaiQi/round");
+                this.OpenStar1[i] = PanelFindChild(roundSlot, "YiKaiQi/star1");
+                this.OpenStar2[i] = PanelFindChild(roundSlot, "YiKaiQi/star2");
+                this.OpenStar3[i] = PanelFindChild(roundSlot, "YiKaiQi/star3");
+                this.OpenStar1Light[i] = PanelFindChild(roundSlot, "YiKaiQi/star1light");
+                this.OpenStar2Light[i] = PanelFindChild(roundSlot, "YiKaiQi/star2light");
+                this.OpenStar3Light[i] = PanelFindChild(roundSlot, "YiKaiQi/star3light");
+                this.OpenButton[i] = PanelFindChild(roundSlot, "YiKaiQi/Button");
+                this.OpenSlider[i] = base.PanelFindComponent<RectTransform>(roundSlot, "YiKaiQi/slider/value");
+                this.OpenFrame[i] = PanelFindChild(roundSlot, "YiKaiQi/frame");
+                this.OpenIcon[i] = PanelFindChild(roundSlot, "YiKaiQi/frame/icon");
                 // Each round slot gets three count copies, one per state frame (open, locked,
                 // cleared), because only one state group is visible at a time.
-                this.count[i] = UnityEngine.Object.Instantiate<GameObject>(countPrefab);
-                this.count[i].SetActive(true);
-                this.count[i].transform.SetParent(this.OpenFrame[i].transform);
-                // Sibling index 2 puts the count object at a fixed depth inside the frame, so it
+                this.OpenCount[i] = UnityEngine.Object.Instantiate<GameObject>(countPrefab);
+                this.OpenCount[i].SetActive(true);
+                this.OpenCount[i].transform.SetParent(this.OpenFrame[i].transform);
+                // Sibling index 2 puts the OpenCount object at a fixed depth inside the frame, so it
                 // draws in the same layer order for every state.
-                this.count[i].transform.SetSiblingIndex(2);
-                this.count[i].transform.localScale = Vector3.one;
-                this.count[i].transform.localPosition = (Vector3)new Vector2(-50f, -19f);
-                this.LockRound[i] = PanelFindChild(gameObject, "WeiKaiQi");
-                this.LockRoundName[i] = PanelFindChild(gameObject, "WeiKaiQi/round");
-                this.LockText[i] = PanelFindChild(gameObject, "WeiKaiQi/unOpen");
-                this.LockButton[i] = PanelFindChild(gameObject, "WeiKaiQi/Image");
-                this.LockFrame[i] = PanelFindChild(gameObject, "WeiKaiQi/frame");
-                this.LockIcon[i] = PanelFindChild(gameObject, "WeiKaiQi/frame/icon");
+                this.OpenCount[i].transform.SetSiblingIndex(2);
+                this.OpenCount[i].transform.localScale = Vector3.one;
+                this.OpenCount[i].transform.localPosition = (Vector3)new Vector2(-50f, -19f);
+                this.LockRound[i] = PanelFindChild(roundSlot, "WeiKaiQi");
+                this.LockRoundName[i] = PanelFindChild(roundSlot, "WeiKaiQi/round");
+                this.LockText[i] = PanelFindChild(roundSlot, "WeiKaiQi/unOpen");
+                this.LockButton[i] = PanelFindChild(roundSlot, "WeiKaiQi/Image");
+                this.LockFrame[i] = PanelFindChild(roundSlot, "WeiKaiQi/frame");
+                this.LockIcon[i] = PanelFindChild(roundSlot, "WeiKaiQi/frame/icon");
                 this.LockCount[i] = UnityEngine.Object.Instantiate<GameObject>(countPrefab);
                 this.LockCount[i].SetActive(true);
                 this.LockCount[i].transform.SetParent(this.LockFrame[i].transform);
                 this.LockCount[i].transform.SetSiblingIndex(2);
                 this.LockCount[i].transform.localScale = Vector3.one;
                 this.LockCount[i].transform.localPosition = (Vector3)new Vector2(-50f, -19f);
-                this.PassRound[i] = PanelFindChild(gameObject, "YiTongGuan");
-                this.PassStar1[i] = PanelFindChild(gameObject, "YiTongGuan/star1");
-                this.PassStar2[i] = PanelFindChild(gameObject, "YiTongGuan/star2");
-                this.PassStar3[i] = PanelFindChild(gameObject, "YiTongGuan/star3");
-                this.PassStar1Light[i] = PanelFindChild(gameObject, "YiTongGuan/star1light");
-                this.PassStar2Light[i] = PanelFindChild(gameObject, "YiTongGuan/star2light");
-                this.PassStar3Light[i] = PanelFindChild(gameObject, "YiTongGuan/star3light");
-                this.PassText[i] = PanelFindChild(gameObject, "YiTongGuan/round");
-                this.PassFrame[i] = PanelFindChild(gameObject, "YiTongGuan/frame");
-                this.PassIcon[i] = PanelFindChild(gameObject, "YiTongGuan/frame/icon");
-                this.AlreadyCleared[i] = PanelFindChild(gameObject, "YiTongGuan/Button");
+                this.PassRound[i] = PanelFindChild(roundSlot, "YiTongGuan");
+                this.PassStar1[i] = PanelFindChild(roundSlot, "YiTongGuan/star1");
+                this.PassStar2[i] = PanelFindChild(roundSlot, "YiTongGuan/star2");
+                this.PassStar3[i] = PanelFindChild(roundSlot, "YiTongGuan/star3");
+                this.PassStar1Light[i] = PanelFindChild(roundSlot, "YiTongGuan/star1light");
+                this.PassStar2Light[i] = PanelFindChild(roundSlot, "YiTongGuan/star2light");
+                this.PassStar3Light[i] = PanelFindChild(roundSlot, "YiTongGuan/star3light");
+                this.PassText[i] = PanelFindChild(roundSlot, "YiTongGuan/round");
+                this.PassFrame[i] = PanelFindChild(roundSlot, "YiTongGuan/frame");
+                this.PassIcon[i] = PanelFindChild(roundSlot, "YiTongGuan/frame/icon");
+                this.AlreadyCleared[i] = PanelFindChild(roundSlot, "YiTongGuan/Button");
                 // Cleared rounds only show a tip when clicked. They are never wired to start a
                 // fight.
                 AuditPanelManager.AddClick(this.AlreadyCleared[i], new Action<GameObject>(this.OnClickBtnAlreadyCleared));
@@ -186,15 +186,15 @@ namespace AuditGame
             AuditPlayer player = AuditPlayerManager.Instance.currentPlayer;
             // The pop-up offers the three listed prices. The callback gets the chosen amount and
             // its total diamond cost.
-            AuditPanelManager.Instance.buyCountPopPanel.ShowWithParams(GetTranslateContent(0xe2, new object[0]), 0, new int[] { 100, 200, 300 }, delegate (int curNum, int totalCount) {
+            AuditPanelManager.Instance.buyCountPopPanel.ShowWithParams(GetTranslateContent(0xe2, new object[0]), 0, new int[] { 100, 200, 300 }, delegate (int curNum, int totalCost) {
                 // Attempts are granted only when the player holds at least the full cost.
                 // Otherwise nothing changes and a tip is shown.
-                if (player.diamonds >= totalCount)
+                if (player.diamonds >= totalCost)
                 {
                     // The count is raised before the diamonds are taken. Both happen inside the
                     // same branch, so a failed check never grants attempts.
                     player.PlayerIntAttr_PlateauChallengeCount += curNum;
-                    ResourceTool.Instance.SubResource(player, ResourceTypeEnum.Currency, 1, totalCount);
+                    ResourceTool.Instance.SubResource(player, ResourceTypeEnum.Currency, 1, totalCost);
                     // The diamond and attempt labels are refreshed here because the panel stays
                     // open after a purchase.
                     SetText(this.DiamondCount, player.diamonds.ToString());
@@ -303,8 +303,8 @@ namespace AuditGame
             GameObject unselectedText = PanelFindChild(go, "WeiXuanZhong/AtlasText/Text");
             GameObject unselectedButton = PanelFindChild(go, "WeiXuanZhong/AtlasCommon/Button");
             GameObject condition = PanelFindChild(go, "condition");
-            int currentChapter = index - 1;
-            FightTowerConfig curChapterConfig = this.GetCurChapterConfig(currentChapter * ROUND_COUNT_CHAPTER);
+            int chapter = index - 1;
+            FightTowerConfig curChapterConfig = this.GetCurChapterConfig(chapter * ROUND_COUNT_CHAPTER);
             if (curChapterConfig != null)
             {
                 // The chapter name is filled with the 1-based index.
@@ -314,15 +314,15 @@ namespace AuditGame
                 int level = AuditPlayerManager.Instance.currentPlayer.level;
                 // Chapters past the highest reached one show only the unopened state and the level
                 // required to unlock them. They get no click handler.
-                if (currentChapter > this.topChapter)
+                if (chapter > this.topChapter)
                 {
                     selected.SetActive(false);
                     unselected.SetActive(false);
                     unOpened.SetActive(true);
                     SetText(unOpenedText, translateContent);
                     condition.SetActive(true);
-                    string str2 = GetTranslateContent(0xd9, new object[] { curChapterConfig.UnLockLevel });
-                    SetText(condition, str2);
+                    string conditionText = GetTranslateContent(0xd9, new object[] { curChapterConfig.UnLockLevel });
+                    SetText(condition, conditionText);
                 }
                 else
                 {
@@ -333,8 +333,8 @@ namespace AuditGame
                     if (level < unLockLevel)
                     {
                         condition.SetActive(true);
-                        string str3 = GetTranslateContent(0xd9, new object[] { curChapterConfig.UnLockLevel });
-                        SetText(condition, str3);
+                        string conditionText = GetTranslateContent(0xd9, new object[] { curChapterConfig.UnLockLevel });
+                        SetText(condition, conditionText);
                     }
                     else
                     {
@@ -342,14 +342,14 @@ namespace AuditGame
                     }
                     // Only chapters other than the selected one get a click handler. The selected
                     // entry shows its own highlighted state instead.
-                    if (currentChapter != this.currentChapter)
+                    if (chapter != this.currentChapter)
                     {
                         selected.SetActive(false);
                         unselected.SetActive(true);
                         unOpened.SetActive(false);
                         condition.SetActive(false);
                         SetText(unselectedText, translateContent);
-                        AuditPanelManager.AddClick(unselectedButton, new Action<GameObject, object[]>(this.OnLevelButtonClick), new object[] { currentChapter });
+                        AuditPanelManager.AddClick(unselectedButton, new Action<GameObject, object[]>(this.OnLevelButtonClick), new object[] { chapter });
                     }
                     else
                     {
@@ -405,17 +405,17 @@ namespace AuditGame
                     return;
                 }
                 int cardid = conf.petList[0].cardid;
-                AuditPetConf conf2 = AuditFightManager.Instance.petConfList[cardid];
-                if (conf2 == null)
+                AuditPetConf petConf = AuditFightManager.Instance.petConfList[cardid];
+                if (petConf == null)
                 {
                     UnityEngine.Debug.LogError("不存在的宠物,petCardId:" + cardid);
                     return;
                 }
-                AuditPanelManager.SetImage(this.BossIcons[i], TextureTag.FightTower, conf2.iconName);
-                Image component = this.BossIcons[i].GetComponent<Image>();
+                AuditPanelManager.SetImage(this.BossIcons[i], TextureTag.FightTower, petConf.iconName);
+                Image bossIconImage = this.BossIcons[i].GetComponent<Image>();
                 // The highlight effect is reset on every slot first, so at most the one slot
                 // chosen after the loop shows it.
-                this.CanChanglledEffectObjs[i].SetActive(false);
+                this.CanChallengeEffectObjs[i].SetActive(false);
                 // The level check comes before the progress check, so a round under its unlock
                 // level always shows as level-locked, even if the player's top index is past it.
                 if (level < config.UnLockLevel)
@@ -430,16 +430,16 @@ namespace AuditGame
                     this.LockButton[i].GetComponent<Button>().enabled = false;
                     // Locked rounds draw the boss icon in black, and their connecting line
                     // switches to the gray version.
-                    component.color = new Color(0f, 0f, 0f, 1f);
+                    bossIconImage.color = new Color(0f, 0f, 0f, 1f);
                     this.SetLineActive(i, true);
                     continue;
                 }
-                component.color = Color.white;
+                bossIconImage.color = Color.white;
                 this.SetLineActive(i, false);
                 // A round with a flat index above PlateauTop has not been reached yet.
                 if (index > playerIntAttr_PlateauTop)
                 {
-                    component.color = new Color(0f, 0f, 0f, 1f);
+                    bossIconImage.color = new Color(0f, 0f, 0f, 1f);
                     this.SetLineActive(i, true);
                     this.OpenRound[i].SetActive(false);
                     this.LockRound[i].SetActive(true);
@@ -483,9 +483,9 @@ namespace AuditGame
                 // The slot is PlateauTop modulo 10. For example, a top index of 23 highlights slot
                 // 3.
                 int effectIndex = playerIntAttr_PlateauTop % ROUND_COUNT_CHAPTER;
-                if (effectIndex < this.CanChanglledEffectObjs.Length)
+                if (effectIndex < this.CanChallengeEffectObjs.Length)
                 {
-                    this.CanChanglledEffectObjs[effectIndex].SetActive(true);
+                    this.CanChallengeEffectObjs[effectIndex].SetActive(true);
                 }
             }
         }
@@ -512,12 +512,12 @@ namespace AuditGame
             int playerIntAttr_PlateauTop = currentPlayer.PlayerIntAttr_PlateauTop;
             // The top reached round decides the highest chapter. It is clamped to
             // the last config entry, so a player at the final round still maps to a valid index.
-            int chapterRound = playerIntAttr_PlateauTop;
-            if (chapterRound > (this.Config_FightTower.Count - 1))
+            int topRoundIndex = playerIntAttr_PlateauTop;
+            if (topRoundIndex > (this.Config_FightTower.Count - 1))
             {
-                chapterRound = this.Config_FightTower.Count - 1;
+                topRoundIndex = this.Config_FightTower.Count - 1;
             }
-            FightTowerConfig config = this.Config_FightTower[chapterRound];
+            FightTowerConfig config = this.Config_FightTower[topRoundIndex];
             // The top chapter comes from that round's ChapterID and is then clamped to the list
             // size.
             this.topChapter = config.ChapterID;
@@ -647,9 +647,9 @@ namespace AuditGame
         private void SetStarSlider(float val)
         {
             // Sets the bar width directly in layout units, not as a fraction.
-            Vector2 sizeDelta = this.starSldier.sizeDelta;
+            Vector2 sizeDelta = this.starSlider.sizeDelta;
             sizeDelta.x = val;
-            this.starSldier.sizeDelta = sizeDelta;
+            this.starSlider.sizeDelta = sizeDelta;
         }
 
         private void UpdateChallengeCount()
