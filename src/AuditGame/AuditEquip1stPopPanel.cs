@@ -177,7 +177,7 @@ namespace AuditGame
                 return;
 
             int costCurrency = curEquip.lvUpCost;
-            int costCurrencyId = 0;
+            int costCurrencyId = (int)ResourceIDEnum.Gold;
             bool isUpgradebyGold = ResourceTool.Instance.SubResource(AuditPlayerManager.Instance.currentPlayer, ResourceTypeEnum.Currency, costCurrencyId, costCurrency);
             if (!isUpgradebyGold)
             {

@@ -245,7 +245,7 @@ namespace AuditGame
 			AuditPetConf detailPet = AuditFightManager.Instance.petConfList [curCardid];
 
 			//扣除费用
-			bool isAdd = ResourceTool.Instance.SubResource (AuditPlayerManager.Instance.currentPlayer, ResourceTypeEnum.Currency, 0, detailPet.GetCostByLevel(curLevel));
+			bool isAdd = ResourceTool.Instance.SubResource (AuditPlayerManager.Instance.currentPlayer, ResourceTypeEnum.Currency, (int)ResourceIDEnum.Gold, detailPet.GetCostByLevel(curLevel));
 
 			// SubResource returning false means the charge failed; the level stays unchanged.
 			if (isAdd == false) {
@@ -290,7 +290,6 @@ namespace AuditGame
 			GameObject prefab = AuditPanelManager.PanelFindChild (this.gameObject, "AtlasCommon/AddCardPanel/ScrollView/viewport/ElfSelectPrefab");
 			prefab.SetActive (false);
 
-			bool isAll = IsAllGoFight ();
 			if (IsAllGoFight() == true) {
 				allFightText.SetActive (true);
 				return;

@@ -86,9 +86,7 @@ namespace AuditGame
 
 
 				 name =  AuditPanelManager.PanelFindChild (obj, "WuPinName");
-				string ssssss = string.Empty;
-				ssssss = LuaFramework.MCTranslator.GetTranslateContent (13);
-				AuditPanelManager.SetText (name, ssssss);
+				AuditPanelManager.SetText (name, LuaFramework.MCTranslator.GetTranslateContent (13));
 				// Currency shown equals the grant in OnGetBtnClick: day i gives i*1000, e.g. day 3
 				// shows x3000.
 				AuditPanelManager.Instance.SetDaoJuText(woju, "x" + (i * 1000).ToString ());
@@ -103,9 +101,7 @@ namespace AuditGame
 
 
 					name = AuditPanelManager.PanelFindChild (obj, "WuPinName");
-					ssssss = string.Empty;
-					ssssss = LuaFramework.MCTranslator.GetTranslateContent (15);
-					AuditPanelManager.SetText (name, ssssss);
+					AuditPanelManager.SetText (name, LuaFramework.MCTranslator.GetTranslateContent (15));
 					AuditPanelManager.Instance.SetDaoJuText (woju, "x" +1);
 					AuditPanelManager.Instance.SetDaoJuImage (woju, ResourceTypeEnum.Card, 0);
 				}
@@ -198,7 +194,7 @@ namespace AuditGame
 			// Number of reward entries: 1, or 2 on day 7 when a card is added.
 			int rewardCount = 1;
 			// Day reward scales with the day number: day 5 gives 5000.
-			ResourceTool.Instance.AddResource (AuditPlayerManager.Instance.currentPlayer, ResourceTypeEnum.Currency, 1, nowqd * 1000,1,false);
+			ResourceTool.Instance.AddResource (AuditPlayerManager.Instance.currentPlayer, ResourceTypeEnum.Currency, (int)ResourceIDEnum.Diamond, nowqd * 1000,1,false);
 
 			if (nowqd == 7) {
 				rewardCount++;
@@ -215,7 +211,7 @@ namespace AuditGame
 			for (int i = 0; i < rewardCount; i++) {
 				if (i == 0) {
 					rewardTypes [i] = ResourceTypeEnum.Currency;
-					rewardIds[i] =1;
+					rewardIds[i] =(int)ResourceIDEnum.Diamond;
 					rewardCounts [i] = nowqd * 1000;
 				}else if(i == 1){
 					rewardTypes [i]  = ResourceTypeEnum.Card;

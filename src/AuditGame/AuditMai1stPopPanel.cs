@@ -61,7 +61,7 @@ namespace AuditGame
             MailDetailText = AuditPanelManager.PanelFindChild(gameObject, "AtlasText/ScrollView/Viewport/Container/Text").GetComponent<Text>();
             // One shared reward icon instance shows only the first reward of the selected mail,
             // however many rewards it holds.
-            DaoJuPrefab = Instantiate(AuditPanelManager.Instance.GetDaoju() as GameObject);
+            DaoJuPrefab = Instantiate(AuditPanelManager.Instance.GetDaoju());
             DaoJuPrefab.transform.SetParent(AuditPanelManager.PanelFindChild(gameObject, "daojuParent").transform);
             DaoJuPrefab.transform.localPosition = Vector3.zero;
             DaoJuPrefab.transform.localScale = Vector3.one;
@@ -107,9 +107,7 @@ namespace AuditGame
             if (length <= 0)
             {
                 currentChose = -1;
-                string str = string.Empty;
-                str = LuaFramework.MCTranslator.GetTranslateContent(14);
-                MailDetailText.text = str;
+                MailDetailText.text = LuaFramework.MCTranslator.GetTranslateContent(14);
                 DaoJuPrefab.SetActive(false);
                 return;
             }
@@ -160,12 +158,10 @@ namespace AuditGame
         private void UpdateRightMails()
         {
             int length = AuditPlayerManager.Instance.currentPlayer.mailList.Count;
-            string str = string.Empty;
             if (length <= 0)
             {
                 currentChose = -1;
-                str = LuaFramework.MCTranslator.GetTranslateContent(14);
-                MailDetailText.text = str;
+                MailDetailText.text = LuaFramework.MCTranslator.GetTranslateContent(14);
                 DaoJuPrefab.SetActive(false);
                 GetBtn.SetActive(false);
                 GetText.SetActive(false);

@@ -213,11 +213,9 @@ namespace AuditGame
                 AuditPlayerManager.Instance.LevelChange(player.lastEnemyId);
                 //加钱加经验
                 AuditEnemyConf c = AuditFightManager.Instance.GetEnemyConf(curEnemyId);
-                // Currency ids: 0 gold, 1 diamonds, 2 experience, matching the shop's gold entry
-                // and its diamond cost id.
-                ResourceTool.Instance.AddResource(player, ResourceTypeEnum.Currency, 0, c.awardGold);
-                ResourceTool.Instance.AddResource(player, ResourceTypeEnum.Currency, 2, c.awardExp);
-                ResourceTool.Instance.AddResource(player, ResourceTypeEnum.Currency, 1, c.awardDiamonds);
+                ResourceTool.Instance.AddResource(player, ResourceTypeEnum.Currency, (int)ResourceIDEnum.Gold, c.awardGold);
+                ResourceTool.Instance.AddResource(player, ResourceTypeEnum.Currency, (int)ResourceIDEnum.Exp, c.awardExp);
+                ResourceTool.Instance.AddResource(player, ResourceTypeEnum.Currency, (int)ResourceIDEnum.Diamond, c.awardDiamonds);
                 AuditPlayerManager.Instance.SavePlayer();
             }
 

@@ -66,15 +66,14 @@ namespace AuditGame
             //获得的类型
             conf.getType = ResourceTypeEnum.Currency;
             //金币
-            conf.getId = 0;
+            conf.getId = (int)ResourceIDEnum.Gold;
             //获得数量
             conf.getCount = 5000;
             //花费数额
             conf.cost = 500;
             //花费货币类型
             conf.costType = ResourceTypeEnum.Currency;
-            // Gold costs currency id 1, the same id EndFight uses for diamonds.
-            conf.costId = 1;
+            conf.costId = (int)ResourceIDEnum.Diamond;
             //金币用的钻石购买
             conf.title = MCTranslator.GetTranslateContent(19);
             shopConfs.Add(conf);

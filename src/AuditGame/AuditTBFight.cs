@@ -435,9 +435,9 @@ namespace AuditGame
                 AuditPlayerManager.Instance.LevelChange(flatRound);
                 //加钱加经验
                 AuditEnemyConf c = AuditFightManager.Instance.GetEnemyConf(curEnemyId);
-                ResourceTool.Instance.AddResource(player, ResourceTypeEnum.Currency, 0, c.awardGold);
-                ResourceTool.Instance.AddResource(player, ResourceTypeEnum.Currency, 2, c.awardExp);
-                ResourceTool.Instance.AddResource(player, ResourceTypeEnum.Currency, 1, c.awardDiamonds);
+                ResourceTool.Instance.AddResource(player, ResourceTypeEnum.Currency, (int)ResourceIDEnum.Gold, c.awardGold);
+                ResourceTool.Instance.AddResource(player, ResourceTypeEnum.Currency, (int)ResourceIDEnum.Exp, c.awardExp);
+                ResourceTool.Instance.AddResource(player, ResourceTypeEnum.Currency, (int)ResourceIDEnum.Diamond, c.awardDiamonds);
             }
             else
             {

@@ -148,7 +148,7 @@ namespace AuditGame
         /// </summary>
         public void OnTaskClick(GameObject go, GameObject father, int id)
         {
-            bool isPaid = ResourceTool.Instance.SubResource(AuditPlayerManager.Instance.currentPlayer, ResourceTypeEnum.Currency, 0, AuditFightManager.Instance.workConfList[id].openCost);
+            bool isPaid = ResourceTool.Instance.SubResource(AuditPlayerManager.Instance.currentPlayer, ResourceTypeEnum.Currency, (int)ResourceIDEnum.Gold, AuditFightManager.Instance.workConfList[id].openCost);
             if (isPaid == false)
                 return;
             AuditPlayerManager.Instance.currentPlayer.workList[id].level++;
@@ -161,7 +161,7 @@ namespace AuditGame
         private void OnLevelUpClick(GameObject go, GameObject father, int id)
         {
             int level = AuditPlayerManager.Instance.currentPlayer.workList[id].level;
-            bool isPaid = ResourceTool.Instance.SubResource(AuditPlayerManager.Instance.currentPlayer, ResourceTypeEnum.Currency, 0, AuditFightManager.Instance.workConfList[id].GetCostGoldByLevel(level));
+            bool isPaid = ResourceTool.Instance.SubResource(AuditPlayerManager.Instance.currentPlayer, ResourceTypeEnum.Currency, (int)ResourceIDEnum.Gold, AuditFightManager.Instance.workConfList[id].GetCostGoldByLevel(level));
             if (isPaid == false)
                 return;
             AuditPlayerManager.Instance.currentPlayer.workList[id].level++;
@@ -197,7 +197,7 @@ namespace AuditGame
         public void EndFunc(int index)
         {
             int level = AuditPlayerManager.Instance.currentPlayer.workList[index].level;
-            ResourceTool.Instance.AddResource(AuditPlayerManager.Instance.currentPlayer, ResourceTypeEnum.Currency, 0, AuditFightManager.Instance.workConfList[index].GetRewardGoldByLevel(level), 1, false);
+            ResourceTool.Instance.AddResource(AuditPlayerManager.Instance.currentPlayer, ResourceTypeEnum.Currency, (int)ResourceIDEnum.Gold, AuditFightManager.Instance.workConfList[index].GetRewardGoldByLevel(level), 1, false);
             isCountDown[index] = false;
             mMCloopTool.SetmaxIndex(MAXTASKCOUNT);
         }

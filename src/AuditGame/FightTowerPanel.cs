@@ -194,7 +194,7 @@ namespace AuditGame
                     // The count is raised before the diamonds are taken. Both happen inside the
                     // same branch, so a failed check never grants attempts.
                     player.PlayerIntAttr_PlateauChallengeCount += curNum;
-                    ResourceTool.Instance.SubResource(player, ResourceTypeEnum.Currency, 1, totalCost);
+                    ResourceTool.Instance.SubResource(player, ResourceTypeEnum.Currency, (int)ResourceIDEnum.Diamond, totalCost);
                     // The diamond and attempt labels are refreshed here because the panel stays
                     // open after a purchase.
                     SetText(this.DiamondCount, player.diamonds.ToString());

@@ -36,7 +36,7 @@ namespace AuditGame
 
             // The item template is cloned into gridFather so every row cloned from gridFather
             // carries a child named DaoJuPrefab.
-            GameObject daojuInstance = Instantiate(AuditPanelManager.Instance.GetDaoju(), gridFather.transform ) as GameObject;
+            GameObject daojuInstance = Instantiate(AuditPanelManager.Instance.GetDaoju(), gridFather.transform );
             daojuInstance.SetActive(true);
             daojuInstance.transform.localPosition = Vector3.zero;
             daojuInstance.transform.localScale = Vector3.one;
@@ -100,7 +100,7 @@ namespace AuditGame
 
             for (int i = 0; i < mTypes.Length; i++)
             {
-                GameObject tmpObj = Instantiate(gridFather) as GameObject;
+                GameObject tmpObj = Instantiate(gridFather);
                 tmpObj.transform.SetParent(listFatherObj.transform);
                 tmpObj.transform.localPosition = Vector3.zero;
                 tmpObj.transform.localScale = Vector3.one;

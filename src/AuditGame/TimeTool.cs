@@ -26,7 +26,6 @@ namespace AuditGame
         /// </summary>
         public string TimeTransformUpdate(int sec)
         {
-            string timeText = string.Empty;
             // Hours are folded back into minutes below, so the result is always minutes:seconds.
             int hour = sec / 60 / 60;
             int min = sec % 3600 / 60;
@@ -34,20 +33,17 @@ namespace AuditGame
 
             if (hour == 0 && min != 0)
             {
-                timeText = ChangeOneNumber(min) + ":" + ChangeOneNumber(sec2);
-                return timeText;
+                return ChangeOneNumber(min) + ":" + ChangeOneNumber(sec2);
             }
             else if (hour == 0 && min == 0)
             {
 
-                timeText = "00:" + ChangeOneNumber(sec2);
-                return timeText;
+                return "00:" + ChangeOneNumber(sec2);
             }
 
             // Example: 3725 seconds is 1 h 2 min 5 s, giving 62 minutes and "62:05".
             min = hour * 60 + min;
-            timeText = ChangeOneNumber(min) + ":" + ChangeOneNumber(sec2);
-            return timeText;
+            return ChangeOneNumber(min) + ":" + ChangeOneNumber(sec2);
         }
 
         public string ChangeOneNumber(int number)
