@@ -67,15 +67,8 @@ public class LRUCache<K, V> : IDictionary<K, ListNode<K, V>> where V : class
 
         set
         {
-            ListNode<K, V> old;
-            if (_dic.TryGetValue(key, out old))
-            {
-                RemoveFromList(old);
-                _size--;
-            }
-            AttachToHead(value);
-            _size++;
-            _dic[key] = value;
+            Remove(key);
+            Add(key, value);
         }
     }
 
@@ -264,13 +257,7 @@ public class LRUCache<K, V> : IDictionary<K, ListNode<K, V>> where V : class
 
     public bool Remove(KeyValuePair<K, ListNode<K, V>> item)
     {
-        ListNode<K, V> node;
-        if (_dic.TryGetValue(item.Key, out node))
-        {
-            RemoveFromList(node);
-            _size--;
-        }
-        return _dic.Remove(item.Key);
+        return Remove(item.Key);
     }
 
     IEnumerator<KeyValuePair<K, ListNode<K, V>>> IEnumerable<KeyValuePair<K, ListNode<K, V>>>.GetEnumerator()
