@@ -52,9 +52,7 @@ namespace LuaFramework {
         {
             if (BitConverter.IsLittleEndian)
             {
-                byte[] tmpbyte = BitConverter.GetBytes(value);
-                Array.Reverse(tmpbyte, 0, tmpbyte.Length);
-                return BitConverter.ToSingle(tmpbyte, 0);
+                return swapByteOrder(value);
             }
             return value;
         }
@@ -147,6 +145,13 @@ namespace LuaFramework {
             byte[] tmpbyte = BitConverter.GetBytes(value);
             Array.Reverse(tmpbyte, 0, tmpbyte.Length);
             return BitConverter.ToDouble(tmpbyte, 0);
+        }
+
+        private static float swapByteOrder(float value)
+        {
+            byte[] tmpbyte = BitConverter.GetBytes(value);
+            Array.Reverse(tmpbyte, 0, tmpbyte.Length);
+            return BitConverter.ToSingle(tmpbyte, 0);
         }
     }
 }
