@@ -260,12 +260,16 @@ namespace AuditGame
         /// </summary>
         private void NextTurn()
         {
-            // An empty or fully dead turn hands over to the other team. This recursion never
-            // returns if both sides have no living pet, although CheckFightEnd runs first each
-            // frame.
+            // An empty or fully dead turn hands over to the other team. With no living pet on
+            // either side nobody can attack, so the fight ends without a player win.
             AuditFightRole role = GetCurrentTurnPet();
             if (role == null)
             {
+                if (!playerPetRoles.Exists(pet => !pet.IsDead()) && !enemyPetRoles.Exists(pet => !pet.IsDead()))
+                {
+                    EndFight(false);
+                    return;
+                }
                 //这一场玩家结束了金，换角色
                 SwitchTeamTurn();
                 NextTurn();

@@ -625,6 +625,14 @@ public class AuditTests
             Player.PlayerIntAttr_PlateauTop = 9;
             Click(Panels.FightResultPopPanel, "Bg");
             Assert.True(Child(tower, rounds + "10/levelPrefab(Clone)/YiKaiQi").activeSelf);
+
+            // With no living pet on either side nobody can attack: the fight ends as a loss.
+            foreach (AuditPet pet in Player.petList) pet.isGoFight = false;
+            AuditFightManager.Instance.enemyConfList[0].petList.Clear();
+            bool? won = null;
+            AuditTBFight.Instance.StartOneFightTowerWar(0, 0, 0, 0, args => won = args.isPlayerWin);
+            Assert.True(run.Until(() => won != null, 30));
+            Assert.False(won.Value);
             Assert.Empty(StandIn.Exceptions);
         }
     }
