@@ -43,6 +43,7 @@ public class XUMU_AniEvent : MonoBehaviour {
 	private bool m_NeedProgress = false;
 	private int m_MaxProgress = 0;
 	private int m_Progress = 0;
+	private bool m_LoadFailed = false;
 	
 	private XUMU_AniEvent m_Logic;
 	private Animation m_LogicAnim;
@@ -188,10 +189,11 @@ public class XUMU_AniEvent : MonoBehaviour {
                     rolename,
                     delegate(UnityEngine.Object[] objs)
                     {
-                        // A failed load leaves its slot null, so CheckEnd never passes and loading
-                        // never closes.
+                        // A failed load leaves its slot null, so CheckEnd never passes: the
+                        // cutscene exits, as it does for bad arrays.
                         if (objs == null || objs[0] == null)
                         {
+                            ExitOnLoadFailed();
                             return;
                         }
                         GameObject loadedObject = objs[0] as GameObject;
@@ -251,6 +253,7 @@ public class XUMU_AniEvent : MonoBehaviour {
                     {
                         if (objs == null || objs[0] == null)
                         {
+                            ExitOnLoadFailed();
                             return;
                         }
                         GameObject loadedObject = objs[0] as GameObject;
@@ -279,6 +282,19 @@ public class XUMU_AniEvent : MonoBehaviour {
 			}
 		}
 
+	}
+
+	/// <summary>
+	/// Exits once, however many loads fail.
+	/// </summary>
+	void ExitOnLoadFailed()
+	{
+		if (m_LoadFailed)
+		{
+			return;
+		}
+		m_LoadFailed = true;
+		Commond("Exit");
 	}
 
 	/// <summary>

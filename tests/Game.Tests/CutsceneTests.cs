@@ -102,6 +102,17 @@ AnimJuQingManager = { OnSceneEnd = function() print('AnimJuQingManager.OnSceneEn
     }
 
     [Fact]
+    public void Models_that_fail_to_load_end_the_cutscene_once()
+    {
+        using (var run = ComponentGame.Start())
+        {
+            ComponentGame.Lua("Cutscene", Handlers);
+            BuildScene();
+            Assert.Equal(1, ComponentGame.Count(run, "[Lua] NewbiePanel.OnXuMuFinish"));
+        }
+    }
+
+    [Fact]
     public void A_bad_command_string_is_refused_and_logged()
     {
         using (var run = ComponentGame.Start())
