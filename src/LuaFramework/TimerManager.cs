@@ -21,6 +21,9 @@ namespace LuaFramework
     {
         // 调用Update的间隔
         private float interval = 0;
+        // Run ticks in real time, so timers not affected by timeScale fire while it is 0.
+        private bool running = false;
+        private float elapsed = 0;
         // 普通类型计时，timer
         private Dictionary<string, TimeInfo> mTimeMap = new Dictionary<string, TimeInfo>();
         // 逐帧调用的timer
@@ -53,9 +56,10 @@ namespace LuaFramework
         {
             //定时器时间可修改
             interval = value;
-            // Run and RunFrame are found by name here, so their names must stay as written, which
-            // is why they carry the Skip attribute.
-            InvokeRepeating("Run", 0, interval);
+            // RunFrame is found by name here, so its name must stay as written, which is why it
+            // carries the Skip attribute.
+            elapsed = value;
+            running = true;
             InvokeRepeating("RunFrame", 0, interval);
         }
 
@@ -64,7 +68,7 @@ namespace LuaFramework
         /// </summary>
         public void StopTimer()
         {
-            CancelInvoke("Run");
+            running = false;
         }
 
         /// <summary>
@@ -218,6 +222,15 @@ namespace LuaFramework
                 if (mUpdateFunc.ContainsKey(kv.Key))
                 {
                     kv.Value.Call();
+                }
+            }
+            if (running)
+            {
+                elapsed += Time.unscaledDeltaTime;
+                if (elapsed >= interval)
+                {
+                    elapsed = 0;
+                    Run();
                 }
             }
         }

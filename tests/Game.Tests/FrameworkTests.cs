@@ -197,6 +197,15 @@ function Timers.OnFrame() print('frame') end");
                 // "fast" and is stopped by the second frame's callback, which also adds "late".
                 Assert.Equal(new[] { "frame @1", "tick\tslow @1", "frame @2", "tick\tfast @2", "frame @3", "frame @3", "time\tonce @3",
                     "tick\tfast @3", "end\tfast @3", "frame @4", "frame @4", "frame @5", "frame @5", "frame @6", "frame @6", "frame @7", "frame @8" }, heard);
+
+                // Paused: a timer that ignores timeScale still fires in real time. (The stand-in's
+                // invokes first catch up, one a frame, with the scaled time already passed.)
+                Time.timeScale = 0;
+                Frames(run, (int)(Time.time / AppConst.TimerInterval) + 1);
+                State().DoString("Timers.q = { name = 'paused' }");
+                timers.AddTimerEvent("paused", 0.5f, Fn("Timers.OnTime"), State().GetTable("Timers.q"), false);
+                Frames(run, 20);
+                Assert.Contains(heard, h => h.StartsWith("time\tpaused"));
                 Assert.Empty(StandIn.Exceptions);
             }
             finally { Application.logMessageReceived -= hook; }
