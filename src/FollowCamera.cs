@@ -337,10 +337,10 @@ public class FollowCamera : MonoBehaviour
         isShieldTouch = active;
         if (active)
         {
-            SetTarGet(beforeDragTarget);
             isDrag = false;
             isTouch = false;
             isHolding = false;
+            SetTarGet(beforeDragTarget);
         }
     }
 

@@ -154,6 +154,13 @@ function Follow.Target(cam, role) cam:SetMin(-20) cam:SetMax(40) cam:SetTarGet(r
             Assert.Same(role.transform, cam.transform.parent);
             Frames(run, 32);
             Assert.Equal(10f, cam.transform.position.z, 3);
+
+            // Touch shielded in the middle of a drag: the camera goes back to its target.
+            Finger(run, TouchPhase.Began);
+            Finger(run, TouchPhase.Moved, 6, 1);
+            Assert.Same(root.transform, cam.transform.parent);
+            cam.ShieldTouch(true);
+            Assert.Same(role.transform, cam.transform.parent);
         }
     }
 
