@@ -116,8 +116,9 @@ namespace LuaFramework
             }
             transform.parent.position = endPosition;
 
-						// Compares this transform, not the parent, with the target.
-						if (transform.position == mMovingTarget)
+						// Compares the parent, which is what moves, with the target at the kept
+						// height and within the z limits.
+						if (endPosition == new Vector3(mMovingTarget.x, endPosition.y, Mathf.Clamp(mMovingTarget.z, -70, 70)))
 						{
 							StopMove();
 						}

@@ -210,6 +210,10 @@ end";
             Near(new Vector3(0, 0, 1), unit.position);
             Assert.True(f.Run.Until(() => !role.IsMoveEnd(), 20));
             Near(new Vector3(0, 0, 3), unit.position);
+            // A target above the unit: it keeps its height, and the move ends where it stands.
+            role.MoveTo(0, 1, 3, 6);
+            Assert.True(f.Run.Until(() => !role.IsMoveEnd(), 5));
+            Near(new Vector3(0, 0, 3), unit.position);
 
             // Knocked back 4 along z over an arc 2 high; the shadow stays on the ground.
             Util.CallMethod("Unit", "Repel", role);
