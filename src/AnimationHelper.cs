@@ -18,8 +18,7 @@ public class AnimationHelper : MonoBehaviour
 		{
 			if(AnimationManager.GetInstance() != false)
 			{
-				// Brings speeds up to the current global rate before later ratio changes are
-				// applied.
+				// Brings speeds up to the current global rate.
 				SetSpeed(AnimationManager.GetInstance().GetCurSpeed());
 				isAdding = true;
 				AnimationManager.GetInstance().Add(this);
@@ -40,10 +39,9 @@ public class AnimationHelper : MonoBehaviour
 	}
 
 	/// <summary>
-	/// speedRate is a multiplier on the current speed; Animation states are scaled only while
-	/// playing.
+	/// Sets the speed; Animation states are set only while playing.
 	/// </summary>
-	public void SetSpeed(float speedRate)
+	public void SetSpeed(float speed)
 	{
 		for(int i = 0; i < mTotalAnimation.Length; ++i)
 		{
@@ -54,7 +52,7 @@ public class AnimationHelper : MonoBehaviour
 				{
 					if(anim.IsPlaying(anim_state.name) == true)
 					{
-						anim_state.speed *= speedRate;
+						anim_state.speed = speed;
 					}	
 				}
 			}
@@ -65,7 +63,7 @@ public class AnimationHelper : MonoBehaviour
 			Animator anim = mTotalAnimator[i];
 			if(anim != null)
 			{
-				anim.speed *= speedRate;
+				anim.speed = speed;
 			}
 		}
 	}

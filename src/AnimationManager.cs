@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Holds the global animation speed and passes changes on to every registered helper as a ratio.
+/// Holds the global animation speed and passes changes on to every registered helper.
 /// </summary>
 public class AnimationManager : MonoBehaviour
 {
@@ -41,16 +41,14 @@ public class AnimationManager : MonoBehaviour
 
 	public void SetSpeed(float speed)
 	{
-		// Helpers multiply, so the ratio is sent. Example: 1 to 2 gives 2, then 2 to 1 gives 0.5.
-		// A current speed of zero would divide by zero.
-		float ratio = speed/mCurSpeed;
+		// The speed itself is sent, so a pause at 0 can be undone.
 		mCurSpeed = speed;
 		for(int i = 0; i < mTotalAnimationHelpers.Count; ++i)
 		{
 			AnimationHelper ah = mTotalAnimationHelpers[i];
 			if(ah != null)
 			{
-				ah.SetSpeed(ratio);
+				ah.SetSpeed(speed);
 			}	
 		}		
 	}

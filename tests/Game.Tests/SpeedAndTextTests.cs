@@ -33,7 +33,10 @@ public class SpeedAndTextTests
             Assert.Equal(2f, ps.main.simulationSpeed);
             anims.SetSpeed(1);
             Assert.Equal(1f, anim["spin"].speed);
-            // After a pause the particles run at speed 1 again; a step up is capped at double.
+            anims.SetSpeed(0);
+            anims.SetSpeed(1);
+            Assert.Equal(1f, anim["spin"].speed);
+            // After a pause the clips and particles run at speed 1 again; a step up is capped at double.
             particles.SetSpeed(0);
             particles.SetSpeed(1);
             Assert.Equal(1f, ps.main.simulationSpeed);
