@@ -149,12 +149,15 @@ public class MCLoopDrag : MonoBehaviour
         maskHeight = maskSize.y;
         maskWidth = maskSize.x;
 
-        mScroll = base.GetComponent<MCScrollRect>();
-        // These listeners are added each time this runs. SetStartPosition calls it on every
-        // SetmaxIndex, so repeated calls stack more handlers on the same events.
-        mScroll.onValueChanged.AddListener((a) => { WrapContent(); });
-        //按下松手时触发
-        mScroll.onEndDrag.AddListener((a) => { StartCheck(); });
+        // SetStartPosition runs this on every SetmaxIndex, so the listeners are added only the
+        // first time.
+        if (mScroll == null)
+        {
+            mScroll = base.GetComponent<MCScrollRect>();
+            mScroll.onValueChanged.AddListener((a) => { WrapContent(); });
+            //按下松手时触发
+            mScroll.onEndDrag.AddListener((a) => { StartCheck(); });
+        }
 
         cell_x = prefab.transform.GetComponent<RectTransform>().sizeDelta.x;
         cell_y = prefab.transform.GetComponent<RectTransform>().sizeDelta.y;
