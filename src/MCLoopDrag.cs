@@ -265,40 +265,41 @@ public class MCLoopDrag : MonoBehaviour
                     mChild[i].localPosition = childPos;
                 }
             }
-            // With at least ChildCount items every pooled cell is filled with items 1..ChildCount.
-            // Otherwise the extra cells are hidden and the container is shrunk to maxIndex rows.
-            if (maxIndex >= ChildCount)
+        }
+        // Filled on every call, the first one too. With at least ChildCount items every pooled cell
+        // is filled with items 1..ChildCount. Otherwise the extra cells are hidden and the
+        // container is shrunk to maxIndex rows.
+        if (maxIndex >= ChildCount)
+        {
+            for (int i = 0; i < ChildCount; i++)
             {
-                for (int i = 0; i < ChildCount; i++)
-                {
-                    mChild[i].gameObject.SetActive(true);
-                    // Item indices passed to the callbacks are 1-based.
-                    UpdateItemInfo(mChild[i].gameObject, i + 1);
-                }
+                mChild[i].gameObject.SetActive(true);
+                // Item indices passed to the callbacks are 1-based.
+                UpdateItemInfo(mChild[i].gameObject, i + 1);
             }
-            else if (maxIndex < ChildCount)
+        }
+        else if (maxIndex < ChildCount)
+        {
+            for (int i = 0; i < maxIndex; i++)  //小了有一面是空白面
             {
-                for (int i = 0; i < maxIndex; i++)  //小了有一面是空白面
-                {
-                    mChild[i].gameObject.SetActive(true);
-                    UpdateItemInfo(mChild[i].gameObject, i + 1);
-                }
-                for (int i = maxIndex; i < mChild.Count; i++)
-                {
-                    mChild[i].gameObject.SetActive(false);
-                }
-                if (arrangeType == ArrangeType.Vertical)
-                {
-                    float width = size.x;
-                    float height = maxIndex * child_y;
-                    containerRT.sizeDelta = new Vector2(width, height);
-                }
-                else
-                {
-                    float height = size.y;
-                    float width = maxIndex * child_x;
-                    containerRT.sizeDelta = new Vector2(width, height);
-                }
+                mChild[i].gameObject.SetActive(true);
+                UpdateItemInfo(mChild[i].gameObject, i + 1);
+            }
+            for (int i = maxIndex; i < mChild.Count; i++)
+            {
+                mChild[i].gameObject.SetActive(false);
+            }
+            if (arrangeType == ArrangeType.Vertical)
+            {
+                float width = size.x;
+                float height = maxIndex * child_y;
+                containerRT.sizeDelta = new Vector2(width, height);
+            }
+            else
+            {
+                float height = size.y;
+                float width = maxIndex * child_x;
+                containerRT.sizeDelta = new Vector2(width, height);
             }
         }
         //刷新显示

@@ -609,7 +609,6 @@ TranslateTool = {
             var loop = view.gameObject.AddComponent<MCLoopDrag>();
             loop.arrangeType = type; loop.mask = mask.gameObject; loop.container = content.gameObject; loop.spacing = 20;
             loop.LoadPrefab(Rect("Cell", null, 0, 0).gameObject);
-            loop.SetStartPosition();
             Lua("Loop", @"Loop = { shown = {} } function Loop.Item(go, i) Loop.shown[go] = i print('Loop.Item', i) end
 function Loop.Get() return Loop.Item end
 function Loop.Shown(go) return Loop.shown[go] end");
