@@ -952,8 +952,8 @@ public class MCLoopDrag : MonoBehaviour
                     containerRT.sizeDelta = size;
                     containerRT.anchoredPosition = pos;
                     var k = 0;
-                    // The cells cover items Index-1 through Index+ChildCount-2, so one buffer row
-                    // sits above the target.
+                    // Slot i - 2 holds item i - 1, so the cells cover items Index-2 through
+                    // MaxIndex, and two buffer rows sit above the target.
                     for (var i = Index - 1; i < Index + (ChildCount - 1); i++)
                     {
                         Vector3 LP = mChild[k].GetComponent<RectTransform>().anchoredPosition3D;
@@ -1022,11 +1022,11 @@ public class MCLoopDrag : MonoBehaviour
             }
             UpdateCurrentPanel(MaxIndex);
         }
-        // The second pooled cell has its toggle switched on. In the middle layouts this is the
-        // cell with item Index, just after the one buffer row.
+        // The cell with item Index has its toggle switched on: the second pooled cell after the
+        // one buffer row, or the third where the layout starts one row higher.
         if (ListHasToggle)
         {
-            mChild[1].FindChild("ItemInfo/XiaLaToggle")
+            mChild[Index == MaxIndex - (ChildCount - 3) ? 2 : 1].FindChild("ItemInfo/XiaLaToggle")
                        .GetComponent<Toggle>().isOn = true;
         }
     }

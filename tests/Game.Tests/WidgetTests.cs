@@ -608,7 +608,9 @@ TranslateTool = {
             scroll.vertical = !(scroll.horizontal = hor);
             var loop = view.gameObject.AddComponent<MCLoopDrag>();
             loop.arrangeType = type; loop.mask = mask.gameObject; loop.container = content.gameObject; loop.spacing = 20;
-            loop.LoadPrefab(Rect("Cell", null, 0, 0).gameObject);
+            RectTransform cell = Rect("Cell", null, 0, 0);
+            Rect("XiaLaToggle", Rect("ItemInfo", cell, 0, 0), 0, 0).gameObject.AddComponent<Toggle>();
+            loop.LoadPrefab(cell.gameObject);
             Lua("Loop", @"Loop = { shown = {} } function Loop.Item(go, i) Loop.shown[go] = i print('Loop.Item', i) end
 function Loop.Get() return Loop.Item end
 function Loop.Shown(go) return Loop.shown[go] end");
@@ -645,6 +647,12 @@ function Loop.Shown(go) return Loop.shown[go] end");
             eachCellShowsItsSlot();
             loop.UpdateCurrentPanel(3);
             Assert.Equal("1,2,3", calls());
+
+            // Back on item 10 of 12, where the layout starts one row higher: item 10's toggle is on.
+            loop.ListHasToggle = true;
+            loop.OnPanelBack(10, 12);
+            foreach (Transform t in content)
+                Assert.Equal(Call("Loop", "Shown", t.gameObject)[0].Equals(10L), t.Find("ItemInfo/XiaLaToggle").GetComponent<Toggle>().isOn);
         }
     }
 }
