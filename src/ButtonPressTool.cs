@@ -48,8 +48,6 @@ public class ButtonPressTool : MonoBehaviour, IPointerDownHandler, IPointerUpHan
 
     public void OnPointerDown(PointerEventData eventData)
     {
-        // The UnityEvent fires on press down as well as after the hold in Update.
-        m_OnLongpress.Invoke();
         isPointDown = true;
         lastInvokeTime = Time.time;
     }

@@ -28,7 +28,10 @@ public class WidgetTests
         {
             var panel = new GameObject("ShopPanel").AddComponent<LuaBehaviour>();
             var button = new GameObject("_btnBuy");
-            button.AddComponent<ButtonPressTool>();
+            var tool = button.AddComponent<ButtonPressTool>();
+            int held = 0;
+            var onLongpress = typeof(ButtonPressTool).GetField("m_OnLongpress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            ((UnityEngine.Events.UnityEvent)onLongpress.GetValue(tool)).AddListener(() => held++);
             Lua("Press", @"
 Press = {}
 function Press.Setup(lb, btn)
@@ -50,6 +53,8 @@ end");
             Assert.Equal(2, Count(run, "[Lua] Press.Long\t1"));
             Release(button);
             Assert.Equal(2, Count(run, "[Lua] Press.Tap\t1"));
+            // The scene's long-press event fires for the hold alone, not for each press.
+            Assert.Equal(1, held);
         }
     }
 
