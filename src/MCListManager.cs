@@ -30,8 +30,9 @@ public class MCListManager : MonoBehaviour {
         spacing =  10f;
 		scroRect_MinHight = prefab_item.GetComponent<LayoutElement> ().preferredHeight;
 		scroRect_MinHight += spacing;
-		// The viewport's anchored y is taken as the content position when scrolled to the top.
-		scroRect_TopPos = ScrollView.transform.GetComponent<RectTransform> ().anchoredPosition.y;
+		// The content sits at anchored y 0 when scrolled to the top, wherever the view itself is
+		// placed in its parent.
+		scroRect_TopPos = 0;
         scroRect_Hight = ScrollView.transform.GetComponent<RectTransform>().sizeDelta.y;
         StartCoroutine(IEShowInit());
 	}

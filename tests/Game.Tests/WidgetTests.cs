@@ -213,7 +213,8 @@ end");
         using (var run = Start())
         {
             var list = new GameObject("List").AddComponent<MCListManager>();
-            list.ScrollView = Rect("ScrollView", null, 0, 0, 400, 500).gameObject;
+            // The view sits 200 up in its parent; the rows in view depend on the content alone.
+            list.ScrollView = Rect("ScrollView", null, 0, 200, 400, 500).gameObject;
             RectTransform content = Rect("Content", list.ScrollView.transform, 0, 0);
             list.group = content.gameObject.AddComponent<VerticalLayoutGroup>();
             list.prefab_item = StandIn.MakeAsset("Item", false);
